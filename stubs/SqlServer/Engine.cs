@@ -1,0 +1,561 @@
+// Stands in for SQL Server's query engine: one session runs T-SQL batches on the SQLite file of its
+// database (master lives in memory), keeps transactions, variables, @@ROWCOUNT and scope_identity().
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using SQLitePCL;
+
+namespace SqlServerStandIn
+{
+    sealed class SqlError : Exception
+    {
+        public int Number;
+        public byte Class;
+        public SqlError(string message, int number = 50000, byte cls = 16) : base(message) { Number = number; Class = cls; }
+    }
+
+    sealed class Column { public string Name; public string Type; }
+
+    interface IResultSink
+    {
+        void ResultSet(Column[] cols, List<object[]> rows);
+        void Done(long count, bool hasCount, bool select);
+        void DatabaseChanged(string oldDb, string newDb);
+    }
+
+    sealed class Catalog
+    {
+        public readonly string Folder;
+        public Catalog(string folder) { Folder = Path.GetFullPath(folder); Directory.CreateDirectory(Folder); }
+
+        public List<string> Names()
+        {
+            var list = new List<string> { "master" };
+            list.AddRange(Directory.GetFiles(Folder, "*.sqlite").Select(Path.GetFileNameWithoutExtension).OrderBy(x => x, StringComparer.OrdinalIgnoreCase));
+            return list;
+        }
+
+        public string Find(string name) => Names().FirstOrDefault(x => string.Equals(x, name, StringComparison.OrdinalIgnoreCase));
+        public string PathOf(string name) => Path.Combine(Folder, name + ".sqlite");
+    }
+
+    sealed partial class Session : IDisposable
+    {
+        public const string Fmt = "yyyy-MM-dd HH:mm:ss.fff";
+        readonly Catalog _cat;
+        SqliteConnection _conn;
+        sqlite3 _db;
+        public string Database { get; private set; }
+        public long LastRowCount;
+        public int TranCount;
+        Dictionary<string, object> _vars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        IResultSink _sink;
+
+        public Session(Catalog cat, string database)
+        {
+            _cat = cat;
+            Open(string.IsNullOrEmpty(database) ? "master" : database);
+        }
+
+        void Open(string name)
+        {
+            var found = _cat.Find(name);
+            if (found == null)
+                throw new SqlError("Cannot open database \"" + name + "\" requested by the login. The login failed.", 4060, 11);
+            var path = found.Equals("master", StringComparison.OrdinalIgnoreCase) ? ":memory:" : _cat.PathOf(found);
+            var conn = new SqliteConnection("Data Source=" + path + ";Pooling=False");
+            conn.Open();
+            _conn?.Dispose();
+            _conn = conn;
+            _db = conn.Handle;
+            Database = found;
+            TranCount = 0;
+            raw.sqlite3_busy_timeout(_db, 30000);
+            if (path != ":memory:") Plain("PRAGMA journal_mode=WAL");
+            Plain("CREATE TABLE IF NOT EXISTS __identity_columns(tbl TEXT, col TEXT, type TEXT)");
+            Plain("CREATE TEMP TABLE \"sys.databases\"(name nvarchar(128), database_id int, state int)");
+            Plain("CREATE TEMP VIEW \"information_schema.tables\" AS SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, " +
+                  "CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE FROM main.sqlite_master WHERE type IN ('table','view') " +
+                  "AND name NOT LIKE 'sqlite%' AND name <> '__identity_columns'");
+            Plain("CREATE TEMP VIEW \"information_schema.columns\" AS SELECT db_name() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name AS TABLE_NAME, " +
+                  "p.name AS COLUMN_NAME, p.cid + 1 AS ORDINAL_POSITION, p.type AS DATA_TYPE, CASE p.\"notnull\" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE " +
+                  "FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table' AND m.name <> '__identity_columns'");
+            Plain("CREATE TEMP VIEW \"sys.tables\" AS SELECT name, rowid AS object_id FROM main.sqlite_master WHERE type = 'table' AND name <> '__identity_columns'");
+            RegisterFunctions();
+        }
+
+        public void Dispose() { try { _conn?.Dispose(); } catch { } }
+
+        void Plain(string sql)
+        {
+            if (raw.sqlite3_exec(_db, sql) != raw.SQLITE_OK) throw new SqlError(raw.sqlite3_errmsg(_db).utf8_to_string());
+        }
+
+        // ---------- entry points ----------
+
+        public void ExecuteBatch(string sql, Dictionary<string, object> parameters, IResultSink sink)
+        {
+            _sink = sink;
+            _vars = new Dictionary<string, object>(parameters ?? new Dictionary<string, object>(), StringComparer.OrdinalIgnoreCase);
+            foreach (var st in Sql.Parse(Sql.Tokenize(sql))) Exec(st);
+        }
+
+        public void Begin() { if (TranCount++ == 0) Plain("BEGIN IMMEDIATE"); }
+        public void Commit() { if (TranCount > 0 && --TranCount == 0) Plain("COMMIT"); }
+        public void Rollback() { if (TranCount > 0) { TranCount = 0; if (raw.sqlite3_get_autocommit(_db) == 0) Plain("ROLLBACK"); } }
+
+        // ---------- statements ----------
+
+        void Exec(Stmt s)
+        {
+            switch (s)
+            {
+                case BlockStmt b: foreach (var x in b.Body) Exec(x); break;
+                case IfStmt f:
+                    var v = Scalar(Sql.Join(Sql.Rewrite(f.Cond)), true);
+                    if (Convert.ToInt64(v) != 0) { if (f.Then != null) Exec(f.Then); }
+                    else if (f.Else != null) Exec(f.Else);
+                    break;
+                case SimpleStmt p: ExecSimple(p.T); break;
+            }
+        }
+
+        void ExecSimple(List<Tok> t)
+        {
+            string w0 = t[0].Upper, w1 = t.Count > 1 ? t[1].Upper : "";
+            switch (w0)
+            {
+                case "USE":
+                    {
+                        var old = Database;
+                        if (TranCount > 0) throw new SqlError("USE is not allowed in a transaction.");
+                        Open(t[1].Text);
+                        _sink.DatabaseChanged(old, Database);
+                        return;
+                    }
+                case "SET":
+                    if (t.Count > 2 && t[1].Kind == K.Var && t[2].IsOp("="))
+                        _vars[t[1].Text] = Scalar(Sql.Join(Sql.Rewrite(t.GetRange(3, t.Count - 3))), false);
+                    return;
+                case "DECLARE": Declare(t); return;
+                case "PRINT": case "RETURN": return;
+                case "BEGIN": Begin(); return;
+                case "COMMIT": Commit(); return;
+                case "ROLLBACK": Rollback(); return;
+                case "SAVE": return;
+                case "MERGE":
+                    throw new SqlError("MERGE is not supported by the SQL Server stand-in (SQLite).");
+                case "EXEC": case "EXECUTE": Execute(t); return;
+                case "TRUNCATE":
+                    RunDml(new List<Tok> { new Tok(K.Word, "DELETE"), new Tok(K.Word, "FROM") }.Concat(Sql.Rewrite(t.Skip(2).ToList())).ToList(), t);
+                    return;
+                case "CREATE":
+                    if (w1 == "DATABASE") { CreateDatabase(t[2].Text); return; }
+                    if (w1 == "TABLE") { CreateTable(t); return; }
+                    if (t.Take(4).Any(x => x.Is("INDEX"))) { CreateIndex(t); return; }
+                    if (w1 == "PROCEDURE" || w1 == "PROC" || w1 == "TRIGGER" || w1 == "FUNCTION" || w1 == "TYPE" || w1 == "SCHEMA")
+                        throw new SqlError("CREATE " + w1 + " is not supported by the SQL Server stand-in.");
+                    break;
+                case "DROP":
+                    if (w1 == "DATABASE") { DropDatabase(t[2].Text); return; }
+                    if (w1 == "INDEX") { DropIndex(t); return; }
+                    if (w1 == "TABLE")
+                    {
+                        RunDml(Sql.Rewrite(t), t);
+                        var name = t.Last(x => x.IsName).Text;
+                        if (!name.StartsWith("#")) Plain("DELETE FROM __identity_columns WHERE tbl = '" + name.Replace("'", "''") + "' COLLATE NOCASE");
+                        return;
+                    }
+                    break;
+                case "ALTER":
+                    if (w1 == "DATABASE") return;
+                    if (w1 == "TABLE") { AlterTable(t); return; }
+                    break;
+            }
+            RunDml(Sql.Rewrite(t), t);
+        }
+
+        void Declare(List<Tok> t)
+        {
+            foreach (var part in Sql.SplitArgs(t.GetRange(1, t.Count - 1)))
+            {
+                if (part.Count < 2 || part[0].Kind != K.Var) throw new SqlError("Unsupported DECLARE.");
+                if (part[1].Is("TABLE")) throw new SqlError("Table variables are not supported by the SQL Server stand-in.");
+                int eq = part.FindIndex(x => x.IsOp("="));
+                _vars[part[0].Text] = eq < 0 ? null : Scalar(Sql.Join(Sql.Rewrite(part.GetRange(eq + 1, part.Count - eq - 1))), false);
+            }
+        }
+
+        // EXEC sp_executesql N'stmt', N'@a int', @a = 1  /  EXEC ('stmt')
+        void Execute(List<Tok> t)
+        {
+            int i = 1;
+            if (t.Count > 1 && t[1].IsOp("("))
+            {
+                ExecText(Sql.Join(t.GetRange(2, Sql.Close(t, 1) - 2)).Trim('\'').Replace("''", "'"), null);
+                return;
+            }
+            if (t.Count > 3 && t[1].Kind == K.Var && t[2].IsOp("=")) i = 3; // EXEC @result = proc ...
+            string proc = t[i].Text;
+            if (t.Count > i + 2 && t[i + 1].IsOp(".")) proc = t[t.FindLastIndex(x => x.IsName && t.IndexOf(x) < 6)].Text;
+            if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+                throw new SqlError("Could not find stored procedure '" + proc + "'.", 2812);
+            var args = Sql.SplitArgs(t.GetRange(i + 1, t.Count - i - 1));
+            var p = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            for (int a = 2; a < args.Count; a++)
+            {
+                var arg = args[a];
+                if (arg.Count >= 3 && arg[0].Kind == K.Var && arg[1].IsOp("="))
+                    p[arg[0].Text] = Scalar(Sql.Join(Sql.Rewrite(arg.GetRange(2, arg.Count - 2))), false);
+            }
+            var text = Scalar(Sql.Join(Sql.Rewrite(args[0])), false) as string;
+            ExecText(text, p);
+        }
+
+        void ExecText(string text, Dictionary<string, object> p)
+        {
+            var saved = _vars;
+            _vars = new Dictionary<string, object>(p ?? new Dictionary<string, object>(), StringComparer.OrdinalIgnoreCase);
+            try { foreach (var st in Sql.Parse(Sql.Tokenize(text ?? ""))) Exec(st); }
+            finally { _vars = saved; }
+        }
+
+        // ---------- databases ----------
+
+        void CreateDatabase(string name)
+        {
+            if (_cat.Find(name) != null) throw new SqlError("Database '" + name + "' already exists. Choose a different database name.", 1801);
+            if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) throw new SqlError("Invalid database name '" + name + "'.");
+            using (var c = new SqliteConnection("Data Source=" + _cat.PathOf(name) + ";Pooling=False"))
+            {
+                c.Open();
+                using (var cmd = c.CreateCommand())
+                {
+                    cmd.CommandText = "PRAGMA journal_mode=WAL; CREATE TABLE IF NOT EXISTS __identity_columns(tbl TEXT, col TEXT, type TEXT);";
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            _sink.Done(0, false, false);
+        }
+
+        void DropDatabase(string name)
+        {
+            var found = _cat.Find(name);
+            if (found == null || found == "master") throw new SqlError("Cannot drop the database '" + name + "', because it does not exist or you do not have permission.", 3701);
+            if (string.Equals(found, Database, StringComparison.OrdinalIgnoreCase)) throw new SqlError("Cannot drop database \"" + name + "\" because it is currently in use.", 3702);
+            SqliteConnection.ClearAllPools();
+            foreach (var suffix in new[] { "", "-wal", "-shm" }) File.Delete(_cat.PathOf(found) + suffix);
+            _sink.Done(0, false, false);
+        }
+
+        void RefreshDatabases()
+        {
+            Plain("DELETE FROM temp.\"sys.databases\"");
+            int id = 1;
+            foreach (var n in _cat.Names())
+                Plain("INSERT INTO temp.\"sys.databases\" VALUES ('" + n.Replace("'", "''") + "', " + (id++) + ", 0)");
+        }
+
+        // ---------- DDL ----------
+
+        static readonly HashSet<string> ConstraintStart = new HashSet<string>(StringComparer.OrdinalIgnoreCase) { "CONSTRAINT", "PRIMARY", "UNIQUE", "FOREIGN", "CHECK", "INDEX" };
+
+        void CreateTable(List<Tok> t)
+        {
+            int i = 2;
+            if (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 1].IsOp(".")) i += 2;
+            string table = t[i].Text;
+            bool temp = table.StartsWith("#");
+            int open = i + 1, close = Sql.Close(t, open);
+            var items = Sql.SplitArgs(t.GetRange(open + 1, close - open - 1));
+            string identity = null, identityType = null;
+            var defs = new List<string>();
+            foreach (var item in items)
+            {
+                if (item.Count == 0) continue;
+                if (ConstraintStart.Contains(item[0].Text) && item[0].Kind == K.Word) continue;
+                defs.Add(ColumnDef(item, out bool isIdentity, out string type));
+                if (isIdentity) { identity = item[0].Text; identityType = type; }
+            }
+            foreach (var item in items)
+            {
+                if (item.Count == 0 || !(ConstraintStart.Contains(item[0].Text) && item[0].Kind == K.Word)) continue;
+                var c = item.Where(x => !x.Is("CLUSTERED") && !x.Is("NONCLUSTERED")).ToList();
+                int pk = c.FindIndex(x => x.Is("PRIMARY"));
+                if (c.Any(x => x.Is("INDEX"))) continue;
+                if (pk >= 0 && identity != null)
+                {
+                    var cols = c.Skip(pk + 2).Where(x => x.IsName && !x.Is("ASC") && !x.Is("DESC")).ToList();
+                    if (cols.Count == 1 && cols[0].Text.Equals(identity, StringComparison.OrdinalIgnoreCase)) continue;
+                }
+                int with = c.FindIndex(x => x.Is("WITH"));
+                if (with > 0) c = c.Take(with).ToList();
+                int on = c.FindLastIndex(x => x.Is("ON"));
+                if (on > 0 && !c[on - 1].Is("DELETE") && c.Skip(on).All(x => !x.Is("DELETE") && !x.Is("UPDATE"))) c = c.Take(on).ToList();
+                defs.Add(Sql.Join(Sql.Rewrite(c)));
+            }
+            var sql = "CREATE " + (temp ? "TEMP " : "") + "TABLE \"" + table + "\" (" + string.Join(", ", defs) + ")";
+            RunDml(Sql.Tokenize(sql), t, raw: sql);
+            if (identity != null && !temp)
+                Plain("INSERT INTO __identity_columns VALUES ('" + table.Replace("'", "''") + "', '" + identity.Replace("'", "''") + "', '" + identityType + "')");
+        }
+
+        // [Name] [nvarchar](50) NOT NULL IDENTITY(1,1) DEFAULT (..) -> SQLite column definition keeping the T-SQL type name
+        string ColumnDef(List<Tok> item, out bool identity, out string type)
+        {
+            identity = false;
+            int j = 1;
+            type = j < item.Count && item[j].IsName && !item[j].Is("NOT") && !item[j].Is("NULL") ? Sql.ReadType(item, ref j) : "nvarchar";
+            var rest = new List<Tok>();
+            for (; j < item.Count; j++)
+            {
+                var k = item[j];
+                if (k.Is("IDENTITY")) { identity = true; if (j + 1 < item.Count && item[j + 1].IsOp("(")) j = Sql.Close(item, j + 1); continue; }
+                if (k.Is("CLUSTERED") || k.Is("NONCLUSTERED") || k.Is("ROWGUIDCOL") || k.Is("SPARSE")) continue;
+                if (k.Is("COLLATE")) { j++; continue; }
+                if (k.Is("ON") && j + 1 < item.Count && item[j + 1].IsName && !item[j + 1].Is("DELETE") && !item[j + 1].Is("UPDATE")) { j++; continue; }
+                rest.Add(k);
+            }
+            var tail = Sql.Join(Sql.Rewrite(rest));
+            if (identity)
+                return "\"" + item[0].Text + "\" INTEGER PRIMARY KEY AUTOINCREMENT " + tail.Replace("PRIMARY KEY", "");
+            // decimals keep REAL affinity so that 3 / 2 on them stays 1.5, as on SQL Server
+            string decl = type;
+            var b = Sql.BaseType(type);
+            if (b == "decimal" || b == "numeric" || b == "money" || b == "smallmoney") decl = b + " real" + type.Substring(b.Length);
+            return "\"" + item[0].Text + "\" " + decl + (Sql.IsCharType(type) ? " COLLATE NOCASE " : " ") + tail;
+        }
+
+        void CreateIndex(List<Tok> t)
+        {
+            bool unique = t.Take(4).Any(x => x.Is("UNIQUE"));
+            int ix = t.FindIndex(x => x.Is("INDEX"));
+            string name = t[ix + 1].Text;
+            int on = ix + 2;
+            int tbl = on + 1;
+            if (t[tbl].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[tbl + 1].IsOp(".")) tbl += 2;
+            string table = t[tbl].Text;
+            int close = Sql.Close(t, tbl + 1);
+            var cols = Sql.Join(t.GetRange(tbl + 1, close - tbl));
+            string where = "";
+            int w = t.FindIndex(close, x => x.Is("WHERE"));
+            if (w > 0)
+            {
+                int end = t.FindIndex(w, x => x.Is("WITH") || x.Is("ON"));
+                where = " WHERE " + Sql.Join(Sql.Rewrite(t.GetRange(w + 1, (end < 0 ? t.Count : end) - w - 1)));
+            }
+            var sql = "CREATE " + (unique ? "UNIQUE " : "") + "INDEX IF NOT EXISTS \"" + table + "_" + name + "\" ON \"" + table + "\" " + cols + where;
+            RunDml(Sql.Tokenize(sql), t, raw: sql);
+        }
+
+        void DropIndex(List<Tok> t)
+        {
+            var names = t.Skip(2).Where(x => x.IsName && !x.Is("ON") && !x.Is("IF") && !x.Is("EXISTS") && !x.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)).ToList();
+            if (names.Count < 2) throw new SqlError("DROP INDEX needs the table name.");
+            bool onForm = t.Any(x => x.Is("ON"));
+            string index = onForm ? names[0].Text : names[1].Text, table = onForm ? names[1].Text : names[0].Text;
+            Plain("DROP INDEX IF EXISTS \"" + table + "_" + index + "\"");
+            _sink.Done(0, false, false);
+        }
+
+        void AlterTable(List<Tok> t)
+        {
+            int i = 2;
+            if (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 1].IsOp(".")) i += 2;
+            string table = t[i].Text;
+            int verb = i + 1;
+            if (verb < t.Count && t[verb].Is("ADD"))
+            {
+                foreach (var item in Sql.SplitArgs(t.GetRange(verb + 1, t.Count - verb - 1)))
+                {
+                    if (item.Count == 0 || ConstraintStart.Contains(item[0].Text) && item[0].Kind == K.Word) continue;
+                    var sql = "ALTER TABLE \"" + table + "\" ADD COLUMN " + ColumnDef(item, out _, out _);
+                    RunDml(Sql.Tokenize(sql), t, raw: sql);
+                }
+                return;
+            }
+            if (verb + 1 < t.Count && t[verb].Is("DROP") && t[verb + 1].Is("COLUMN"))
+            {
+                foreach (var c in t.Skip(verb + 2).Where(x => x.IsName))
+                    Plain("ALTER TABLE \"" + table + "\" DROP COLUMN \"" + c.Text + "\"");
+                _sink.Done(0, false, false);
+                return;
+            }
+            // constraints (WITH CHECK ADD CONSTRAINT, DROP CONSTRAINT, NOCHECK) and ALTER COLUMN: SQLite keeps no such state
+            _sink.Done(0, false, false);
+        }
+
+        // ---------- running SQLite ----------
+
+        object Scalar(string expr, bool asCondition)
+        {
+            var sql = asCondition ? "SELECT CASE WHEN (" + expr + ") THEN 1 ELSE 0 END" : "SELECT " + expr;
+            var rows = Run(sql, out var cols, out _);
+            return rows.Count > 0 && rows[0].Length > 0 ? rows[0][0] : null;
+        }
+
+        void RunDml(List<Tok> rewritten, List<Tok> original, string raw = null)
+        {
+            var sql = raw ?? Sql.Join(rewritten);
+            if (rewritten.Any(x => x.Kind == K.Quoted && x.Text == "sys.databases")) RefreshDatabases();
+            var rows = Run(sql, out var names, out var decls);
+            if (names == null)
+            {
+                LastRowCount = raw == null && IsDml(original) ? raw_changes() : 0;
+                _sink.Done(LastRowCount, IsDml(original), false);
+                return;
+            }
+            var cols = new Column[names.Length];
+            var aliases = Sql.SelectAliases(original, out var firstItems, out var firstNames);
+            var tables = Sql.TablesOf(rewritten);
+            var colTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            bool loaded = false;
+            Func<string, string> colType = n =>
+            {
+                if (n.StartsWith("@")) return _vars.TryGetValue(n, out var pv) ? TypeOfValue(pv) : null;
+                if (!loaded) { loaded = true; LoadColumnTypes(tables, colTypes); }
+                return colTypes.TryGetValue(n, out var ty) ? ty : null;
+            };
+            for (int c = 0; c < names.Length; c++)
+            {
+                string type = decls[c];
+                if (type == "INTEGER") type = colType("\u0001" + names[c]) ?? "int";
+                if (type == null)
+                {
+                    List<Tok> e = null;
+                    if (firstItems != null && firstItems.Count == names.Length) e = firstItems[c];
+                    else if (aliases.TryGetValue(names[c], out var a)) e = a;
+                    type = Sql.InferType(e, aliases, colType);
+                }
+                bool unnamed = firstItems != null && firstItems.Count == names.Length && firstNames[c] == "";
+                cols[c] = new Column { Name = unnamed ? "" : names[c], Type = type ?? TypeFromValues(rows, c) };
+            }
+            LastRowCount = rows.Count;
+            _sink.ResultSet(cols, rows);
+            _sink.Done(rows.Count, true, true);
+        }
+
+        long raw_changes() => raw.sqlite3_changes(_db);
+
+        static bool IsDml(List<Tok> t) => t.Count > 0 && (t[0].Is("INSERT") || t[0].Is("UPDATE") || t[0].Is("DELETE") || t[0].Is("TRUNCATE")
+            || t[0].Is("WITH") && t.Any(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")));
+
+        void LoadColumnTypes(List<string> tables, Dictionary<string, string> map)
+        {
+            foreach (var tb in tables.Distinct(StringComparer.OrdinalIgnoreCase))
+            {
+                var rows = Run("SELECT name, type FROM pragma_table_info('" + tb.Replace("'", "''") + "')", out _, out _);
+                foreach (var r in rows)
+                    if (!map.ContainsKey((string)r[0]) && !string.IsNullOrEmpty(r[1] as string) && (string)r[1] != "INTEGER") map[(string)r[0]] = (string)r[1];
+                foreach (var r in Run("SELECT col, type FROM main.__identity_columns WHERE tbl = '" + tb.Replace("'", "''") + "' COLLATE NOCASE", out _, out _))
+                { map[(string)r[0]] = (string)r[1]; map["\u0001" + r[0]] = (string)r[1]; }
+            }
+        }
+
+        static string TypeOfValue(object v)
+        {
+            switch (v)
+            {
+                case Guid _: return "uniqueidentifier";
+                case DateTime _: return "datetime";
+                case bool _: return "bit";
+                case decimal m: return "decimal(38," + ((decimal.GetBits(m)[3] >> 16) & 0xFF) + ")";
+                case double _: return "float";
+                case long l: return l >= int.MinValue && l <= int.MaxValue ? "int" : "bigint";
+                case byte[] _: return "varbinary";
+                case TimeSpan _: return "time";
+                default: return v == null ? null : "nvarchar(4000)";
+            }
+        }
+
+        static string TypeFromValues(List<object[]> rows, int c)
+        {
+            foreach (var r in rows)
+            {
+                switch (r[c])
+                {
+                    case long l: return rows.All(x => !(x[c] is long v) || v >= int.MinValue && v <= int.MaxValue) ? "int" : "bigint";
+                    case double _: return "float";
+                    case byte[] _: return "varbinary";
+                    case string _: return "nvarchar(4000)";
+                }
+            }
+            return "int";
+        }
+
+        // Prepares and steps one SQLite statement, binding @names from the session's variables.
+        List<object[]> Run(string sql, out string[] names, out string[] decls)
+        {
+            names = null; decls = null;
+            int rc = raw.sqlite3_prepare_v2(_db, sql, out sqlite3_stmt stmt, out string tail);
+            if (rc != raw.SQLITE_OK) throw new SqlError(raw.sqlite3_errmsg(_db).utf8_to_string());
+            var rows = new List<object[]>();
+            using (stmt)
+            {
+                if (stmt == null) return rows;
+                int np = raw.sqlite3_bind_parameter_count(stmt);
+                for (int p = 1; p <= np; p++)
+                {
+                    var pn = raw.sqlite3_bind_parameter_name(stmt, p).utf8_to_string();
+                    if (pn == null || !_vars.TryGetValue(pn, out var val))
+                        throw new SqlError("Must declare the scalar variable \"" + pn + "\".", 137, 15);
+                    Bind(stmt, p, val);
+                }
+                int n = raw.sqlite3_column_count(stmt);
+                while (true)
+                {
+                    rc = raw.sqlite3_step(stmt);
+                    if (rc == raw.SQLITE_DONE) break;
+                    if (rc != raw.SQLITE_ROW) throw new SqlError(raw.sqlite3_errmsg(_db).utf8_to_string());
+                    var row = new object[n];
+                    for (int c = 0; c < n; c++)
+                    {
+                        switch (raw.sqlite3_column_type(stmt, c))
+                        {
+                            case raw.SQLITE_INTEGER: row[c] = raw.sqlite3_column_int64(stmt, c); break;
+                            case raw.SQLITE_FLOAT: row[c] = raw.sqlite3_column_double(stmt, c); break;
+                            case raw.SQLITE_TEXT: row[c] = raw.sqlite3_column_text(stmt, c).utf8_to_string(); break;
+                            case raw.SQLITE_BLOB: row[c] = raw.sqlite3_column_blob(stmt, c).ToArray(); break;
+                            default: row[c] = null; break;
+                        }
+                    }
+                    rows.Add(row);
+                }
+                if (n > 0)
+                {
+                    names = new string[n]; decls = new string[n];
+                    for (int c = 0; c < n; c++)
+                    {
+                        names[c] = raw.sqlite3_column_name(stmt, c).utf8_to_string();
+                        decls[c] = raw.sqlite3_column_decltype(stmt, c).utf8_to_string();
+                    }
+                }
+            }
+            return rows;
+        }
+
+        static void Bind(sqlite3_stmt s, int i, object v)
+        {
+            switch (v)
+            {
+                case null: case DBNull _: raw.sqlite3_bind_null(s, i); break;
+                case bool b: raw.sqlite3_bind_int64(s, i, b ? 1 : 0); break;
+                case long l: raw.sqlite3_bind_int64(s, i, l); break;
+                case int n: raw.sqlite3_bind_int64(s, i, n); break;
+                case double d: raw.sqlite3_bind_double(s, i, d); break;
+                case decimal m:
+                    if (m == decimal.Truncate(m) && Math.Abs(m) < long.MaxValue) raw.sqlite3_bind_int64(s, i, (long)m);
+                    else raw.sqlite3_bind_double(s, i, (double)m);
+                    break;
+                case DateTime dt: raw.sqlite3_bind_text(s, i, dt.ToString(Fmt, CultureInfo.InvariantCulture)); break;
+                case Guid g: raw.sqlite3_bind_text(s, i, g.ToString("D").ToUpperInvariant()); break;
+                case byte[] bytes: raw.sqlite3_bind_blob(s, i, bytes); break;
+                case TimeSpan ts: raw.sqlite3_bind_text(s, i, ts.ToString("c", CultureInfo.InvariantCulture)); break;
+                default: raw.sqlite3_bind_text(s, i, Convert.ToString(v, CultureInfo.InvariantCulture)); break;
+            }
+        }
+    }
+}
