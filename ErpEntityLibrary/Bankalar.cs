@@ -1,0 +1,14 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ErpEntityLibrary
+{
+    [Table("Bankalar")]
+    public partial class Bankalar
+    {
+        [Key]
+        public int BankaId { get; set; }
+        public string SirketKodu { get; set; }
+    }
+}
