@@ -1,0 +1,21 @@
+// Stand-in for DevExpress.Utils.FormatInfo / FormatType: a .NET format string applied to a value.
+using System;
+
+namespace DevExpress.Utils
+{
+    public enum FormatType { None, Numeric, DateTime, Custom }
+
+    public class FormatInfo
+    {
+        public FormatType FormatType { get; set; }
+        public string FormatString { get; set; } = "";
+
+        public string GetDisplayText(object value)
+        {
+            if (value == null || value is DBNull) return "";
+            if (FormatType == FormatType.None || string.IsNullOrEmpty(FormatString)) return value.ToString();
+            string f = FormatString.Contains("{") ? FormatString : "{0:" + FormatString + "}";
+            try { return string.Format(f, value); } catch (FormatException) { return value.ToString(); }
+        }
+    }
+}
