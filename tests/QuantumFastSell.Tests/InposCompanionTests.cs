@@ -71,5 +71,36 @@ namespace QuantumFastSell.Tests
                 Assert.Null(Private.Get<TcpListener>(form, "_m530Listener"));
             }
         }
+
+        [Fact]
+        public void DeviceMaps_AndM530Port_AreReadFromTheDatabase()
+        {
+            Database.Clear("YazarKasaPoslar");
+            using (var cn = new System.Data.SqlClient.SqlConnection(Database.Connection.ConnectionString))
+            using (var cmd = cn.CreateCommand())
+            {
+                cmd.CommandText = @"INSERT INTO YazarKasaPoslar (KasaKodu, OkcSeriNo, CihazId, Ip, Port, PosTuru, BaglantiDurumu) VALUES
+(1, 'X9', '', '', '', 1, 0), (2, 'ab1 ', 'ab1 ', '10.0.0.5', '9300', 2, 0), (3, '', 'AB1', '', '9400', 2, 0), (4, NULL, NULL, NULL, '9500', 1, 0)";
+                cn.Open();
+                cmd.ExecuteNonQuery();
+            }
+
+            var sql = Database.Connection;
+            using (var form = new InposCompanionForm(new string[0]))
+            {
+                Private.Set(form, "_sqlServer", sql.DataSource);
+                Private.Set(form, "_sqlDatabase", sql.InitialCatalog);
+                Private.Set(form, "_sqlUser", sql.UserID);
+                Private.Set(form, "_sqlPass", sql.Password);
+
+                var maps = ((System.Collections.IEnumerable)Private.Call(form, "LoadPosMaps")).Cast<object>()
+                    .Select(m => (string)m.GetType().GetProperty("DeviceCsn").GetValue(m) + "|" + m.GetType().GetProperty("PosKodu").GetValue(m)).ToList();
+                // A blank CihazId falls back to OkcSeriNo, then KasaKodu; "ab1 " and "AB1" are one device.
+                Assert.Equal(new[] { "X9|1", "ab1|2", "4|4" }, maps);
+
+                // The first till of type 1 or 2 with no IP and a port is the terminal that connects in.
+                Assert.Equal(9400, Private.Call(form, "TryReadM530PortFromDatabase"));
+            }
+        }
     }
 }
