@@ -8,7 +8,8 @@ namespace ErpEntityLibrary
     public partial class Bankalar
     {
         [Key]
-        public int BankaId { get; set; }
+        public int ID { get; set; }
+        public string Adi { get; set; }
         public string SirketKodu { get; set; }
     }
 }

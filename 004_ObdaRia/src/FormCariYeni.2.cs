@@ -10,8 +10,6 @@ using DevExpress.XtraEditors;
 using ErpEntityLibrary;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
-using System.Data.Objects.DataClasses;
-using System.Data.Objects;
 using System.Data.Entity.Infrastructure;
 using DevExpress.XtraEditors.Controls;
 using System.Data;

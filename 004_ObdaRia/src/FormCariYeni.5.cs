@@ -17,7 +17,7 @@ namespace ObdaRia
                 // Fark is the foreign-currency amount of debit rows minus that of credit rows,
                 // with a null amount counted as 0. Filtering by one customer before grouping
                 // leaves at most one group.
-                var alacak = baglanti.CariHareketleri.Where(carihar => carihar.CariId == gelenid).GroupBy(carihar => new { carihar.CariId }, (g) => new
+                var alacak = baglanti.CariHareketleri.Where(carihar => carihar.CariId == gelenid).GroupBy(carihar => new { carihar.CariId }, (k, g) => new
                 {
                     BorToplam = g.Sum(i => i.DovizTutar),
                     AlacakToplam = g.Sum(i => i.Alacak),
@@ -36,7 +36,7 @@ namespace ObdaRia
                 decimal toplamcek = 0;
                 // Counts only incoming cheques given by this customer whose status is still one of
                 // the codes above.
-                var ceksonuc = baglanti.Cekler.Where(cekim => cekim.VerenCariId == gelenid && cekim.Tur == (int)IslemYonu.Giris && durumkodlari.Contains((int)cekim.Durumu)).GroupBy(cek => new { cek.VerenCariId }, (g) => new
+                var ceksonuc = baglanti.Cekler.Where(cekim => cekim.VerenCariId == gelenid && cekim.Tur == (int)IslemYonu.Giris && durumkodlari.Contains((int)cekim.Durumu)).GroupBy(cek => new { cek.VerenCariId }, (k, g) => new
                 {
                     Toplam = g.Sum(i => i.DovizTutari)
                 }).FirstOrDefault();
@@ -51,7 +51,7 @@ namespace ObdaRia
                 //// Bu işlemin gerçekleşmediği senet kaynaklarını çeker
                 int[] durumkodlarisenet = new int[] { (int)TahsilatOdemeDurumu.Girildi, (int)TahsilatOdemeDurumu.Hesapta, (int)TahsilatOdemeDurumu.TahsileVerildi, (int)TahsilatOdemeDurumu.TeminataVerilen, (int)TahsilatOdemeDurumu.Protestolu, (int)TahsilatOdemeDurumu.EmreGeldi, (int)TahsilatOdemeDurumu.Karsiliksizdi, (int)TahsilatOdemeDurumu.TahsiledeProtestolu };
                 decimal toplamsenet = 0;
-                var senetsonuc = baglanti.Senetler.Where(sen => sen.VerenCariId == gelenid && sen.Tur == (int)IslemYonu.Giris && durumkodlarisenet.Contains((int)sen.Durumu)).GroupBy(senet => new { senet.VerenCariId }, (g) => new
+                var senetsonuc = baglanti.Senetler.Where(sen => sen.VerenCariId == gelenid && sen.Tur == (int)IslemYonu.Giris && durumkodlarisenet.Contains((int)sen.Durumu)).GroupBy(senet => new { senet.VerenCariId }, (k, g) => new
                 {
                     Toplam = g.Sum(i => i.DovizTutari)
                 }).FirstOrDefault();
@@ -68,7 +68,7 @@ namespace ObdaRia
                 //// Bu işlemin gerçekleşmediği irsaliyelerin toplam karşılığını buluyoruz
                 decimal toplamirsaliye = 0;
                 // A FaturaId of 0 or null both mean the dispatch note has no invoice yet.
-                var irsaliyesonuc = baglanti.MalzemeFisleri.Where(irsaliye => irsaliye.Durumu == (int)Emirler.IslemDurumlari.Iptal && irsaliye.CariId == gelenid && (irsaliye.FaturaId == 0 || irsaliye.FaturaId == null) && (irsaliye.Turu == (int)Emirler.BelgeTurleri.SarfIrsaliyesi || irsaliye.Turu == (int)Emirler.BelgeTurleri.SevkIrsaliyesi || irsaliye.Turu == (int)Emirler.BelgeTurleri.DepolararasiSevkIrsaliyesi)).GroupBy(irsaliye => new { irsaliye.CariId }, (g) => new
+                var irsaliyesonuc = baglanti.MalzemeFisleri.Where(irsaliye => irsaliye.Durumu == (int)Emirler.IslemDurumlari.Iptal && irsaliye.CariId == gelenid && (irsaliye.FaturaId == 0 || irsaliye.FaturaId == null) && (irsaliye.Turu == (int)Emirler.BelgeTurleri.SarfIrsaliyesi || irsaliye.Turu == (int)Emirler.BelgeTurleri.SevkIrsaliyesi || irsaliye.Turu == (int)Emirler.BelgeTurleri.DepolararasiSevkIrsaliyesi)).GroupBy(irsaliye => new { irsaliye.CariId }, (k, g) => new
                 {
                     Toplam = g.Sum(i => i.DovizGenelToplam)
                 }).FirstOrDefault();
@@ -81,7 +81,7 @@ namespace ObdaRia
 
                 //// Bu işlemin gerçekleşmediği siparişlerin toplam karşılığını buluyoruz
                 decimal toplamsiparis = 0;
-                var siparisesonuc = baglanti.Siparisler.Where(sipari => (int)sipari.GerceklesmeDurumu == (int)Emirler.SiparislerIslemDurumu.SiparisDurumu && (int)sipari.Turu == (int)Emirler.SiparisTurleri.Satis && sipari.CariId == gelenid).GroupBy(siparis => new { siparis.CariId }, (g) => new
+                var siparisesonuc = baglanti.Siparisler.Where(sipari => (int)sipari.GerceklesmeDurumu == (int)Emirler.SiparislerIslemDurumu.SiparisDurumu && (int)sipari.Turu == (int)Emirler.SiparisTurleri.Satis && sipari.CariId == gelenid).GroupBy(siparis => new { siparis.CariId }, (k, g) => new
                 {
                     Toplam = g.Sum(i => i.DovizGenelToplam)
                 }).FirstOrDefault();

@@ -20,7 +20,6 @@ namespace ObdaRia
 {
     public partial class FormCariYeni : DevExpress.XtraEditors.XtraForm
     {
-        bool memoda = false;
 
         private void buttonResim1FarkliKaydet_Click(object sender, EventArgs e)
         {

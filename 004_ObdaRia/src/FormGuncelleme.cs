@@ -11,9 +11,10 @@ namespace ObdaRia
     {
         /// <summary>
         /// The updater receives this same URL on its command line, so the package checked and the
-        /// package installed are always the same file.
+        /// package installed are always the same file. The setting GuncellemeAdresi points it at
+        /// another server; without it, the update server's address is used.
         /// </summary>
-        private const string UpdateUrl = "https://updates.example/Fast%20Sell/FastSell%20Update.zip";
+        private static readonly string UpdateUrl = RuntimeConfigDefaults.GetString("GuncellemeAdresi", "https://updates.example/Fast%20Sell/FastSell%20Update.zip");
         /// <summary>
         /// The same file name is used under both stamp locations listed in GetStampPaths.
         /// </summary>

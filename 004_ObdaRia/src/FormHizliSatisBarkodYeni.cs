@@ -14,7 +14,6 @@ namespace ObdaRia
     {
         private const string MerkezGuncellemeBekleBilgiMetni = "Merkez güncellemesi sırada. Satışı tamamlayınız; 5 dk işlem olmazsa otomatik uygulanır.";
         private const string KayitBasariliEtiketMetni = "✓  Kayıt başarılı";
-        List<BelgeKalemi> BelgeKalemiList;
         List<DovizliToplam> dovizliToplamlar;
         List<OdemeKalemi> odemekalemleri;
         bool kayitSonrasiKapanis;
@@ -25,9 +24,6 @@ namespace ObdaRia
         bool _bekleyenMerkezGuncellemeBilgiGosteriliyor;
         bool _hizliSatisOtoKartLogoutCalisiyor;
         bool _ilkAcilisAnyDeskBakimiYapildi;
-        bool _yuksekIndirimOnayli;
-        decimal _yuksekIndirimOnayOrani;
-        decimal _yuksekIndirimMaxOran;
         bool _posOdemeAlindi;
         int _posSavedBelgeId;
         /// <summary>
@@ -42,7 +38,6 @@ namespace ObdaRia
         /// </summary>
         readonly HashSet<Control> _hizliSatisAktiviteIzlenenKontroller = new HashSet<Control>();
         string _sonSupheliOdemeUyariKey = "";
-        string _yuksekIndirimOnayKodu = "";
         string _kartBeklemeAnimDurumTemeli = "";
         DateTime _ekranAcilisZamani = DateTime.MinValue;
         string _satisBilgileriSaticiYazi = "Seçilmedi";
@@ -58,15 +53,10 @@ namespace ObdaRia
         decimal SarKur = 0;
         Int16 AktifDovizTuru;
         decimal AktifKur;
-        bool _odemeKodundanDovizZorlaniyor;
-        bool _odemeKoduProgramatikDegisiyor;
-        bool _formYuklemeTamamlandi;
         Cari aktifcari = null;
         Malzeme aktifMalz = null;
         int SatisTemsilciId;
         DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo downHitInfoOdeme;
-        bool carikoduaktif;
-        bool indoranaktif;
 
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraBars.FormAssistant formAssistant1;

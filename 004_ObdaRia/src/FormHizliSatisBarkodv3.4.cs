@@ -137,7 +137,7 @@ namespace ObdaRia
                 finally
                 {
                     gelenfisid = oncekiFisId;
-                    GelenTur = oncekiGelenTur;
+                    GelenTur = (short)oncekiGelenTur;
                 }
             });
             printThread.IsBackground = true;

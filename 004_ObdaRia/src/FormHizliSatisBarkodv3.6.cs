@@ -572,7 +572,7 @@ namespace ObdaRia
         /// Same steps as YazarkasasGonder, but waits and sends to Inpos without blocking the UI
         /// thread.
         /// </summary>
-        async Task<bool> YazarkasasGonderAsync(int BelgeId, bool nakit, bool Efatura, string TckVkno, string FaturaNo, int FaturaTipi)
+        async Task<bool> YazarkasasGonderAsync(int BelgeId, bool nakit, bool Efatura, string TckVkno = "", string FaturaNo = "", int FaturaTipi = 1)
         {
             using (var erp = new Erp_EntitiyEntities())
             {

@@ -22,7 +22,7 @@ using ErpEntityLibrary.Entity.UI;
 
 namespace ObdaRia {
     public partial class FormHizliSatisBarkodv3 : DevExpress.XtraEditors.XtraForm {
-        async Task<bool> YazarkasasIadeGonderAsync(int BelgeId, bool Efatura, string TckVkno, string FaturaNo, int FaturaTipi)
+        async Task<bool> YazarkasasIadeGonderAsync(int BelgeId, bool Efatura = false, string TckVkno = "", string FaturaNo = "", int FaturaTipi = 1)
         {
             using (Erp_EntitiyEntities erp = new Erp_EntitiyEntities())
             {
@@ -591,7 +591,7 @@ namespace ObdaRia {
 
         private void simpleButtonFiyatGor_Click(object sender, EventArgs e)
         {
-            FormFiyatGor FormFiyatGor = new FormFiyatGor();
+            FormFiyatGorEkrani FormFiyatGor = new FormFiyatGorEkrani();
 
             FormFiyatGor.ShowDialog();
         }

@@ -10,7 +10,6 @@ using ObdaRia.Entegrasyonlar.Ortak;
 using ObdaRia.Entegrasyonlar.Trendyol;
 using ObdaRia.SORALI_INDIRIMLER;
 using ObdaRia.Yardimcilar;
-using ObdaRia.Kutuphanem;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -284,11 +283,11 @@ namespace ObdaRia
                     erp.RestaurantOdemeGorevleri.Add(odemeGorev);
                     erp.SaveChanges();
 
-                    // The payment service is started forced, then started again without forcing
-                    // after a short pause, before the wait dialog opens.
-                    FormMenu.TryStartHuginOdemeService("OndeAc", forceStart: true);
+                    // The payment service is started with its errors shown, then started again
+                    // silently after a short pause, before the wait dialog opens.
+                    FormMenu.TryStartHuginOdemeService("OndeAc", true);
                     System.Threading.Thread.Sleep(500);
-                    FormMenu.TryStartHuginOdemeService("OndeAc", forceStart: false);
+                    FormMenu.TryStartHuginOdemeService("OndeAc", false);
 
                     // This blocks until the terminal task finishes or is cancelled. Only a true
                     // result keeps the return document.

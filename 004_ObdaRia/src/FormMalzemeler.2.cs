@@ -369,7 +369,7 @@ namespace ObdaRia
                             Adi = malz.Adi,
                             Aktif = malz.Aktif,
                             ParentID = malz.MalzemeSinifId,
-                            Turu = malz.Turu
+                            Turu = (short?)malz.Turu
                         }).ToList();
 
                         sinifTablosu = Kutuphanem.EntityGerecleri.LINQToDataTable(selected);

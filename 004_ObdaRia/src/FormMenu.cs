@@ -903,7 +903,7 @@ namespace ObdaRia
             }
             else if (SatisModu == 2)
             {
-                var acikSatisEkrani = Application.OpenForms.OfType<FormHizliSatisBarkod>()
+                var acikSatisEkrani = Application.OpenForms.OfType<FormHizliSatisBarkodYeni>()
                     .FirstOrDefault(f => f != null && !f.IsDisposed);
                 if (acikSatisEkrani != null)
                 {
@@ -918,7 +918,7 @@ namespace ObdaRia
                     return;
                 }
 
-                FormHizliSatisBarkod frm = new FormHizliSatisBarkod();
+                FormHizliSatisBarkodYeni frm = new FormHizliSatisBarkodYeni();
                 frm.MdiParent = this;
                 frm.Show();
                 frm.WindowState = FormWindowState.Maximized;
@@ -2410,7 +2410,7 @@ namespace ObdaRia
                     return Tuple.Create(basarili, hizli.SonAdminBildirimOkuyanId, hizli.SonAdminBildirimOkuyanKodu ?? string.Empty, hizli.SonAdminBildirimOkuyanAdi ?? string.Empty);
                 }
 
-                var hiz = Application.OpenForms.OfType<FormHizliSatisBarkod>()
+                var hiz = Application.OpenForms.OfType<FormHizliSatisBarkodYeni>()
                     .LastOrDefault(f => f != null && !f.IsDisposed);
                 if (hiz != null)
                 {

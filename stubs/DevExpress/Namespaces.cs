@@ -15,7 +15,6 @@ namespace DevExpress.Utils { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.Behaviors { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.DragDrop { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.Drawing { internal static class NamespaceMarker { } }
-namespace DevExpress.Utils.Extensions { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.MVVM { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.Menu { internal static class NamespaceMarker { } }
 namespace DevExpress.Utils.Svg { internal static class NamespaceMarker { } }

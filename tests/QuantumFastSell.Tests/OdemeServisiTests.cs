@@ -50,7 +50,7 @@ namespace QuantumFastSell.Tests
             var config = Path.Combine(dir, "Quantum Fast Sell Odeme.exe.config");
             File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config), "connectionString=\"[^\"]*\"", "connectionString=\"" + Database.Connection.ConnectionString + "\""));
             var till = Path.Combine(dir, "Quantum Fast Sell");
-            File.Copy("/usr/bin/mono-sgen", till);
+            File.Copy("/usr/bin/mono-sgen", till, true);
             Process.Start("chmod", "+x \"" + till + "\"").WaitForExit();
 
             var parent = Start(till, "\"" + Path.Combine(dir, "Quantum Fast Sell Inpos.exe") + "\" --minimized");

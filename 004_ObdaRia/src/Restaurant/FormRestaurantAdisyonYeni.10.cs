@@ -364,6 +364,7 @@ namespace ObdaRia.Restaurant
 
                                             // Adisyonu final durumuna getir ama ödemeleri düzenlenmiş haliyle kabul et
                                             RestaurantAdisyonlar finalAdisyon = db.RestaurantAdisyonlar.Where(a => a.Id == AktifAdisyon.Id).FirstOrDefault();
+                                            if (finalAdisyon != null) db.Entry(finalAdisyon).Reload();
                                             decimal finalTutar = 0;
                                             if (finalAdisyon != null)
                                             {
@@ -1276,8 +1277,8 @@ namespace ObdaRia.Restaurant
                                 }
 
                                 // Cari hareketlerini sil
-                                var cariHareketleri = db.CariHareketleri.Where(p => p.HareketBelgeId == fah.BelgeId && p.HareketModul == 3 && p.Turu == belge.Turu + 20).ToList();
-                                foreach (var cariHareket in cariHareketleri)
+                                var belgeCariHareketleri = db.CariHareketleri.Where(p => p.HareketBelgeId == fah.BelgeId && p.HareketModul == 3 && p.Turu == belge.Turu + 20).ToList();
+                                foreach (var cariHareket in belgeCariHareketleri)
                                 {
                                     db.Entry(cariHareket).State = System.Data.Entity.EntityState.Deleted;
                                 }

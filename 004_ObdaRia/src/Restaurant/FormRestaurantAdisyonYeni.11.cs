@@ -293,7 +293,7 @@ WHERE s.AdisyonId = @AdisyonId",
 
                     // The bill id is used as the order number; the document id is used only when
                     // the bill has no positive id.
-                    long orderNo = adisyon.Id > 0 ? adisyon.Id : belge.BelgeId;
+                    int orderNo = adisyon.Id > 0 ? adisyon.Id : belge.BelgeId;
                     string apiBaseUrl = GetInposApiBaseUrl();
                     // Manuel ödeme ekranı açıkken ÖKC bunu direkt OPEN sipariş olarak görebilsin diye
                     // ödeme dairesi açılmadan önce siparişin webhook API listesine yazıldığından emin ol.

@@ -21,7 +21,6 @@ using DevExpress.XtraGrid.Columns;
 using static System.Net.Mime.MediaTypeNames;
 using System.Data.Entity;
 using Newtonsoft.Json;
-using System.Deployment.Application;
 using System.Management;
 
 

@@ -700,7 +700,7 @@ namespace ObdaRia.Restaurant
             // Eğer 2. ekran aktifse ekranı temizle
             if (FormMenu.Ekran2Aktif)
             {
-                FormPerakendeMusteriEkraniYeni.EkranTemizle();
+                FormPerakendeMusteriEkrani.EkranTemizle();
             }
             // Ürünler bölünmesini kaydet
             try

@@ -126,7 +126,7 @@ namespace ObdaRia.Restaurant
                     }
                     // This is an anonymous type, so the completed handler has to read the members
                     // by these exact names. Renaming any of them breaks that handler.
-                    e.Result = new { Restaurant = restaurant, AktifAdisyon = aktifAdisyonResult, Masa = masa, Musteri = paketMusteri, ABD_Kur = ABD_Dolar_Satis, Avro_Kur = Avro_Satis, AltKategoriler = dicAltKategoriler };
+                    e.Result = new { Param = restaurant, AktifAdisyon = aktifAdisyonResult, Masa = masa, Paket = paketMusteri, UsdKur = ABD_Dolar_Satis, EurKur = Avro_Satis, AltKategoriCache = dicAltKategoriler };
                 }
             }
             catch (Exception)

@@ -631,7 +631,7 @@ namespace ObdaRia.Restaurant
             if (FormMenu.Ekran2Aktif)
             {
                 // The second screen is cleared so it does not show the previous ticket.
-                FormPerakendeMusteriEkraniYeni.EkranTemizle();
+                FormPerakendeMusteriEkrani.EkranTemizle();
             }
 
             // Dovizler

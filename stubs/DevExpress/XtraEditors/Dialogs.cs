@@ -31,11 +31,14 @@ namespace DevExpress.XtraEditors
         public string FileName { get; set; } = "";
         public string Filter { get; set; } = "";
         public string Title { get; set; } = "";
+        /// <summary>Raised when the user confirms a file, before ShowDialog returns.</summary>
+        public event CancelEventHandler FileOk;
 
         public DialogResult ShowDialog(IWin32Window owner = null)
         {
             using (var dlg = new OpenFileDialog { FileName = FileName, Filter = Filter, Title = Title })
             {
+                if (FileOk != null) dlg.FileOk += (s, e) => { FileName = dlg.FileName; FileOk(this, e); };
                 var result = dlg.ShowDialog(owner);
                 if (result == DialogResult.OK) FileName = dlg.FileName;
                 return result;

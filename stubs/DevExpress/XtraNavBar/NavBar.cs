@@ -81,7 +81,7 @@ namespace DevExpress.XtraNavBar
         public ImageList SmallImages { get; set; }
         public ImageList LargeImages { get; set; }
         public NavPaneOptions OptionsNavPane { get; } = new NavPaneOptions();
-        public string StoreDefaultPaintStyleName { get; set; }
+        public bool StoreDefaultPaintStyleName { get; set; }
 
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Rebuild(); }
 

@@ -1,0 +1,26 @@
+-- Quantum Fast Sell: the company and the first user, which come from the back-office system on a real
+-- installation. Apply after the program's first start has created the database (EF), the way sqlcmd -i would:
+--   dotnet stubs/SqlServer/bin/SqlServer.dll 0 sqldata --script 004_ObdaRia/Seed/seed.sql --database Erp_Entitiy
+-- Re-running it changes nothing. User: admin, password: 1234
+-- (ParolaKey = new Kutuphanem._CryptoEngine("admin").Encrypt("1234", true)).
+
+-- The company FormLogin reads for the configured SirketNo (App.config: SirketNo=001).
+IF NOT EXISTS (SELECT 1 FROM [dbo].[Sirketler] WHERE [SirketKodu] = N'001')
+    INSERT INTO [dbo].[Sirketler] ([SirketKodu], [Yıl], [SatisFiyatListesiTipi], [EAdisyonKullanicisi])
+    VALUES (N'001', 2026, 1, 0)
+GO
+
+-- The admin user FormLoginNew checks (AdminYetki opens the menu's admin items).
+IF NOT EXISTS (SELECT 1 FROM [dbo].[Kullanicilar] WHERE [KullaniciAdi] = N'admin')
+    INSERT INTO [dbo].[Kullanicilar] ([KullaniciAdi], [AdiSoyadi], [ParolaKey], [AdminYetki],
+        [FastSellRestaurantAdisyonKapat], [FastSellRestaurantAdisyonSil], [FastSellRestaurantFiyat],
+        [FastSellRestaurantIkramIade], [FormFiltreleriSakla], [GizliBelgeOndeger], [MalzemeSinifAgaciniGoster])
+    VALUES (N'admin', N'Yönetici', N'dmv2thzDjpE=', 1, 1, 1, 1, 1, 0, 0, 0)
+GO
+
+-- The same code as a seller of the company: the menu sends the user name to head office as PlasiyerKodu,
+-- and the card sign-in (LoginTipi=0) reads this code from the card.
+IF NOT EXISTS (SELECT 1 FROM [dbo].[Plasiyer] WHERE [Kodu] = N'admin' AND [SirketKodu] = N'001')
+    INSERT INTO [dbo].[Plasiyer] ([Kodu], [Adi], [Aktif], [SirketKodu])
+    VALUES (N'admin', N'Yönetici', 1, N'001')
+GO
