@@ -33,6 +33,29 @@ namespace QuantumFastSell.Tests
             return done();
         }
 
+        // Answers the program's own modal message box (ObdaRia.FormMesaj) while the code under test waits on it: the
+        // first box that opens is answered with its button number ("1" the first button, "2" the second), and its
+        // text is kept in the returned list.
+        public static System.Collections.Generic.List<string> AnswerMessages(string button = "1")
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (f.GetType().Name != "FormMesaj" || !f.Visible) continue;
+                    seen.Add(Get<System.Windows.Forms.TextBox>(f, "textBoxMesaj").Text);
+                    Set(f, "sonuc", button);
+                    f.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    f.Close();
+                    return;
+                }
+            };
+            timer.Start();
+            return seen;
+        }
+
         public static void Set(object target, string field, object value) => target.GetType().GetField(field, All).SetValue(target, value);
     }
 }
