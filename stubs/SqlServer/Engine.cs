@@ -103,9 +103,14 @@ namespace SqlServerStandIn
             foreach (var st in Sql.Parse(Sql.Tokenize(sql))) Exec(st);
         }
 
-        public void Begin() { if (TranCount++ == 0) Plain("BEGIN IMMEDIATE"); }
-        public void Commit() { if (TranCount > 0 && --TranCount == 0) Plain("COMMIT"); }
-        public void Rollback() { if (TranCount > 0) { TranCount = 0; if (raw.sqlite3_get_autocommit(_db) == 0) Plain("ROLLBACK"); } }
+        // SQL Server's default READ COMMITTED locks only the rows a transaction writes; SQLite locks the whole file. So
+        // the SQLite transaction starts at the transaction's first write, and its reads before that see what others
+        // committed, as on SQL Server: another connection can still write (e.g. a number counter) in between.
+        bool _begun;
+        public void Begin() { if (TranCount++ == 0) _begun = false; }
+        void BeginOnWrite() { if (TranCount > 0 && !_begun) { Plain("BEGIN IMMEDIATE"); _begun = true; } }
+        public void Commit() { if (TranCount > 0 && --TranCount == 0 && _begun) { _begun = false; Plain("COMMIT"); } }
+        public void Rollback() { if (TranCount > 0) { TranCount = 0; if (_begun && raw.sqlite3_get_autocommit(_db) == 0) Plain("ROLLBACK"); _begun = false; } }
 
         // ---------- statements ----------
 
@@ -126,6 +131,9 @@ namespace SqlServerStandIn
         void ExecSimple(List<Tok> t)
         {
             string w0 = t[0].Upper, w1 = t.Count > 1 ? t[1].Upper : "";
+            if (w0 is "INSERT" or "UPDATE" or "DELETE" or "CREATE" or "DROP" or "ALTER" or "TRUNCATE"
+                || (w0 == "WITH" && t.Any(x => x.Upper is "INSERT" or "UPDATE" or "DELETE")))
+                BeginOnWrite();
             switch (w0)
             {
                 case "USE":
