@@ -317,6 +317,8 @@ namespace ObdaRia
                             {
                                 Erp.YeniKayitNumaraArtir(Erp.Modul.FaturaIrsaliye, numaraTipi);
                                 sayac = Erp.YeniKayitNumarasiGetir(Erp.Modul.FaturaIrsaliye, numaraTipi);
+                                // No number template: the counter cannot move on, keep the number.
+                                if (sayac == no) break;
                             }
                             no = sayac;
                         }

@@ -87,7 +87,35 @@ namespace SqlServerStandIn
             RegisterFunctions();
         }
 
-        public void Dispose() { try { _conn?.Dispose(); } catch { } }
+        public void Dispose()
+        {
+            lock (AppLocks) foreach (var k in AppLocks.Where(x => x.Value == this).Select(x => x.Key).ToList()) AppLocks.Remove(k);
+            try { _conn?.Dispose(); } catch { }
+        }
+
+        // sp_getapplock / sp_releaseapplock: application locks by resource name, owned by the session that took them
+        // (@LockOwner='Session'), and given up when it ends. A lock another session holds is not waited for.
+        static readonly Dictionary<string, Session> AppLocks = new Dictionary<string, Session>(StringComparer.OrdinalIgnoreCase);
+
+        int AppLock(bool take, List<List<Tok>> args)
+        {
+            var resource = args.Where(a => a.Count >= 3 && a[0].Text.Equals("@Resource", StringComparison.OrdinalIgnoreCase))
+                .Select(a => Convert.ToString(Scalar(Sql.Join(Sql.Rewrite(a.GetRange(2, a.Count - 2))), false))).FirstOrDefault() ?? "";
+            lock (AppLocks)
+            {
+                AppLocks.TryGetValue(resource, out var owner);
+                if (take)
+                {
+                    if (owner != null && owner != this) return -1;
+                    AppLocks[resource] = this;
+                    return owner == this ? 1 : 0;
+                }
+                if (owner != this)
+                    throw new SqlError("Cannot release the application lock (Database Principal: 'public', Resource: '" + resource + "') because it is not currently held.", 1223);
+                AppLocks.Remove(resource);
+                return 0;
+            }
+        }
 
         void Plain(string sql)
         {
@@ -209,9 +237,15 @@ namespace SqlServerStandIn
             if (t.Count > 3 && t[1].Kind == K.Var && t[2].IsOp("=")) i = 3; // EXEC @result = proc ...
             string proc = t[i].Text;
             if (t.Count > i + 2 && t[i + 1].IsOp(".")) proc = t[t.FindLastIndex(x => x.IsName && t.IndexOf(x) < 6)].Text;
+            var args = Sql.SplitArgs(t.GetRange(i + 1, t.Count - i - 1));
+            if (proc.Equals("sp_getapplock", StringComparison.OrdinalIgnoreCase) || proc.Equals("sp_releaseapplock", StringComparison.OrdinalIgnoreCase))
+            {
+                int result = AppLock(proc.Equals("sp_getapplock", StringComparison.OrdinalIgnoreCase), args);
+                if (i == 3) _vars[t[1].Text] = (long)result;
+                return;
+            }
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 throw new SqlError("Could not find stored procedure '" + proc + "'.", 2812);
-            var args = Sql.SplitArgs(t.GetRange(i + 1, t.Count - i - 1));
             var p = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             for (int a = 2; a < args.Count; a++)
             {

@@ -513,7 +513,11 @@ namespace SqlServerStandIn
                         if (item.Count >= 3 && item[item.Count - 2].Is("AS")) expr = item.GetRange(0, item.Count - 2);
                         else if (item.Count >= 3 && item[0].IsName && item[1].IsOp("=")) expr = item.GetRange(2, item.Count - 2);
                         string alias = expr == item ? null : item[1].IsOp("=") ? item[0].Text : item[item.Count - 1].Text;
-                        if (alias != null && !map.ContainsKey(alias)) map[alias] = expr;
+                        // An outer query that only passes a derived table's column on ([Project1].[C1] AS [C1]) takes the
+                        // inner query's expression for it, so its type can be inferred.
+                        if (alias != null && (!map.TryGetValue(alias, out var had) || had.Count > 0 && had[had.Count - 1].IsName
+                            && string.Equals(had[had.Count - 1].Text, alias, StringComparison.OrdinalIgnoreCase) && (had.Count == 1 || had.Count == 3 && had[1].IsOp("."))))
+                            map[alias] = expr;
                         if (items != null)
                         {
                             items.Add(expr);

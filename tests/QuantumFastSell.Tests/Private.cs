@@ -49,6 +49,7 @@ namespace QuantumFastSell.Tests
                     Set(f, "sonuc", button);
                     f.DialogResult = System.Windows.Forms.DialogResult.OK;
                     f.Close();
+                    timer.Stop();
                     return;
                 }
             };

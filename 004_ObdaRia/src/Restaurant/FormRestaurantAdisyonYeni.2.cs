@@ -69,7 +69,7 @@ namespace ObdaRia.Restaurant
             {
                 // This uses the same open-bill filter and order as SonAcikAdisyonGetir, so the
                 // first item listed is the bill that method returns.
-                var adisyonlar = erp.RestaurantAdisyonlar.Where(a => a.MasaId == GelenMasaId && a.Kapatildi != true && a.IptalEdildi != true && !a.KapanisZaman.HasValue).OrderByDescending(a => a.AcilisZaman).ThenByDescending(a => a.Id);
+                var adisyonlar = erp.RestaurantAdisyonlar.Where(a => a.MasaId == GelenMasaId && a.Kapatildi != true && a.IptalEdildi != true && !a.KapanisZaman.HasValue).OrderByDescending(a => a.AcilisZaman).ThenByDescending(a => a.Id).ToList();
 
                 // The delivery-customer card survives a refresh. It is taken out before Clear and
                 // added back first, so it always sits ahead of the bill items.

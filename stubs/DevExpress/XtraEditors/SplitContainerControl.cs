@@ -10,11 +10,13 @@ namespace DevExpress.XtraEditors
     public enum SplitPanelVisibility { Both, Panel1, Panel2 }
     public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
-    public class SplitGroupPanel : Panel
+    public class SplitGroupPanel : Panel, ISupportInitialize
     {
         readonly SplitContainerControl owner;
         readonly bool first;
         internal SplitGroupPanel(SplitContainerControl owner, bool first) { this.owner = owner; this.first = first; Dock = DockStyle.Fill; }
+        public void BeginInit() { }
+        public void EndInit() { }
         public int MinSize
         {
             get => first ? owner.Panel1MinSize : owner.Panel2MinSize;

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using ErpEntityLibrary;
+using ObdaRia;
+using Xunit;
+
+namespace QuantumFastSell.Tests
+{
+    // "Bilgi Al" (FormBilgiAl): the head office's master data (the services stand-in, App.config's RetailServiceSoap
+    // endpoint) pulled into the local database step by step, as the form's worker runs the steps. The whole run and the
+    // barcode/price steps need sp_getapplock, SqlBulkCopy and MERGE, which the SQL Server stand-in can't run.
+    public class MerkezBilgiAlTests
+    {
+        private static FormBilgiAl Form(string kullanici)
+        {
+            FormMenu.SirketNo = "001";
+            FormMenu.BolumNo = "0";
+            FormMenu.OndegerAmbarKodu = "01";
+            FormMenu.SatisModu = 1;
+            FormMenu.RestaurantAktif = false;
+            FormMenu.AktifKullanici = new Kullanicilar { KullaniciAdi = kullanici, AdiSoyadi = "Test" };
+            var form = new FormBilgiAl();
+            Private.Call(form, "FormBilgiAl_Load", form, EventArgs.Empty);
+            // The full lists, as with "Sadece Değişenleri Al" unticked.
+            Private.Get<DevExpress.XtraEditors.CheckEdit>(form, "checkEditSadecedegisenler").Checked = false;
+            return form;
+        }
+
+        // A step runs on a worker thread while the form's thread pumps its messages, as the form's BackgroundWorker runs it
+        // (under Mono, WCF calls made on a WinForms thread that doesn't pump can stall until their timeout).
+        private static void Adim(FormBilgiAl form, string adim)
+        {
+            var t = Task.Run(() => Private.Call(form, adim));
+            Assert.True(Private.Pump(() => t.IsCompleted), adim);
+            t.Wait();
+        }
+
+        [Fact]
+        public void ProductsAndCustomers_ArePulledFromHeadOffice()
+        {
+            Database.Clear("MarketHizliSatisButonlari", "MalzemeBarkodlari", "Malzemeler", "Cariler");
+            // A user the head office doesn't know: the form falls back to a code it does ("1").
+            using (var form = Form("kasa9"))
+            {
+                Adim(form, "MalzemeleriAl");
+                Adim(form, "CarileriAl");
+                Assert.Equal("1", Private.Get<string>(form, "_gecerliServisKodu"));
+            }
+
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var malzemeler = db.Malzemeler.Where(m => m.SirketKodu == "001").ToList();
+                Assert.Equal(10, malzemeler.Count);
+                var sut = malzemeler.Single(m => m.Kodu == "153.002");
+                Assert.Equal("Süt 1 L", sut.Adi);
+                Assert.Equal("KOLİ", sut.Brm2);
+                Assert.Equal(12m, sut.Brm2Carpan);
+                Assert.True(sut.Aktif);
+                Assert.True(malzemeler.Single(m => m.Kodu == "153.004").TaritiliUrun);
+                // The quick-sale buttons the head office gives its products.
+                var butonlar = db.MarketHizliSatisButonlari.Where(b => b.SirlketNo == "001").ToList()
+                    .Select(b => b.ButonNo + ":" + malzemeler.Single(m => m.MalzemeId == b.MalzemeId).Kodu).OrderBy(s => s);
+                Assert.Equal(new[] { "1:153.001", "2:153.004", "3:153.008" }, butonlar);
+
+                var cariler = db.Cariler.Where(c => c.SirketKodu == "001").ToList();
+                Assert.Equal(3, cariler.Count);
+                var yildiz = cariler.Single(c => c.Kodu == "120-002");
+                Assert.Equal("Yıldız Gıda Ltd. Şti.", yildiz.Adi);
+                Assert.Equal("9870012345", yildiz.VergiNo);
+                Assert.Equal("Kavaklıdere", yildiz.VergiDaire);
+            }
+        }
+
+        [Fact]
+        public void PullingAgain_UpdatesTheRowsInPlace()
+        {
+            Database.Clear("MarketHizliSatisButonlari", "MalzemeBarkodlari", "Malzemeler", "Cariler");
+            using (var form = Form("admin"))
+                Adim(form, "MalzemeleriAl");
+            int ekmekId;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var ekmek = db.Malzemeler.Single(m => m.Kodu == "153.001");
+                ekmekId = ekmek.MalzemeId;
+                ekmek.Adi = "yerel ad";
+                db.SaveChanges();
+            }
+
+            using (var form = Form("admin"))
+                Adim(form, "MalzemeleriAl");
+
+            using (var db = new Erp_EntitiyEntities())
+            {
+                Assert.Equal(10, db.Malzemeler.Count());
+                Assert.Equal("Ekmek 250 gr", db.Malzemeler.Single(m => m.MalzemeId == ekmekId).Adi);
+                Assert.Equal(3, db.MarketHizliSatisButonlari.Count());
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Grid;
+using ErpEntityLibrary;
+using ObdaRia;
+using ObdaRia.Restaurant;
+using Xunit;
+
+namespace QuantumFastSell.Tests
+{
+    // 004's restaurant: a table opened from the overview shows its bill lines and totals, and the lines not yet sent
+    // to the kitchen are printed as one kitchen order and marked sent.
+    public class RestaurantTests
+    {
+        private int masaId, adisyonId;
+
+        // Table "Masa 5" with an open bill: Adana 2 x 250 (already sent to the kitchen), Ayran 2 x 30, a treat tea
+        // (ikram, left out of the totals); and a closed bill of the same table whose line counts nowhere.
+        public RestaurantTests()
+        {
+            Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "RestaurantMasalar", "Malzemeler", "RestaurantYazdirmalari", "RestaurantYazicilar", "ReportsLayout", "RestaurantParametreleri", "Kullanicilar", "Sirketler");
+            FormMenu.SirketNo = "001";
+            FormMenu.OndegerAmbarKodu = "01";
+            FormMenu.AktifSirket = new Sirketler { SirketKodu = "001" };
+            FormMenu.AktifKullanici = new Kullanicilar { ID = 1, KullaniciAdi = "admin", AdiSoyadi = "Yönetici", AdminYetki = true };
+            FormMenu.HerMasadaGarsonSecilsin = FormMenu.RestaurantKisiVeGarsonSecimiAktif = false;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var masa = new RestaurantMasalar { Adi = "Masa 5", No = 5, AmbarKodu = "01", GrupKodu = "Salon", SirketKodu = "001" };
+                var adana = new Malzeme { Kodu = "ADN", Adi = "Adana Kebap", Aktif = true, RestaurantUrunu = true, SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now };
+                var ayran = new Malzeme { Kodu = "AYR", Adi = "Ayran", Aktif = true, RestaurantUrunu = true, SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now };
+                var cay = new Malzeme { Kodu = "CAY", Adi = "Çay", Aktif = true, RestaurantUrunu = true, SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now };
+                db.RestaurantMasalar.Add(masa);
+                db.Malzemeler.AddRange(new[] { adana, ayran, cay });
+                db.SaveChanges();
+                var acik = new RestaurantAdisyonlar { MasaId = masa.Id, AcilisZaman = DateTime.Now.AddMinutes(-20), AdisyonAcanKullaniciAdi = "Yönetici", KisiSayisi = 2, Kapatildi = false };
+                var kapali = new RestaurantAdisyonlar { MasaId = masa.Id, AcilisZaman = DateTime.Now.AddHours(-3), KapanisZaman = DateTime.Now.AddHours(-2), Kapatildi = true };
+                db.RestaurantAdisyonlar.AddRange(new[] { acik, kapali });
+                db.SaveChanges();
+                db.RestaurantAdisyonDetay.AddRange(new[]
+                {
+                    new RestaurantAdisyonDetay { AdisyonId = acik.Id, MalzemeId = adana.MalzemeId, Miktar = 2, Fiyat = 250, KdvOran = 10, KdvTutar = 45.45m, Genel = 500, MutfakYazildi = true, EklemeZamani = DateTime.Now },
+                    new RestaurantAdisyonDetay { AdisyonId = acik.Id, MalzemeId = ayran.MalzemeId, Miktar = 2, Fiyat = 30, KdvOran = 10, KdvTutar = 5.45m, Genel = 60, MutfakYazildi = false, EklemeZamani = DateTime.Now },
+                    new RestaurantAdisyonDetay { AdisyonId = acik.Id, MalzemeId = cay.MalzemeId, Miktar = 1, Fiyat = 15, Genel = 15, IkramEdildi = true, EklemeZamani = DateTime.Now },
+                    new RestaurantAdisyonDetay { AdisyonId = kapali.Id, MalzemeId = cay.MalzemeId, Miktar = 3, Fiyat = 15, Genel = 45, EklemeZamani = DateTime.Now },
+                });
+                db.SaveChanges();
+                masaId = masa.Id;
+                adisyonId = acik.Id;
+            }
+        }
+
+        [Fact]
+        public void TableOpenedFromTheOverview_ListsItsBillLinesAndTotals()
+        {
+            using (var menu = new FormRestaurantAdisyonMenu())
+            {
+                Private.Call(menu, "MasaAc", masaId);
+                var adisyon = Application.OpenForms.OfType<FormRestaurantAdisyonYeni>().Single(f => f.GelenMasaId == masaId);
+                try
+                {
+                    var grid = Private.Get<GridView>(adisyon, "gridViewliste");
+                    Assert.True(Private.Pump(() => grid.RowCount == 3));
+                    Assert.Equal(new[] { "Adana Kebap", "Ayran", "Çay" }, Enumerable.Range(0, 3).Select(i => grid.GetRowCellValue(i, "MalzemeAdi")));
+                    Assert.Equal(60m, grid.GetRowCellValue(1, "Genel"));
+                    Assert.Equal(560m.ToString("N2"), Private.Get<Control>(adisyon, "labelTotalTl").Text);
+                    Assert.Equal(560m.ToString("N2"), Private.Get<Control>(adisyon, "labelTotalTlMasa").Text);
+                    Assert.Equal("Masa 5", Private.Get<Control>(adisyon, "labelMasa").Text);
+                    // The table's open bill is listed as a card with its own total.
+                    var kart = Private.Get<Control>(adisyon, "flowLayoutPanelAdisyonlar").Controls.OfType<UserControlAdisyonItem>().Single();
+                    Assert.Equal(adisyonId, kart.AdisyonId);
+                    Assert.Equal(560m.ToString("N2"), kart.Tutar);  // all its lines but the treat
+                    using (var db = new Erp_EntitiyEntities())
+                        Assert.True(db.RestaurantAdisyonlar.Single(a => a.Id == adisyonId).MasaAdisyonPcdeAcik);
+                }
+                finally { adisyon.Dispose(); }
+            }
+        }
+
+        [Fact]
+        public void KitchenOrder_PrintsTheUnsentLines_MarksThemSent_ThenHasNothingLeft()
+        {
+            var once = Directory.Exists(DevExpress.XtraPrinting.TextPrintOutput.Folder) ? Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder) : new string[0];
+
+            Assert.True(FormRestaurantYazidrmaGorevleri.UrunYazdir(0, masaId, false, false, "Ali"));
+
+            var fis = Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder).Except(once).Single();
+            Assert.EndsWith("_MutfakFisi_Print.txt", fis);
+            var metin = File.ReadAllText(fis);
+            Assert.Contains("Parameter MasaAdi = Masa 5", metin);
+            Assert.Contains("Ayran", metin);
+            Assert.Contains("Çay", metin);
+            Assert.DoesNotContain("Adana", metin);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var satirlar = db.RestaurantAdisyonDetay.Where(d => d.AdisyonId == adisyonId).ToList();
+                Assert.All(satirlar, d => Assert.True(d.MutfakYazildi));
+                Assert.Equal(2, satirlar.Count(d => d.MutfakYazdiran == "Ali"));
+                Assert.Equal(masaId, db.RestaurantYazdirmalari.Single().YazdirilacakBelgeId);
+            }
+
+            once = Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder);
+            Assert.False(FormRestaurantYazidrmaGorevleri.UrunYazdir(0, masaId, false, false, "Ali"));
+            Assert.Equal(once.Length, Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder).Length);
+        }
+    }
+}
