@@ -47,6 +47,8 @@ namespace ObdaRia
             this.barButtonItemDragover = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemFiyatGor = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemPaketMusteriler = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemRezervasyonlar = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItemGunSonuRaporu = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemAdisyonlar = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemOtomatikBilgiAlDurum = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItemOtomatikBilgiGonderDurum = new DevExpress.XtraBars.BarButtonItem();
@@ -369,6 +371,12 @@ namespace ObdaRia
             this.barButtonItemPaketMusteriler.ImageOptions.SvgImage = ((DevExpress.Utils.Svg.SvgImage)(resources.GetObject("barButtonItemPaketMusteriler.ImageOptions.SvgImage")));
             this.barButtonItemPaketMusteriler.Name = "barButtonItemPaketMusteriler";
             this.barButtonItemPaketMusteriler.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemPaketMusteriler_ItemClick);
+            this.barButtonItemRezervasyonlar.Caption = "Rezervasyonlar";
+            this.barButtonItemRezervasyonlar.Name = "barButtonItemRezervasyonlar";
+            this.barButtonItemRezervasyonlar.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemRezervasyonlar_ItemClick);
+            this.barButtonItemGunSonuRaporu.Caption = "Gün Sonu Raporu";
+            this.barButtonItemGunSonuRaporu.Name = "barButtonItemGunSonuRaporu";
+            this.barButtonItemGunSonuRaporu.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItemGunSonuRaporu_ItemClick);
             // 
             // barButtonItemAdisyonlar
             // 
@@ -474,6 +482,8 @@ namespace ObdaRia
             this.ribbonPageGroup10.ItemLinks.Add(this.barButtonItemRestaurantBelgeler);
             this.ribbonPageGroup10.ItemLinks.Add(this.barButtonItemRestaurantCariler);
             this.ribbonPageGroup10.ItemLinks.Add(this.barButtonItemPaketMusteriler);
+            this.ribbonPageGroup10.ItemLinks.Add(this.barButtonItemRezervasyonlar);
+            this.ribbonPageGroup10.ItemLinks.Add(this.barButtonItemGunSonuRaporu);
             this.ribbonPageGroup10.Name = "ribbonPageGroup10";
             this.ribbonPageGroup10.Text = "Belgeler";
             // 
@@ -691,6 +701,8 @@ namespace ObdaRia
         private DevExpress.XtraBars.BarButtonItem barButtonItemFiyatGor;
         private DevExpress.XtraBars.Ribbon.RibbonPageGroup ribbonPageGroup14;
         private DevExpress.XtraBars.BarButtonItem barButtonItemPaketMusteriler;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemRezervasyonlar;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemGunSonuRaporu;
         private DevExpress.XtraBars.BarButtonItem barButtonItemAdisyonlar;
         private DevExpress.XtraBars.BarButtonItem barButtonItemOtomatikBilgiAlDurum;
         private DevExpress.XtraBars.BarButtonItem barButtonItemOtomatikBilgiGonderDurum;

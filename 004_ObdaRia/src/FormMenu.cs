@@ -3056,6 +3056,20 @@ namespace ObdaRia
             frm.Show();
         }
 
+        private void barButtonItemRezervasyonlar_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            var frm = new Restaurant.FormRestaurantRezervasyonlar();
+            frm.MdiParent = this;
+            frm.Show();
+        }
+
+        private void barButtonItemGunSonuRaporu_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            var frm = new Report.FormRestaurantGunSonuRaporu();
+            frm.MdiParent = this;
+            frm.Show();
+        }
+
         private void barButtonItemAdisyonlar_ItemClick(object sender, ItemClickEventArgs e)
         {
             var frm = new FormRestaurantAdisyonlar();

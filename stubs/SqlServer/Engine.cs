@@ -173,6 +173,7 @@ namespace SqlServerStandIn
                         return;
                     }
                 case "SET":
+                    if (w1 == "FMTONLY") { _fmtOnly = t[2].Is("ON"); if (t.Count > 3) ExecSimple(t.GetRange(3, t.Count - 3)); return; } // "ON select" stays one statement
                     if (t.Count > 2 && t[1].Kind == K.Var && t[2].IsOp("="))
                         _vars[t[1].Text] = Scalar(Sql.Join(Sql.Rewrite(t.GetRange(3, t.Count - 3))), false);
                     return;
@@ -182,8 +183,14 @@ namespace SqlServerStandIn
                 case "COMMIT": Commit(); return;
                 case "ROLLBACK": Rollback(); return;
                 case "SAVE": return;
-                case "MERGE":
-                    throw new SqlError("MERGE is not supported by the SQL Server stand-in (SQLite).");
+                case "MERGE": Merge(t); return;
+                case "INSERT" when w1 == "BULK":
+                    {
+                        int o = t.FindIndex(x => x.IsOp("("));
+                        _bulkTable = t.Take(o < 0 ? t.Count : o).Last(x => x.IsName).Text;
+                        _sink.Done(0, false, false);
+                        return;
+                    }
                 case "EXEC": case "EXECUTE": Execute(t); return;
                 case "TRUNCATE":
                     RunDml(new List<Tok> { new Tok(K.Word, "DELETE"), new Tok(K.Word, "FROM") }.Concat(Sql.Rewrite(t.Skip(2).ToList())).ToList(), t);
@@ -214,6 +221,98 @@ namespace SqlServerStandIn
             RunDml(Sql.Rewrite(t), t);
         }
 
+        // ---------- bulk load and MERGE ----------
+
+        bool _fmtOnly;
+        string _bulkTable;
+
+        // The rows of a bulk load go into the table the preceding "insert bulk" named.
+        public long BulkInsert(List<string> cols, List<object[]> rows)
+        {
+            if (_bulkTable == null) throw new SqlError("A bulk load needs an INSERT BULK statement before it.", 4804);
+            BeginOnWrite();
+            var sql = "INSERT INTO \"" + _bulkTable + "\" (" + string.Join(", ", cols.Select(c => "\"" + c.Replace("\"", "\"\"") + "\""))
+                + ") VALUES (" + string.Join(", ", cols.Select((c, i) => "@__b" + i)) + ")";
+            var saved = _vars;
+            try
+            {
+                foreach (var r in rows)
+                {
+                    _vars = Enumerable.Range(0, cols.Count).ToDictionary(i => "@__b" + i, i => r[i]);
+                    Run(sql, out _, out _);
+                }
+            }
+            finally { _vars = saved; _bulkTable = null; }
+            LastRowCount = rows.Count;
+            return rows.Count;
+        }
+
+        // MERGE target [AS t] USING source [AS s] ON cond WHEN [NOT] MATCHED [BY TARGET|SOURCE] [AND pred] THEN UPDATE SET/DELETE/INSERT ..
+        // runs as SQLite statements: the rows to insert are picked first (against the target as it was), then come the matched
+        // updates/deletes, those of target rows no source row matches, and the inserts; one DONE carries their total.
+        void Merge(List<Tok> t)
+        {
+            int i = t[1].Is("INTO") ? 2 : 1;
+            if (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 1].IsOp(".")) i += 2;
+            var target = new Tok(K.Quoted, t[i++].Text);
+            if (t[i].Is("WITH")) i = Sql.Close(t, i + 1) + 1;
+            if (t[i].Is("AS")) i++;
+            var ta = t[i].Is("USING") ? target : t[i++];
+            int s0 = ++i;
+            i = t[i].IsOp("(") ? Sql.Close(t, i) + 1 : t[i + 1].IsOp(".") ? i + 3 : i + 1;
+            var src = t.GetRange(s0, i - s0);
+            if (t[i].Is("AS")) i++;
+            var sa = t[i].Is("ON") ? src[src.Count - 1] : t[i++];
+            var cond = new List<Tok>();
+            var parts = new List<List<Tok>>();
+            var cur = cond;
+            for (int d = 0, cases = 0, j = i + 1; j < t.Count; j++)
+            {
+                if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--;
+                else if (t[j].Is("CASE")) cases++; else if (t[j].Is("END")) cases--;
+                else if (d == 0 && cases == 0 && t[j].Is("WHEN")) { parts.Add(cur = new List<Tok>()); continue; }
+                cur.Add(t[j]);
+            }
+            List<Tok> L(params object[] xs) => xs.SelectMany(x => x is string str ? Sql.Tokenize(str) : x is Tok k ? new List<Tok> { k } : (List<Tok>)x ?? new List<Tok>()).ToList();
+            var from = L(src, "AS", sa);
+            var matched = L("SELECT 1 FROM", from, "WHERE (", cond, ")");
+            var first = new List<List<Tok>>();
+            var rest = new List<List<Tok>>();
+            List<Tok> insert = null;
+            foreach (var p in parts)
+            {
+                bool not = p[0].Is("NOT");
+                int j = not ? 2 : 1;
+                bool bySource = j < p.Count && p[j].Is("BY") && p[j + 1].Is("SOURCE");
+                if (j < p.Count && p[j].Is("BY")) j += 2;
+                int then = p.FindIndex(x => x.Is("THEN"));
+                var pred = then > j + 1 ? L("AND (", p.GetRange(j + 1, then - j - 1), ")") : null;
+                var act = p.GetRange(then + 1, p.Count - then - 1);
+                var set = act[0].Is("UPDATE") ? act.GetRange(2, act.Count - 2) : null;
+                if (!not)
+                    rest.Add(set != null ? L("UPDATE", target, "AS", ta, "SET", set, "FROM", from, "WHERE (", cond, ")", pred)
+                        : L("DELETE FROM", target, "AS", ta, "WHERE EXISTS (", matched, pred, ")"));
+                else if (bySource)
+                    rest.Add(L(set != null ? L("UPDATE", target, "AS", ta, "SET", set) : L("DELETE FROM", target, "AS", ta), "WHERE NOT EXISTS (", matched, ")", pred));
+                else
+                {
+                    int o = act.FindIndex(x => x.IsOp("(")), c = Sql.Close(act, o), v = act.FindIndex(x => x.Is("VALUES"));
+                    var vals = Sql.SplitArgs(act.GetRange(v + 2, Sql.Close(act, v + 1) - v - 2));
+                    var sel = L("SELECT", vals.SelectMany((x, n) => L(n > 0 ? "," : "", x, "AS c" + n)).ToList(),
+                        "FROM", from, "WHERE NOT EXISTS ( SELECT 1 FROM", target, "AS", ta, "WHERE (", cond, ") )", pred);
+                    first.Add(Sql.Tokenize("DROP TABLE IF EXISTS temp.__merge"));
+                    first.Add(L("CREATE TEMP TABLE __merge AS", Sql.Rewrite(sel)));
+                    insert = L("INSERT INTO", target, act.GetRange(o, c - o + 1), "SELECT * FROM temp.__merge");
+                }
+            }
+            long total = 0;
+            foreach (var st in first) Run(Sql.Join(st), out _, out _);
+            foreach (var st in rest) { Run(Sql.Join(Sql.Rewrite(st)), out _, out _); total += raw_changes(); }
+            if (insert != null) { Run(Sql.Join(Sql.Rewrite(insert)), out _, out _); total += raw_changes(); Plain("DROP TABLE temp.__merge"); }
+            LastRowCount = total;
+            _sink.Done(total, true, false);
+        }
+
         void Declare(List<Tok> t)
         {
             foreach (var part in Sql.SplitArgs(t.GetRange(1, t.Count - 1)))
@@ -242,6 +341,18 @@ namespace SqlServerStandIn
             {
                 int result = AppLock(proc.Equals("sp_getapplock", StringComparison.OrdinalIgnoreCase), args);
                 if (i == 3) _vars[t[1].Text] = (long)result;
+                return;
+            }
+            if (proc.Equals("sp_tablecollations_100", StringComparison.OrdinalIgnoreCase))
+            {
+                // SqlBulkCopy asks for the collation of each column of its target (N'dbo.[T]' / N'.[#T]')
+                var name = t.Last(x => x.Kind == K.Str).Text;
+                name = name.Substring(name.LastIndexOf('.') + 1).Trim('[', ']');
+                var rows = Run("SELECT cid + 1, name, type FROM pragma_table_info('" + name.Replace("'", "''") + "')", out _, out _);
+                _sink.ResultSet(new[] { new Column { Name = "colid", Type = "int" }, new Column { Name = "name", Type = "nvarchar(128)" },
+                    new Column { Name = "tds_collation_100", Type = "varbinary" }, new Column { Name = "collation_name", Type = "nvarchar(128)" } },
+                    rows.Select(r => new object[] { r[0], r[1], null, Sql.IsCharType(r[2] as string) ? "SQL_Latin1_General_CP1_CI_AS" : null }).ToList());
+                _sink.Done(rows.Count, true, true);
                 return;
             }
             if (!proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
@@ -450,6 +561,7 @@ namespace SqlServerStandIn
                 _sink.Done(LastRowCount, IsDml(original), false);
                 return;
             }
+            if (_fmtOnly) rows.Clear();
             var cols = new Column[names.Length];
             var aliases = Sql.SelectAliases(original, out var firstItems, out var firstNames);
             var tables = Sql.TablesOf(rewritten);

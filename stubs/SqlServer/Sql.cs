@@ -323,6 +323,21 @@ namespace SqlServerStandIn
             for (int i = 0; i < t.Count; i++)
                 if (t[i].IsOp("+") && (i > 0 && t[i - 1].Kind == K.Str || i + 1 < t.Count && t[i + 1].Kind == K.Str))
                     t[i] = new Tok(K.Op, "||");
+            // DELETE a FROM T a JOIN .. WHERE .. -> DELETE FROM T WHERE rowid IN (SELECT a.rowid FROM T a JOIN .. WHERE ..)
+            int del = t.FindIndex(x => x.Is("DELETE"));
+            if (del >= 0 && del + 3 < t.Count && t[del + 1].IsName && !t[del + 1].Is("FROM") && t[del + 2].Is("FROM"))
+            {
+                var alias = t[del + 1];
+                bool Alias(int k) => k < t.Count && t[k].IsName && t[k].Text.Equals(alias.Text, StringComparison.OrdinalIgnoreCase);
+                int at = t.FindIndex(del + 3, x => x.IsName);
+                for (int k = del + 3; k + 1 < t.Count; k++)
+                    if (t[k].IsName && (Alias(k + 1) || t[k + 1].Is("AS") && Alias(k + 2))) { at = k; break; }
+                var sel = new List<Tok> { new Tok(K.Word, "SELECT"), alias, new Tok(K.Op, "."), new Tok(K.Word, "rowid") };
+                sel.AddRange(t.GetRange(del + 2, t.Count - del - 2));
+                var table = new Tok(K.Quoted, t[at].Text);
+                t.RemoveRange(del, t.Count - del);
+                t.AddRange(Tokenize("DELETE FROM")); t.Add(table); t.AddRange(Tokenize("WHERE rowid IN (")); t.AddRange(sel); t.Add(new Tok(K.Op, ")"));
+            }
             // INSERT [T] -> INSERT INTO [T]; DELETE [T] WHERE -> DELETE FROM [T]
             if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
             if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));

@@ -145,6 +145,7 @@ namespace ObdaRia.Restaurant
             this.simpleButtonGunSonuDetay.TabIndex = 5;
             this.simpleButtonGunSonuDetay.Text = "Gün Sonu Detay";
             this.simpleButtonGunSonuDetay.Click += new System.EventHandler(this.simpleButtonGunSonuDetay_Click);
+            this.simpleButtonBegleler.Click += new System.EventHandler(this.simpleButtonBegleler_Click);
             // 
             // simpleButtonPosMenu
             // 

@@ -946,6 +946,12 @@ namespace ObdaRia.Restaurant
             }
         }
 
+        private void simpleButtonBegleler_Click(object sender, EventArgs e)
+        {
+            FormRestaurantAdisyonlar frm = new FormRestaurantAdisyonlar();
+            frm.Show();
+        }
+
         private void simpleButtonGunSonuDetay_Click(object sender, EventArgs e)
         {
             using (var frm = new FormRestaurantGunSonuDetay())
