@@ -4,10 +4,10 @@
 -- Re-running it changes nothing. User: admin, password: 1234
 -- (ParolaKey = new Kutuphanem._CryptoEngine("admin").Encrypt("1234", true)).
 
--- The company FormLogin reads for the configured SirketNo (App.config: SirketNo=001).
-IF NOT EXISTS (SELECT 1 FROM [dbo].[Sirketler] WHERE [SirketKodu] = N'001')
+-- The company FormLogin reads for the configured SirketNo (App.config: SirketNo=1; a number, as the code's own import tables keep it).
+IF NOT EXISTS (SELECT 1 FROM [dbo].[Sirketler] WHERE [SirketKodu] = N'1')
     INSERT INTO [dbo].[Sirketler] ([SirketKodu], [Yıl], [SatisFiyatListesiTipi], [EAdisyonKullanicisi])
-    VALUES (N'001', 2026, 1, 0)
+    VALUES (N'1', 2026, 1, 0)
 GO
 
 -- The admin user FormLoginNew checks (AdminYetki opens the menu's admin items).
@@ -20,7 +20,7 @@ GO
 
 -- The same code as a seller of the company: the menu sends the user name to head office as PlasiyerKodu,
 -- and the card sign-in (LoginTipi=0) reads this code from the card.
-IF NOT EXISTS (SELECT 1 FROM [dbo].[Plasiyer] WHERE [Kodu] = N'admin' AND [SirketKodu] = N'001')
+IF NOT EXISTS (SELECT 1 FROM [dbo].[Plasiyer] WHERE [Kodu] = N'admin' AND [SirketKodu] = N'1')
     INSERT INTO [dbo].[Plasiyer] ([Kodu], [Adi], [Aktif], [SirketKodu])
-    VALUES (N'admin', N'Yönetici', 1, N'001')
+    VALUES (N'admin', N'Yönetici', 1, N'1')
 GO
