@@ -24,3 +24,20 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[Plasiyer] WHERE [Kodu] = N'admin' AND [Sirke
     INSERT INTO [dbo].[Plasiyer] ([Kodu], [Adi], [Aktif], [SirketKodu])
     VALUES (N'admin', N'Yönetici', 1, N'1')
 GO
+
+-- The company's payment codes (the quick sale's "Ödeme Kodu" list, read in Id order). The screen ties each
+-- position to a currency: 1st USD, 2nd TRY, 3rd TRY, 4th EUR (FormHizliSatisBarkodYeni.9.cs).
+IF NOT EXISTS (SELECT 1 FROM [dbo].[OdemeTipleri] WHERE [SirketKodu] = N'1')
+BEGIN
+    INSERT INTO [dbo].[OdemeTipleri] ([OdemeKodu], [SirketKodu]) VALUES (N'USD', N'1')
+    INSERT INTO [dbo].[OdemeTipleri] ([OdemeKodu], [SirketKodu]) VALUES (N'TL', N'1')
+    INSERT INTO [dbo].[OdemeTipleri] ([OdemeKodu], [SirketKodu]) VALUES (N'TL KK', N'1')
+    INSERT INTO [dbo].[OdemeTipleri] ([OdemeKodu], [SirketKodu]) VALUES (N'EURO', N'1')
+END
+GO
+
+-- The quick sale's slip number template (module 2 invoices/dispatches, operation type 7 retail sale): HS00000001, ...
+IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND [ModulNo] = 2 AND [Islemtipi] = 7)
+    INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
+    VALUES (N'1', N'-1', 2, 7, 0, N'HS', 10)
+GO

@@ -215,6 +215,8 @@ namespace ServicesStandIn
             }
             foreach (var k in liste)
             {
+                // A filter the data file leaves open goes out as '*', the wildcard the till's price query matches.
+                foreach (var alan in new[] { "CariKodu", "CariGrupKodu", "CariAltGrupKodu", "OdemeKodu" }) Varsayilan(k, alan, "*");
                 if (Tarih(Program.Str(k, "BasTarih")) is DateTime bas) Varsayilan(k, "BasTarihStr", bas.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture));
                 if (Tarih(Program.Str(k, "BitTarih")) is DateTime bit) Varsayilan(k, "BitTarihStr", bit.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture));
             }
