@@ -152,7 +152,9 @@ namespace DevExpress.XtraGrid.Views.Base
             get => focused;
             set
             {
-                int h = rows.Count == 0 ? GridControl.InvalidRowHandle : value < 0 ? (value == GridControl.InvalidRowHandle ? value : 0) : Math.Min(value, rows.Count - 1);
+                // With rows shown, InvalidRowHandle does not unfocus the focused row (DevExpress: it has no effect).
+                if (rows.Count > 0 && value == GridControl.InvalidRowHandle) return;
+                int h = rows.Count == 0 ? GridControl.InvalidRowHandle : value < 0 ? 0 : Math.Min(value, rows.Count - 1);
                 SetFocused(h, true);
             }
         }
@@ -177,6 +179,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void SetDataSource(object dataSource, string dataMember, bool keepFocus)
         {
             if (notifying != null) notifying.ListChanged -= OnListChanged;
+            string schema = Schema(props);
             notifying = null;
             list = null;
             props = null;
@@ -194,9 +197,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (notifying != null) notifying.ListChanged += OnListChanged;
             }
             if (Columns.Count == 0 && props != null) PopulateColumns();
+            // Columns made before the list was bound learn their field types (editable, check box, numeric) now.
+            else if (Schema(props) != schema) LayoutChanged();
             if (!keepFocus) focused = announced = GridControl.InvalidRowHandle;
             RefreshData();
         }
+
+        static string Schema(PropertyDescriptorCollection p)
+            => p == null ? "" : string.Join(";", p.Cast<PropertyDescriptor>().Select(d => d.Name + ":" + d.PropertyType + ":" + d.IsReadOnly));
 
         static bool IsTypedGenericList(IList l)
         {
