@@ -160,8 +160,13 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.HuginGmp3
                 if (task == null)
                     return;
 
+                // The mark is one conditional UPDATE, so when two helper processes see the same open task only the one
+                // whose update still finds it open runs it.
+                if (erp.Database.ExecuteSqlCommand(
+                        "UPDATE RestaurantOdemeGorevleri SET Islemde = 1 WHERE Id = @p0 AND (Islemde IS NULL OR Islemde = 0)",
+                        task.Id) == 0)
+                    return;
                 task.Islemde = true;
-                erp.SaveChanges();
 
                 // Once marked, a task is handed to the terminal once, even if writing its result fails later.
                 lock (_handedTaskIds)
