@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
 
@@ -9,8 +8,8 @@ namespace ObdaRia
 	/// <summary>
 	/// Sends text to a printer unchanged (no driver formatting), e.g. the ESC p drawer kick.
 	/// Characters are sent as single ANSI bytes; one outside 0..255 goes as '?'. On Windows the
-	/// bytes go through the spooler (winspool, RAW data type); elsewhere to the CUPS queue of that
-	/// name with "lp -o raw". A failure throws, and the callers report it.
+	/// bytes go through the spooler (winspool, RAW data type); elsewhere into a file (see
+	/// SendBytesToPrintsFolder). A failure throws, and the callers report it.
 	/// </summary>
 	internal static class RawPrinterHelper
 	{
@@ -29,40 +28,21 @@ namespace ObdaRia
 			}
 			else
 			{
-				SendBytesLp(szPrinterName, bytes);
+				SendBytesToPrintsFolder(szPrinterName, bytes);
 			}
 		}
 
-		private static void SendBytesLp(string yazici, byte[] bytes)
+		/// <summary>
+		/// Stand-in for the printer and its cash drawer off Windows (the till runs on Windows): the bytes go to
+		/// Prints/&lt;yyyyMMdd_HHmmss_fff&gt;_&lt;printer&gt;_Raw.bin beside the program, the folder the report stand-in
+		/// prints into.
+		/// </summary>
+		private static void SendBytesToPrintsFolder(string yazici, byte[] bytes)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("lp", "-d \"" + (yazici ?? string.Empty).Replace("\"", "") + "\" -o raw");
-			psi.UseShellExecute = false;
-			psi.RedirectStandardInput = true;
-			psi.RedirectStandardError = true;
-			psi.RedirectStandardOutput = true;
-			psi.CreateNoWindow = true;
-			Process p;
-			try
-			{
-				p = Process.Start(psi);
-			}
-			catch (Exception ex)
-			{
-				throw new IOException("Yazıcı kuyruğuna gönderilemedi (lp bulunamadı): " + yazici, ex);
-			}
-			using (p)
-			{
-				using (Stream s = p.StandardInput.BaseStream)
-				{
-					s.Write(bytes, 0, bytes.Length);
-				}
-				string hata = p.StandardError.ReadToEnd();
-				p.WaitForExit(10000);
-				if (!p.HasExited || p.ExitCode != 0)
-				{
-					throw new IOException("Yazıcı kuyruğuna gönderilemedi: " + yazici + " " + hata.Trim());
-				}
-			}
+			string klasor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Prints");
+			Directory.CreateDirectory(klasor);
+			string ad = string.Join("_", (yazici ?? string.Empty).Split(Path.GetInvalidFileNameChars()));
+			File.WriteAllBytes(Path.Combine(klasor, DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + "_" + ad + "_Raw.bin"), bytes);
 		}
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]

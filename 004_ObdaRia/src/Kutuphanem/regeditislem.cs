@@ -9,7 +9,8 @@ namespace Kutuphanem
 	public static class regeditislem
 	{
 		/// <summary>
-		/// Returns the stored text, or null when the key or the value does not exist.
+		/// Returns the stored text, or an empty string when the key or the value does not exist (so that
+		/// Convert.ToInt32 on a missing value throws and its caller keeps the designer's value).
 		/// </summary>
 		public static string reg_oku(string anahtar, string deger_adi)
 		{
@@ -17,10 +18,10 @@ namespace Kutuphanem
 			{
 				if (key == null)
 				{
-					return null;
+					return string.Empty;
 				}
 				object deger = key.GetValue(deger_adi);
-				return deger == null ? null : deger.ToString();
+				return deger == null ? string.Empty : deger.ToString();
 			}
 		}
 
