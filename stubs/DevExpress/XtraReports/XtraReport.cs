@@ -100,10 +100,13 @@ namespace DevExpress.XtraReports.UI
         public void ShowPreviewDialog() => Output("Preview", null);
         public void ShowRibbonPreview() => Output("Preview", null);
         public void ShowRibbonPreviewDialog() => Output("Preview", null);
-        public void ShowDesigner() => Output("Design", null);
-        public void ShowDesignerDialog() => Output("Design", null);
-        public void ShowRibbonDesigner() => Output("Design", null);
-        public void ShowRibbonDesignerDialog() => Output("Design", null);
+        public void ShowDesigner() => Design();
+        public void ShowDesignerDialog() => Design();
+        public void ShowRibbonDesigner() => Design();
+        public void ShowRibbonDesignerDialog() => Design();
+
+        /// <summary>The designer's "Save": the layout goes to a .repx beside the text file, for the programs' "load design".</summary>
+        void Design() => SaveLayout(Path.ChangeExtension(Output("Design", null), ".repx"));
         public void ExportToPdf(string path) => Output("ExportToPdf", "export file asked for: " + path);
         public void ExportToXlsx(string path) => Output("ExportToXlsx", "export file asked for: " + path);
 
