@@ -56,15 +56,13 @@ namespace QuantumFastSell.Tests
                 Assert.Contains("kayıtlı dizayn yok", mesajlar.Single());
                 Assert.Empty(Yeni(once));
                 Private.Call(form, "simpleButtonDizayn_Click", form, EventArgs.Empty);
-                Assert.EndsWith("_Design.txt", Yeni(once).Single());
+                var dizayn = Yeni(once);
+                Assert.Contains(dizayn, f => f.EndsWith("_Design.txt"));
 
-                // Dizayn Yükle stores the chosen layout file; printing then renders the day's rows.
-                var repx = Path.Combine(Path.GetTempPath(), "gunsonu-" + Guid.NewGuid().ToString("N") + ".repx");
-                new XtraReportBosSerbestRapor().SaveLayout(repx);
+                // Dizayn Yükle stores the layout file the designer saved; printing then renders the day's rows.
                 mesajlar = Private.AnswerMessages();
-                Private.Call(form, "dizaynAyarla", form.RaporModulId, 5, repx);
+                Private.Call(form, "dizaynAyarla", form.RaporModulId, 5, dizayn.Single(f => f.EndsWith(".repx")));
                 Assert.Equal("Kayıt Edildi.", mesajlar.Single());
-                File.Delete(repx);
 
                 once = Yeni(new string[0]);
                 Private.Call(form, "simpleButtonraporla_Click", form, EventArgs.Empty);
