@@ -639,6 +639,22 @@ namespace ObdaRia
                 }
             }
 
+            // Under Mono a program runs as the runtime and has its name, so the helper is found by its path on a command line.
+            if (Type.GetType("Mono.Runtime") != null && Directory.Exists("/proc"))
+            {
+                foreach (string procDir in Directory.GetDirectories("/proc"))
+                {
+                    try
+                    {
+                        if (File.ReadAllText(Path.Combine(procDir, "cmdline")).Split('\0').Any(arg => string.Equals(arg, fullExePath, StringComparison.OrdinalIgnoreCase)))
+                            return true;
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+
             return false;
         }
 
