@@ -117,6 +117,9 @@ namespace Inpos
         private static UInt32 _zNo = 1;
         private static UInt32 _receiptNo;
         private static DateTime? _dayOpenedOn;
+        // When the open sale last changed (opened, an item added): a sale left to the device waits for its cashier.
+        private static DateTime _saleChangedAt;
+        private static readonly TimeSpan CashierDelay = TimeSpan.FromSeconds(2);
         private static readonly Dictionary<string, StoredReceipt> Receipts = new Dictionary<string, StoredReceipt>();
 
         public static InposExtError Initialize(UInt32 blade, String csn, String ip, UInt16 port, UInt32 timeOut)
@@ -177,6 +180,7 @@ namespace Inpos
                 _saleCardPayments = new List<UInt64>();
                 _lastReceipt = new InposSaleReceipt();
                 _saleState = InposEcrSaleState.started;
+                _saleChangedAt = DateTime.Now;
                 return InposExtError.ok;
             }
         }
@@ -187,6 +191,15 @@ namespace Inpos
             {
                 state = InposEcrSaleState.idle;
                 if (!_connected) return InposExtError.connectionError;
+
+                // Nobody stands at this terminal: a sale with items that got no payment from the program for two seconds
+                // is taken in cash, as the cashier's cash key would.
+                if (_saleState == InposEcrSaleState.started && _sale.totalAmount > 0 && DateTime.Now - _saleChangedAt >= CashierDelay)
+                {
+                    _sale.cashPaymentAmount = _sale.amountToPay;
+                    UpdateAmountToPay();
+                    FinishSale();
+                }
 
                 state = _saleState;
                 totals = _saleState == InposEcrSaleState.idle ? new InposEcrSaleTotals() : _sale;
@@ -226,6 +239,7 @@ namespace Inpos
 
                 _sale.totalAmount += line;
                 _sale.itemCount++;
+                _saleChangedAt = DateTime.Now;
                 UpdateAmountToPay();
                 totals = _sale;
                 return InposExtError.ok;
