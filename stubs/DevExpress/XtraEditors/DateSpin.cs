@@ -109,7 +109,6 @@ namespace DevExpress.XtraEditors
         public SpinEdit()
         {
             Properties.Changed += (s, e) => ApplyProperties();
-            TextAlign = HorizontalAlignment.Right;
             ApplyProperties();
         }
 
@@ -140,6 +139,8 @@ namespace DevExpress.XtraEditors
             DecimalPlaces = Properties.IsFloatValue ? places : 0;
             ReadOnly = Properties.ReadOnly;
             Properties.Appearance.ApplyTo(this);
+            // Left unless centred: Mono draws a right-aligned number past the box's right edge, where it can't be seen.
+            TextAlign = Properties.Appearance.TextOptions.HAlignment == DevExpress.Utils.HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Left;
         }
 
         public void SelectAll() => Select(0, Text.Length);
