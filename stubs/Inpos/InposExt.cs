@@ -195,11 +195,7 @@ namespace Inpos
                 // Nobody stands at this terminal: a sale with items that got no payment from the program for two seconds
                 // is taken in cash, as the cashier's cash key would.
                 if (_saleState == InposEcrSaleState.started && _sale.totalAmount > 0 && DateTime.Now - _saleChangedAt >= CashierDelay)
-                {
-                    _sale.cashPaymentAmount = _sale.amountToPay;
-                    UpdateAmountToPay();
-                    FinishSale();
-                }
+                    AddPayment(PaymentType.cash, _sale.amountToPay);
 
                 state = _saleState;
                 totals = _saleState == InposEcrSaleState.idle ? new InposEcrSaleTotals() : _sale;
