@@ -297,7 +297,7 @@ namespace ObdaRia
                                         InposOdemeSonucunaGoreTahsilatlariKaydet(erp, b);
                                     }
                                 }
-                                else if (OdemeTuru > 1)
+                                else if (OdemeTuru == 2 || OdemeTuru == 3)
                                 {
 
                                     //cari İşlemi
