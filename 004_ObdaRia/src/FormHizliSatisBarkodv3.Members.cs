@@ -389,7 +389,7 @@ namespace ObdaRia
                     belge.DovizGenelToplam = genel;
                     belge.Kdv = kdvToplam;
                     belge.Net = genel - kdvToplam;
-                    belge.Isk = satirIndirim + indirim;
+                    belge.Isk = indirim;
                     belge.Brut = genel + satirIndirim + indirim;
                     belge.OdemeTipiYazi = comboBoxEditOdemekodu.Text == "YOK" ? "" : comboBoxEditOdemekodu.Text;
                     // The id is needed by the lines and the account movement.
