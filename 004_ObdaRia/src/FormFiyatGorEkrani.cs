@@ -49,10 +49,11 @@ namespace ObdaRia
                         return;
                     }
                     // A price stored on the barcode itself (a pack or unit barcode) comes first,
-                    // otherwise the product's sale price in TL for the default customer.
+                    // otherwise the product's sale price in TL for the default customer plus VAT, as
+                    // the sale charges it.
                     decimal fiyat = barkod != null && barkod.Fiyat.GetValueOrDefault() > 0
                         ? barkod.Fiyat.Value
-                        : Erp.SatisFiyatGetir(malzeme.MalzemeId, DateTime.Now, 1, FormMenu.OnTanimliCari, "", "", "", "", "", "", "");
+                        : Math.Round(Erp.SatisFiyatGetir(malzeme.MalzemeId, DateTime.Now, 1, FormMenu.OnTanimliCari, "", "", "", "", "", "", "") * (1 + (malzeme.Kdv ?? 0) / 100), 2, MidpointRounding.AwayFromZero);
                     labelControlMalzeme.Text = malzeme.Adi;
                     labelControlFiyat.Text = fiyat > 0 ? fiyat.ToString("N2") + " TL" : "Fiyat Bulunamadı";
                     labelControlFiyat.ForeColor = fiyat > 0 ? Color.DarkGreen : Color.Red;
