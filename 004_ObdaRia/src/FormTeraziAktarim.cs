@@ -145,7 +145,7 @@ namespace ObdaRia
             {
                 // Only products with Aktif and TaritiliUrun both true count. A null in either
                 // column excludes the product.
-                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)))
+                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)).ToList())
                 {
                     Malzeme objMalzeme = item;
                     foreach (MalzemeBarkodlari barkod in objErpEntity.MalzemeBarkodlari.Where<MalzemeBarkodlari>((Expression<Func<MalzemeBarkodlari, bool>>)(barkod => barkod.MalzemeId == objMalzeme.MalzemeId)))
@@ -243,7 +243,7 @@ namespace ObdaRia
             List<string> list = new List<string>();
             using (Erp_EntitiyEntities objErpEntity = new Erp_EntitiyEntities())
             {
-                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)))
+                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)).ToList())
                 {
                     Malzeme objMalzeme = item;
                     foreach (MalzemeBarkodlari barkod in objErpEntity.MalzemeBarkodlari.Where<MalzemeBarkodlari>((Expression<Func<MalzemeBarkodlari, bool>>)(barkod => barkod.MalzemeId == objMalzeme.MalzemeId)))
@@ -387,7 +387,7 @@ namespace ObdaRia
             table.Columns.Add("102.Use Barcode");
             using (Erp_EntitiyEntities objErpEntity = new Erp_EntitiyEntities())
             {
-                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)))
+                foreach (Malzeme item in objErpEntity.Malzemeler.Where<Malzeme>((Expression<Func<Malzeme, bool>>)(m => m.Aktif == (bool?)true && m.TaritiliUrun == (bool?)true && m.SirketKodu == FormMenu.SirketNo)).ToList())
                 {
                     Malzeme objMalzeme = item;
                     foreach (MalzemeBarkodlari barkod in objErpEntity.MalzemeBarkodlari.Where<MalzemeBarkodlari>((Expression<Func<MalzemeBarkodlari, bool>>)(barkod => barkod.MalzemeId == objMalzeme.MalzemeId)))
