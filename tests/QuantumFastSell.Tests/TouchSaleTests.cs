@@ -15,7 +15,7 @@ namespace QuantumFastSell.Tests
 
         public TouchSaleTests()
         {
-            Database.Clear("KasaFisleri", "CariHareketleri", "BelgeDetaylari", "Belgeler", "MalzemeBarkodlari", "Malzemeler", "NumaraSablonu", "Cariler");
+            Database.Clear("KasaFisleri", "CariHareketFisleri", "BankaHareketleri", "VisaPoslar", "KasaKartlari", "Fiyatlar", "CariHareketleri", "BelgeDetaylari", "Belgeler", "MalzemeBarkodlari", "Malzemeler", "NumaraSablonu", "Cariler");
             FormMenu.SirketNo = "001";
             FormMenu.AktifKullanici = new Kullanicilar { ID = 1, AdiSoyadi = "Kasiyer" };
             FormMenu.TartiliUrunBaslangicBarkodu = "27";
@@ -122,6 +122,115 @@ namespace QuantumFastSell.Tests
                 Assert.Equal("PS0005", db.Belgeler.Single().No);
                 Assert.Equal(5, db.NumaraSablonu.Single().No);
             }
+        }
+
+        [Fact]
+        public void SplitPayment_BooksEachPartOnce()
+        {
+            using (var db = new Erp_EntitiyEntities())
+            {
+                db.KasaKartlari.Add(new KasaKarti { KasaKodu = "100.01", SirketKodu = "001" });
+                db.VisaPoslar.Add(new VisaPoslar { Kodu = "108.01", SirketKodu = "001" });
+                db.SaveChanges();
+            }
+            var form = Ac();
+            Okut(form, "8690000000028");
+            Okut(form, "8690000000028");
+            Okut(form, "8690000000011");
+            // The payment screen (FormOdemeAl): 50 in cash, the rest by card, then Kapat.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var odeme = Application.OpenForms.OfType<FormOdemeAl>().FirstOrDefault(f => f.Visible);
+                if (odeme == null) return;
+                timer.Stop();
+                var tahsil = Private.Get<Control>(odeme, "textEditTahsilEdilen");
+                tahsil.Text = 50m.ToString();
+                Private.Call(odeme, "simpleButtonNakit_Click", odeme, EventArgs.Empty);
+                tahsil.Text = Private.Get<Control>(odeme, "textEditToplam").Text;
+                Private.Call(odeme, "simpleButtonKredikarti_Click", odeme, EventArgs.Empty);
+                Private.Call(odeme, "simpleButtonKapat_Click", odeme, EventArgs.Empty);
+            };
+            timer.Start();
+
+            Private.Call(form, "simpleButtonOdemeAl_Click", form, EventArgs.Empty);
+
+            Assert.True(Private.Pump(() => form.IsDisposed));
+            using (var db = new Erp_EntitiyEntities())
+            {
+                Assert.Equal(72.30m, db.Belgeler.Single().GenelToplam);
+                Assert.Equal(50m, db.KasaFisleri.Single().Toplam);
+                Assert.Equal(22.30m, db.CariHareketFisleri.Single(f => f.Turu == 2).Tutar);
+            }
+        }
+
+        [Fact]
+        public void ParkedSale_ComesBackWithItsTotal()
+        {
+            var form = Ac();
+            var liste = Private.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridViewliste");
+            // Bread free of charge, milk 1.50 off: 28.40.
+            Okut(form, "8690000000011");
+            liste.FocusedRowHandle = 0;
+            Private.Call(form, "simpleButtonBedelsiz_Click_1", form, EventArgs.Empty);
+            Okut(form, "8690000000028");
+            liste.FocusedRowHandle = 0;
+            Private.Call(form, "simpleButtonIndirim_Click_1", form, EventArgs.Empty);
+            Private.Get<Control>(form, "textBoxMiktar").Text = 1.50m.ToString();
+            Private.Call(form, "simpleButtonNumEnter_Click", form, EventArgs.Empty);
+            Assert.Equal(28.40m, decimal.Parse(Private.Get<Control>(form, "labelTotalTl").Text));
+
+            Private.Call(form, "simpleButtonBekletYeni_Click", form, EventArgs.Empty);
+            // With an empty basket the same button lists the parked sales: "Seç ve Aç" opens the first one.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var sec = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()))
+                    .OfType<DevExpress.XtraEditors.SimpleButton>().FirstOrDefault(b => b.Text == "Seç ve Aç" && b.Visible);
+                if (sec == null) return;
+                timer.Stop();
+                sec.PerformClick();
+            };
+            timer.Start();
+            Private.Call(form, "simpleButtonBekletYeni_Click", form, EventArgs.Empty);
+            Assert.Equal(28.40m, decimal.Parse(Private.Get<Control>(form, "labelTotalTl").Text));
+
+            Nakit(form);
+            using (var db = new Erp_EntitiyEntities())
+                Assert.Equal(28.40m, db.Belgeler.Single().GenelToplam);
+        }
+
+        [Fact]
+        public void PriceCheck_ShowsWhatTheSaleCharges()
+        {
+            // As after a head-office pull: no barcode price, a list price without VAT.
+            int cay = Urun("M003", "Çay", "8690000000066", 0m);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                db.Fiyatlar.Add(new Fiyatlar { SirketKodu = "001", MalzemeId = cay, Fiyat = 29.55m, DovizTuru = 1, Aktif = true, BaslangicTarihi = DateTime.Today.AddDays(-1), BitisTarihi = DateTime.Today.AddDays(1) });
+                db.SaveChanges();
+            }
+            var form = Ac();
+            string gosterilen = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var fiyatGor = Application.OpenForms.OfType<FormFiyatGorEkrani>().FirstOrDefault(f => f.Visible);
+                if (fiyatGor == null) return;
+                timer.Stop();
+                var kutu = Private.Get<Control>(fiyatGor, "textEditBarkod");
+                kutu.Text = "8690000000066";
+                Private.Call(fiyatGor, "textEditBarkod_KeyDown", kutu, new KeyEventArgs(Keys.Enter));
+                gosterilen = Private.Get<Control>(fiyatGor, "labelControlFiyat").Text;
+                fiyatGor.Close();
+            };
+            timer.Start();
+            Private.Call(form, "simpleButtonFiyatGor_Click", form, EventArgs.Empty);
+
+            Okut(form, "8690000000066");
+            // 29.55 plus 10 % VAT.
+            Assert.Equal(32.51m.ToString("N2"), Private.Get<Control>(form, "labelTotalTl").Text);
+            Assert.Equal(32.51m.ToString("N2") + " TL", gosterilen);
         }
 
         private static FormHizliSatisBarkodv3 TekUrunluSepet()
