@@ -38,6 +38,10 @@ namespace ObdaRia
             try { textEditFisNo.Text = Erp.YeniKayitNumarasiGetir(Erp.Modul.FaturaIrsaliye, 7); }
             catch (Exception ex) { LogSessizHata("Hızlı Satış - Açılış fiş no", ex); }
 
+            // Without exchange rates (a fresh database) the totals open Bilgi Al, so that pull comes
+            // before the payment types and lists below are read.
+            ToplamlariHesapla();
+
             try
             {
                 using (Erp_EntitiyEntities erp = new Erp_EntitiyEntities())
