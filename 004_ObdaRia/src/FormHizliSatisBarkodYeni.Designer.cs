@@ -177,6 +177,8 @@ namespace ObdaRia
             comboBoxEditDovizTuru.Properties.Items.AddRange(new object[] { "TRY", "USD", "EUR", "SAR", "GBP" });
             comboBoxEditDovizTuru.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             comboBoxEditDovizTuru.EditValueChanging += comboBoxEditDovizTuru_EditValueChanging;
+            // The currency follows the payment code (comboBoxEditOdemekodu_SelectedIndexChanged) only.
+            comboBoxEditDovizTuru.Enabled = false;
             Yerlestir(labelControl5, "labelControl5", "Ödeme Kodu", 168, 56, 76, 20);
             Yerlestir(comboBoxEditOdemekodu, "comboBoxEditOdemekodu", null, 246, 54, 120, 22);
             comboBoxEditOdemekodu.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
