@@ -41,3 +41,14 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND
     INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
     VALUES (N'1', N'-1', 2, 7, 0, N'HS', 10)
 GO
+
+-- The cash slip (module 3 Kasa, type 1) and card slip (module 1 Cari, type 2) templates the payment screen
+-- numbers its slips with; without them every slip gets the same empty number: KF00000001, KK00000001, ...
+IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND [ModulNo] = 3 AND [Islemtipi] = 1)
+    INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
+    VALUES (N'1', N'-1', 3, 1, 0, N'KF', 10)
+GO
+IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND [ModulNo] = 1 AND [Islemtipi] = 2)
+    INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
+    VALUES (N'1', N'-1', 1, 2, 0, N'KK', 10)
+GO
