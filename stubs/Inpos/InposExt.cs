@@ -119,6 +119,8 @@ namespace Inpos
         private static DateTime? _dayOpenedOn;
         // When the open sale last changed (opened, an item added): a sale left to the device waits for its cashier.
         private static DateTime _saleChangedAt;
+        // The program that sent the sale's items is still connected: it waits for the device to take the payment.
+        private static bool _waitingForCashier;
         private static readonly TimeSpan CashierDelay = TimeSpan.FromSeconds(2);
         private static readonly Dictionary<string, StoredReceipt> Receipts = new Dictionary<string, StoredReceipt>();
 
@@ -140,6 +142,7 @@ namespace Inpos
             lock (Sync)
             {
                 _connected = false;
+                _waitingForCashier = false;
                 return InposExtError.ok;
             }
         }
@@ -192,9 +195,9 @@ namespace Inpos
                 state = InposEcrSaleState.idle;
                 if (!_connected) return InposExtError.connectionError;
 
-                // Nobody stands at this terminal: a sale with items that got no payment from the program for two seconds
-                // is taken in cash, as the cashier's cash key would.
-                if (_saleState == InposEcrSaleState.started && _sale.totalAmount > 0 && DateTime.Now - _saleChangedAt >= CashierDelay)
+                // Nobody stands at this terminal: a sale whose items were sent on this connection and that got no payment
+                // from the program for two seconds is taken in cash, as the cashier's cash key would.
+                if (_waitingForCashier && _saleState == InposEcrSaleState.started && _sale.totalAmount > 0 && DateTime.Now - _saleChangedAt >= CashierDelay)
                     AddPayment(PaymentType.cash, _sale.amountToPay);
 
                 state = _saleState;
@@ -236,6 +239,7 @@ namespace Inpos
                 _sale.totalAmount += line;
                 _sale.itemCount++;
                 _saleChangedAt = DateTime.Now;
+                _waitingForCashier = true;
                 UpdateAmountToPay();
                 totals = _sale;
                 return InposExtError.ok;
