@@ -294,8 +294,7 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.HuginGmp3
         {
             RunDeviceCommand("Bağlantı testi", delegate(YazarKasaPoslar pos, out string error)
             {
-                ReloadActivePos();
-                bool ok = InposOnlineEntegrasyonu.TestConnection(_aktifPos, out error);
+                bool ok = InposOnlineEntegrasyonu.TestConnection(pos, out error);
                 SetConnectButtonState(ok);
                 _coordinator.NotifyManualConnectionResult(ok);
                 return ok;
@@ -379,6 +378,8 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.HuginGmp3
                 string error;
                 try
                 {
+                    // The POS is read again for every command, so one defined or changed since the window opened is used.
+                    ReloadActivePos();
                     lock (_deviceSync)
                         ok = command(_aktifPos, out error);
                 }
