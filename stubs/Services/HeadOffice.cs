@@ -531,7 +531,8 @@ namespace ServicesStandIn
                 case "MarketBildirimOkundu":
                     {
                         var m = Market(op);
-                        foreach (var b in Okunmamislar(m).ToList())
+                        // The notice MarketBildirimKontrol handed out is the oldest unread one; only it is read.
+                        foreach (var b in Okunmamislar(m).Take(1).ToList())
                         {
                             b["OkunduZamani"] = simdi;
                             b["OkuyanKullaniciKodu"] = P(op, "OkuyanKullaniciKodu");
@@ -605,7 +606,7 @@ namespace ServicesStandIn
                         var talep = new JsonObject { ["Id"] = id, ["AmbarKodu"] = Program.Str(m, "AmbarKodu"), ["MarketCariKodu"] = Program.Str(m, "MarketCariKodu") };
                         foreach (string alan in new[] { "KasaKodu", "PlasiyerKodu", "KullaniciKodu", "KullaniciAdi", "FisNo", "MaxIndirimOrani", "UygulananIndirimOrani", "IndirimTutari", "ToplamTutar" })
                             talep[alan] = P(op, alan);
-                        talep["Durum"] = "BEKLIYOR";
+                        talep["Durum"] = "Bekliyor";
                         talep["OnayKodu"] = System.Security.Cryptography.RandomNumberGenerator.GetInt32(10000000, 100000000).ToString(CultureInfo.InvariantCulture);
                         talep["TalepZamani"] = simdi;
                         Program.Array(state, "indirimTalepleri").Add(talep);
@@ -616,14 +617,14 @@ namespace ServicesStandIn
                         var m = Market(op, false);
                         var t = Program.Array(state, "indirimTalepleri").OfType<JsonObject>().FirstOrDefault(x => Program.Str(x, "Id") == I(op, "TalepId").ToString(CultureInfo.InvariantCulture));
                         string hata = t == null || (m != null && !AyniMarket(t, m)) ? "Talep bulunamadı."
-                            : Program.Str(t, "Durum") != "BEKLIYOR" ? "Bu talep için kod daha önce kullanıldı."
+                            : Program.Str(t, "Durum") != "Bekliyor" ? "Bu talep için kod daha önce kullanıldı."
                             : Program.Str(t, "OnayKodu") != (P(op, "OnayKodu") ?? "").Trim() ? "İndirim yetki kodu hatalı." : null;
                         if (hata != null)
                         {
                             if (t != null) t["HataMesaji"] = hata;
                             return Nesne(ad, new JsonObject { ["Basarili"] = false, ["Mesaj"] = hata });
                         }
-                        t["Durum"] = "KULLANILDI";
+                        t["Durum"] = "Kullanıldı";
                         t["OnayZamani"] = simdi;
                         t["KullanildiZamani"] = simdi;
                         return Nesne(ad, new JsonObject { ["Basarili"] = true, ["Mesaj"] = "İndirim onaylandı." });
