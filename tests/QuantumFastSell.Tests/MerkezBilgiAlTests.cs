@@ -73,6 +73,25 @@ namespace QuantumFastSell.Tests
         }
 
         [Fact]
+        public void Prices_KeepTheListPriceAndTheCampaignOfOneProduct()
+        {
+            Database.Clear("Fiyatlar", "MarketHizliSatisButonlari", "MalzemeBarkodlari", "Malzemeler");
+            using (var form = Form("admin"))
+            {
+                Adim(form, "MalzemeleriAl");
+                Adim(form, "FiyatlariAl");
+            }
+
+            using (var db = new Erp_EntitiyEntities())
+            {
+                int yag = db.Malzemeler.Single(m => m.Kodu == "153.005").MalzemeId;
+                var fiyatlar = db.Fiyatlar.Where(f => f.MalzemeId == yag && f.Aktif == true).ToList()
+                    .Select(f => f.CariGrupKodu + ":" + f.Fiyat.Value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).OrderBy(s => s);
+                Assert.Equal(new[] { "*:89.75", "PERAKENDE:84.90" }, fiyatlar);
+            }
+        }
+
+        [Fact]
         public void PullingAgain_UpdatesTheRowsInPlace()
         {
             Database.Clear("MarketHizliSatisButonlari", "MalzemeBarkodlari", "Malzemeler", "Cariler");
