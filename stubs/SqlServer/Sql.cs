@@ -342,10 +342,56 @@ namespace SqlServerStandIn
             if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
             if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));
             if (t.Count > 0 && t[0].Is("UPDATE")) RewriteUpdateFrom(t);
+            RewriteApply(t);
             RewriteTop(t);
             RewriteOffsetFetch(t);
             RewriteSelectAssignAlias(t);
             return t;
+        }
+
+        // CROSS/OUTER APPLY (SELECT [TOP n] columns FROM T x [WHERE ..] [ORDER BY ..]) a -> [LEFT] JOIN T AS a ON a.rowid IN
+        // (SELECT [TOP n] x.rowid FROM T x ..): the subquery picks T's rows, correlated as before. APPLY of a table function -> JOIN.
+        static void RewriteApply(List<Tok> t)
+        {
+            for (int i = 0; i + 2 < t.Count; i++)
+            {
+                if (!(t[i].Is("CROSS") || t[i].Is("OUTER")) || !t[i + 1].Is("APPLY")) continue;
+                var join = Tokenize(t[i].Is("OUTER") ? "LEFT JOIN" : "JOIN");
+                if (!t[i + 2].IsOp("(")) { t.RemoveRange(i, 2); t.InsertRange(i, join); continue; }
+                int open = i + 2, close = Close(t, open), from = -1, d = 0;
+                if (!t[open + 1].Is("SELECT")) continue;
+                for (int j = open + 1; j < close && from < 0; j++)
+                {
+                    if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--;
+                    else if (d == 0 && t[j].Is("FROM")) from = j;
+                }
+                if (from < 0 || !t[from + 1].IsName) continue;
+                var table = t[from + 1];
+                int k = from + 2;
+                if (k < close && t[k].Is("AS")) k++;
+                var x = k < close && t[k].IsName && !t[k].Is("WHERE") && !t[k].Is("ORDER") ? t[k++] : table;
+                if (k < close && !t[k].Is("WHERE") && !t[k].Is("ORDER")) continue;
+                int a = close + 1;
+                if (a < t.Count && t[a].Is("AS")) a++;
+                if (a >= t.Count || !t[a].IsName) continue;
+                int sel = open + 2;
+                if (t[sel].Is("TOP")) sel += t[sel + 1].IsOp("(") ? Close(t, sel + 1) - sel + 1 : 2;
+                // only T's own columns under their own names, which the join gives as they are
+                foreach (var item in SplitArgs(t.GetRange(sel, from - sel)))
+                {
+                    var c = item.Count > 2 && item[item.Count - 2].Is("AS") ? item.GetRange(0, item.Count - 2) : item;
+                    bool plain = c.Count == 1 || c.Count == 3 && c[1].IsOp(".");
+                    if (!plain || !(c[c.Count - 1].IsName || c[c.Count - 1].IsOp("*")) || c != item && !string.Equals(c[c.Count - 1].Text, item[item.Count - 1].Text, StringComparison.OrdinalIgnoreCase))
+                    { sel = -1; break; }
+                }
+                if (sel < 0) continue;
+                var r = new List<Tok>(join) { new Tok(K.Quoted, table.Text), new Tok(K.Word, "AS"), t[a], new Tok(K.Word, "ON"), t[a], new Tok(K.Op, "."), new Tok(K.Word, "rowid"), new Tok(K.Word, "IN") };
+                r.AddRange(t.GetRange(open, sel - open));
+                r.Add(x); r.Add(new Tok(K.Op, ".")); r.Add(new Tok(K.Word, "rowid"));
+                r.AddRange(t.GetRange(from, close - from + 1));
+                t.RemoveRange(i, a - i + 1);
+                t.InsertRange(i, r);
+            }
         }
 
         static List<Tok> CastTo(List<Tok> expr, string type)

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ErpEntityLibrary;
+using DevExpress.XtraPrinting;
 using ObdaRia;
 using Xunit;
 
@@ -122,6 +124,33 @@ namespace QuantumFastSell.Tests
                 Assert.Equal("PS0005", db.Belgeler.Single().No);
                 Assert.Equal(5, db.NumaraSablonu.Single().No);
             }
+        }
+
+        [Fact]
+        public void Receipt_IsPrintedThroughTheDesignWindow_AndDizaynOpensIt()
+        {
+            var form = Ac();
+            Private.Get<DevExpress.XtraEditors.CheckEdit>(form, "checkEditOtoFisYaz").Checked = true;
+            Okut(form, "8690000000011");
+            Okut(form, "8690000000028");
+            var once = Directory.Exists(TextPrintOutput.Folder) ? Directory.GetFiles(TextPrintOutput.Folder) : new string[0];
+
+            // After the sale FisYaz reads the document's lines and opens the design window with them; its Yazdır prints.
+            Nakit(form);
+            FormYazdirDizayn Pencere() => Application.OpenForms.OfType<FormYazdirDizayn>().FirstOrDefault(f => f.Visible);
+            Assert.True(Private.Pump(() => Pencere() != null));
+            var satirlar = Pencere().GelenSerbestTablo;
+            Assert.Equal(new[] { "Ekmek", "Süt" }, satirlar.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["MalzemeAdi"]).OrderBy(x => x));
+            Private.Call(Pencere(), "simpleButtonYazdir_Click", form, EventArgs.Empty);
+            var fis = File.ReadAllText(Directory.GetFiles(TextPrintOutput.Folder).Except(once).Single(f => f.EndsWith("_Print.txt")));
+            Assert.Contains("Ekmek", fis);
+            Assert.Contains("Süt", fis);
+
+            // "Dizayn" on the next sale screen opens the same window on the company's receipt.
+            Assert.True(Private.Pump(() => Pencere() == null && Application.OpenForms.OfType<FormHizliSatisBarkodv3>().Any(f => f != form && f.Visible)));
+            Private.Call(Application.OpenForms.OfType<FormHizliSatisBarkodv3>().Single(f => f != form), "simpleButtonBaskiOnizleme_Click", form, EventArgs.Empty);
+            Assert.Equal(2, Pencere().GelenSerbestTablo.Rows.Count);
+            Pencere().Close();
         }
 
         private static FormHizliSatisBarkodv3 TekUrunluSepet()
