@@ -177,6 +177,23 @@ namespace SqlServerStandIn
                     if (t.Count > 2 && t[1].Kind == K.Var && t[2].IsOp("="))
                         _vars[t[1].Text] = Scalar(Sql.Join(Sql.Rewrite(t.GetRange(3, t.Count - 3))), false);
                     return;
+                case "SELECT" when t.Count > 2 && t[1].Kind == K.Var && t[2].IsOp("="):
+                    {
+                        // SELECT @a = expr, @b = expr FROM ..: the variables take the last row's values, and no rows go out
+                        var names = new List<string>();
+                        var q = new List<Tok>();
+                        for (int j = 0, d = 0; j < t.Count; j++)
+                        {
+                            if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--;
+                            if (d == 0 && t[j].Kind == K.Var && (t[j - 1].Is("SELECT") || t[j - 1].IsOp(",")) && j + 1 < t.Count && t[j + 1].IsOp("="))
+                            { names.Add(t[j++].Text); continue; }
+                            q.Add(t[j]);
+                        }
+                        var rows = Run(Sql.Join(Sql.Rewrite(q)), out _, out _);
+                        for (int c = 0; c < names.Count && rows.Count > 0; c++) _vars[names[c]] = rows[rows.Count - 1][c];
+                        LastRowCount = rows.Count;
+                        return;
+                    }
                 case "DECLARE": Declare(t); return;
                 case "PRINT": case "RETURN": return;
                 case "BEGIN": Begin(); return;

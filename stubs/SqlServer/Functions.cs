@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.Json;
 using SQLitePCL;
 
 namespace SqlServerStandIn
@@ -40,6 +41,9 @@ namespace SqlServerStandIn
             c.CreateFunction("__dt", (object v) => ToDate(v)?.ToString(Fmt, Inv), true);
             c.CreateFunction("__date", (object v) => ToDate(v)?.Date.ToString(Fmt, Inv), true);
             c.CreateFunction("__fmt", (object v, long style) => Format(v, style), true);
+            c.CreateFunction("replicate", (string s, long n) => s == null ? null : string.Concat(Enumerable.Repeat(s, (int)Math.Max(n, 0))), true);
+            c.CreateFunction("__split", (string s, string sep) => JsonSerializer.Serialize(s == null ? new string[0] : s.Split(sep)), true);
+            c.CreateFunction("__try", (object v, string type) => TryConvert(v, type), true);
             c.CreateFunction("year", (object v) => (long?)ToDate(v)?.Year, true);
             c.CreateFunction("month", (object v) => (long?)ToDate(v)?.Month, true);
             c.CreateFunction("day", (object v) => (long?)ToDate(v)?.Day, true);
@@ -102,6 +106,19 @@ namespace SqlServerStandIn
                 case double x: return new DateTime(1900, 1, 1).AddDays(x);
                 default: return null;
             }
+        }
+
+        // TRY_CONVERT: the value as the type, NULL where it does not convert.
+        static object TryConvert(object v, string type)
+        {
+            var s = Convert.ToString(v, Inv);
+            if (s == null) return null;
+            switch (Sql.SqliteType(type))
+            {
+                case "INTEGER": return long.TryParse(s, NumberStyles.Integer, Inv, out var l) ? l : null;
+                case "REAL": return double.TryParse(s, NumberStyles.Float, Inv, out var d) ? d : null;
+            }
+            return Sql.IsDateType(type) ? ToDate(v)?.ToString(Fmt, Inv) : s;
         }
 
         static string Format(object v, long style)

@@ -299,6 +299,23 @@ namespace SqlServerStandIn
                         else t.AddRange(CastTo(expr, type));
                         i = end; continue;
                     }
+                    if (f == "TRY_CONVERT")
+                    {
+                        // TRY_CONVERT(type, expr) -> __try(expr, 'type'): NULL where the value does not convert
+                        int j = i + 2;
+                        string type = ReadType(src, ref j);
+                        int end = Close(src, i + 1);
+                        t.Add(new Tok(K.Word, "__try")); t.Add(new Tok(K.Op, "(")); t.AddRange(Rewrite(SplitArgs(src.GetRange(j + 1, end - j - 1))[0]));
+                        t.Add(new Tok(K.Op, ",")); t.Add(new Tok(K.Str, type)); t.Add(new Tok(K.Op, ")"));
+                        i = end; continue;
+                    }
+                    if (f == "STRING_SPLIT")
+                    {
+                        // STRING_SPLIT(s, sep) -> json_each(__split(s, sep)): a table of the parts in its column value
+                        int end = Close(src, i + 1);
+                        t.AddRange(Tokenize("json_each(__split(")); t.AddRange(Rewrite(src.GetRange(i + 2, end - i - 2))); t.AddRange(Tokenize("))"));
+                        i = end; continue;
+                    }
                     if (f == "CAST")
                     {
                         int end = Close(src, i + 1);
@@ -319,9 +336,9 @@ namespace SqlServerStandIn
                 }
                 t.Add(k);
             }
-            // + next to a string literal is concatenation
+            // + next to a string literal or a call that gives text is concatenation
             for (int i = 0; i < t.Count; i++)
-                if (t[i].IsOp("+") && (i > 0 && t[i - 1].Kind == K.Str || i + 1 < t.Count && t[i + 1].Kind == K.Str))
+                if (t[i].IsOp("+") && (i > 0 && t[i - 1].Kind == K.Str || i + 1 < t.Count && t[i + 1].Kind == K.Str || TextCall(t, i - 1, false) || TextCall(t, i + 1, true)))
                     t[i] = new Tok(K.Op, "||");
             // DELETE a FROM T a JOIN .. WHERE .. -> DELETE FROM T WHERE rowid IN (SELECT a.rowid FROM T a JOIN .. WHERE ..)
             int del = t.FindIndex(x => x.Is("DELETE"));
@@ -347,6 +364,25 @@ namespace SqlServerStandIn
             RewriteOffsetFetch(t);
             RewriteSelectAssignAlias(t);
             return t;
+        }
+
+        static readonly HashSet<string> TextFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "replicate", "__left", "__right", "substring", "ltrim", "rtrim", "replace", "upper", "lower", "__fmt" };
+
+        // Whether the call ending at t[at] (")", next false) or starting there (next true) gives text.
+        static bool TextCall(List<Tok> t, int at, bool next)
+        {
+            if (at < 0 || at >= t.Count) return false;
+            int open = at, close = at;
+            if (next) { if (at + 1 >= t.Count || !t[at + 1].IsOp("(")) return false; close = Close(t, at + 1); }
+            else
+            {
+                if (!t[at].IsOp(")")) return false;
+                for (int d = 0; open > 0; open--) { if (t[open].IsOp(")")) d++; else if (t[open].IsOp("(") && --d == 0) break; }
+                at = open - 1;
+                if (at < 0) return false;
+            }
+            return t[at].Kind == K.Word && (TextFuncs.Contains(t[at].Text) || t[at].Is("CAST") && t[close - 1].Is("TEXT"));
         }
 
         // CROSS/OUTER APPLY (SELECT [TOP n] columns FROM T x [WHERE ..] [ORDER BY ..]) a -> [LEFT] JOIN T AS a ON a.rowid IN
