@@ -299,6 +299,23 @@ namespace SqlServerStandIn
                         else t.AddRange(CastTo(expr, type));
                         i = end; continue;
                     }
+                    if (f == "TRY_CONVERT")
+                    {
+                        // TRY_CONVERT(type, expr) -> __try(expr, 'type'): NULL where the value does not convert
+                        int j = i + 2;
+                        string type = ReadType(src, ref j);
+                        int end = Close(src, i + 1);
+                        t.Add(new Tok(K.Word, "__try")); t.Add(new Tok(K.Op, "(")); t.AddRange(Rewrite(SplitArgs(src.GetRange(j + 1, end - j - 1))[0]));
+                        t.Add(new Tok(K.Op, ",")); t.Add(new Tok(K.Str, type)); t.Add(new Tok(K.Op, ")"));
+                        i = end; continue;
+                    }
+                    if (f == "STRING_SPLIT")
+                    {
+                        // STRING_SPLIT(s, sep) -> json_each(__split(s, sep)): a table of the parts in its column value
+                        int end = Close(src, i + 1);
+                        t.AddRange(Tokenize("json_each(__split(")); t.AddRange(Rewrite(src.GetRange(i + 2, end - i - 2))); t.AddRange(Tokenize("))"));
+                        i = end; continue;
+                    }
                     if (f == "CAST")
                     {
                         int end = Close(src, i + 1);
@@ -319,9 +336,9 @@ namespace SqlServerStandIn
                 }
                 t.Add(k);
             }
-            // + next to a string literal is concatenation
+            // + next to a string literal or a call that gives text is concatenation
             for (int i = 0; i < t.Count; i++)
-                if (t[i].IsOp("+") && (i > 0 && t[i - 1].Kind == K.Str || i + 1 < t.Count && t[i + 1].Kind == K.Str))
+                if (t[i].IsOp("+") && (i > 0 && t[i - 1].Kind == K.Str || i + 1 < t.Count && t[i + 1].Kind == K.Str || TextCall(t, i - 1, false) || TextCall(t, i + 1, true)))
                     t[i] = new Tok(K.Op, "||");
             // DELETE a FROM T a JOIN .. WHERE .. -> DELETE FROM T WHERE rowid IN (SELECT a.rowid FROM T a JOIN .. WHERE ..)
             int del = t.FindIndex(x => x.Is("DELETE"));
@@ -342,10 +359,75 @@ namespace SqlServerStandIn
             if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
             if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));
             if (t.Count > 0 && t[0].Is("UPDATE")) RewriteUpdateFrom(t);
+            RewriteApply(t);
             RewriteTop(t);
             RewriteOffsetFetch(t);
             RewriteSelectAssignAlias(t);
             return t;
+        }
+
+        static readonly HashSet<string> TextFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        { "replicate", "__left", "__right", "substring", "ltrim", "rtrim", "replace", "upper", "lower", "__fmt" };
+
+        // Whether the call ending at t[at] (")", next false) or starting there (next true) gives text.
+        static bool TextCall(List<Tok> t, int at, bool next)
+        {
+            if (at < 0 || at >= t.Count) return false;
+            int open = at, close = at;
+            if (next) { if (at + 1 >= t.Count || !t[at + 1].IsOp("(")) return false; close = Close(t, at + 1); }
+            else
+            {
+                if (!t[at].IsOp(")")) return false;
+                for (int d = 0; open > 0; open--) { if (t[open].IsOp(")")) d++; else if (t[open].IsOp("(") && --d == 0) break; }
+                at = open - 1;
+                if (at < 0) return false;
+            }
+            return t[at].Kind == K.Word && (TextFuncs.Contains(t[at].Text) || t[at].Is("CAST") && t[close - 1].Is("TEXT"));
+        }
+
+        // CROSS/OUTER APPLY (SELECT [TOP n] columns FROM T x [WHERE ..] [ORDER BY ..]) a -> [LEFT] JOIN T AS a ON a.rowid IN
+        // (SELECT [TOP n] x.rowid FROM T x ..): the subquery picks T's rows, correlated as before. APPLY of a table function -> JOIN.
+        static void RewriteApply(List<Tok> t)
+        {
+            for (int i = 0; i + 2 < t.Count; i++)
+            {
+                if (!(t[i].Is("CROSS") || t[i].Is("OUTER")) || !t[i + 1].Is("APPLY")) continue;
+                var join = Tokenize(t[i].Is("OUTER") ? "LEFT JOIN" : "JOIN");
+                if (!t[i + 2].IsOp("(")) { t.RemoveRange(i, 2); t.InsertRange(i, join); continue; }
+                int open = i + 2, close = Close(t, open), from = -1, d = 0;
+                if (!t[open + 1].Is("SELECT")) continue;
+                for (int j = open + 1; j < close && from < 0; j++)
+                {
+                    if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--;
+                    else if (d == 0 && t[j].Is("FROM")) from = j;
+                }
+                if (from < 0 || !t[from + 1].IsName) continue;
+                var table = t[from + 1];
+                int k = from + 2;
+                if (k < close && t[k].Is("AS")) k++;
+                var x = k < close && t[k].IsName && !t[k].Is("WHERE") && !t[k].Is("ORDER") ? t[k++] : table;
+                if (k < close && !t[k].Is("WHERE") && !t[k].Is("ORDER")) continue;
+                int a = close + 1;
+                if (a < t.Count && t[a].Is("AS")) a++;
+                if (a >= t.Count || !t[a].IsName) continue;
+                int sel = open + 2;
+                if (t[sel].Is("TOP")) sel += t[sel + 1].IsOp("(") ? Close(t, sel + 1) - sel + 1 : 2;
+                // only T's own columns under their own names, which the join gives as they are
+                foreach (var item in SplitArgs(t.GetRange(sel, from - sel)))
+                {
+                    var c = item.Count > 2 && item[item.Count - 2].Is("AS") ? item.GetRange(0, item.Count - 2) : item;
+                    bool plain = c.Count == 1 || c.Count == 3 && c[1].IsOp(".");
+                    if (!plain || !(c[c.Count - 1].IsName || c[c.Count - 1].IsOp("*")) || c != item && !string.Equals(c[c.Count - 1].Text, item[item.Count - 1].Text, StringComparison.OrdinalIgnoreCase))
+                    { sel = -1; break; }
+                }
+                if (sel < 0) continue;
+                var r = new List<Tok>(join) { new Tok(K.Quoted, table.Text), new Tok(K.Word, "AS"), t[a], new Tok(K.Word, "ON"), t[a], new Tok(K.Op, "."), new Tok(K.Word, "rowid"), new Tok(K.Word, "IN") };
+                r.AddRange(t.GetRange(open, sel - open));
+                r.Add(x); r.Add(new Tok(K.Op, ".")); r.Add(new Tok(K.Word, "rowid"));
+                r.AddRange(t.GetRange(from, close - from + 1));
+                t.RemoveRange(i, a - i + 1);
+                t.InsertRange(i, r);
+            }
         }
 
         static List<Tok> CastTo(List<Tok> expr, string type)
