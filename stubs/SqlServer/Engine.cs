@@ -140,6 +140,16 @@ namespace SqlServerStandIn
         public void Commit() { if (TranCount > 0 && --TranCount == 0 && _begun) { _begun = false; Plain("COMMIT"); } }
         public void Rollback() { if (TranCount > 0) { TranCount = 0; if (_begun && raw.sqlite3_get_autocommit(_db) == 0) Plain("ROLLBACK"); _begun = false; } }
 
+        // A pooled connection's reset (sp_reset_connection / the RESETCONNECTION status): its transaction is rolled back,
+        // its #temp tables are dropped and the application locks it holds are released, as SQL Server does.
+        public void ResetConnection()
+        {
+            Rollback();
+            foreach (var r in Run("SELECT name FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%'", out _, out _))
+                Plain("DROP TABLE temp.\"" + ((string)r[0]).Replace("\"", "\"\"") + "\"");
+            lock (AppLocks) foreach (var k in AppLocks.Where(x => x.Value == this).Select(x => x.Key).ToList()) AppLocks.Remove(k);
+        }
+
         // ---------- statements ----------
 
         void Exec(Stmt s)

@@ -8,8 +8,7 @@ using Xunit;
 namespace QuantumFastSell.Tests
 {
     // "Bilgi Al" (FormBilgiAl): the head office's master data (the services stand-in, App.config's RetailServiceSoap
-    // endpoint) pulled into the local database step by step, as the form's worker runs the steps. The whole run and the
-    // barcode/price steps need sp_getapplock, SqlBulkCopy and MERGE, which the SQL Server stand-in can't run.
+    // endpoint) pulled into the local database, step by step or the whole run, as the form's worker runs them.
     public class MerkezBilgiAlTests
     {
         private static FormBilgiAl Form(string kullanici)
@@ -95,6 +94,55 @@ namespace QuantumFastSell.Tests
                 Assert.Equal(10, db.Malzemeler.Count());
                 Assert.Equal("Ekmek 250 gr", db.Malzemeler.Single(m => m.MalzemeId == ekmekId).Adi);
                 Assert.Equal(3, db.MarketHizliSatisButonlari.Count());
+            }
+        }
+
+        // The whole run, as the form's worker runs it after "Bilgi Al", for the till's company "1" (App.config).
+        private static void Calistir(bool temiz = false)
+        {
+            using (var form = Form("admin"))
+            {
+                FormMenu.SirketNo = "1";
+                Private.Get<DevExpress.XtraEditors.CheckEdit>(form, "checkEditTemizBilgiAl").Checked = temiz;
+                var e = new System.ComponentModel.DoWorkEventArgs(null);
+                var t = Task.Run(() => Private.Call(form, "backgroundWorkerBilgiAl_DoWork", form, e));
+                Assert.True(Private.Pump(() => t.IsCompleted));
+                t.Wait();
+                Assert.True((bool)e.Result);
+            }
+        }
+
+        // A second run in the same program, on the pool's reset connections, brings back a changed price and a
+        // removed barcode; a "Temiz" run empties the tables and fills them again.
+        [Fact]
+        public void SecondAndCleanRuns_BringPricesAndBarcodesAgain()
+        {
+            Database.Clear("MarketHizliSatisButonlari", "MalzemeBarkodlari", "Fiyatlar", "Malzemeler", "Cariler");
+            Calistir();
+            int fiyatlar, barkodlar, ekmek;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                fiyatlar = db.Fiyatlar.Count();
+                barkodlar = db.MalzemeBarkodlari.Count();
+                Assert.True(fiyatlar > 0 && barkodlar > 0);
+                ekmek = db.Malzemeler.Single(m => m.Kodu == "153.001").MalzemeId;
+                db.Fiyatlar.Single(f => f.MalzemeId == ekmek).Fiyat = 1;
+                db.MalzemeBarkodlari.Remove(db.MalzemeBarkodlari.Single(b => b.Barkod == "2000000000015"));
+                db.SaveChanges();
+            }
+
+            Calistir();
+            using (var db = new Erp_EntitiyEntities())
+            {
+                Assert.Equal(10m, db.Fiyatlar.Single(f => f.MalzemeId == ekmek).Fiyat);
+                Assert.Equal(barkodlar, db.MalzemeBarkodlari.Count());
+            }
+
+            Calistir(temiz: true);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                Assert.Equal(fiyatlar, db.Fiyatlar.Count());
+                Assert.Equal(barkodlar, db.MalzemeBarkodlari.Count());
             }
         }
     }
