@@ -518,6 +518,13 @@ namespace SqlServerStandIn
                 int d = 0, start = i + 1;
                 if (start < t.Count && t[start].Is("DISTINCT")) start++;
                 if (start < t.Count && t[start].Is("TOP")) start += t[start + 1].IsOp("(") ? Close(t, start + 1) - start + 1 : 2;
+                // A derived table "(SELECT ..) AS [X]" also gives its columns as "X.name": [X].[A1] is the A1 of its own query.
+                string derived = null;
+                if (i > 0 && t[i - 1].IsOp("("))
+                {
+                    int c = Close(t, i - 1), a = c + 1 < t.Count && t[c + 1].Is("AS") ? c + 2 : c + 1;
+                    if (a < t.Count && t[a].IsName) derived = t[a].Text;
+                }
                 for (int j = start; j <= t.Count; j++)
                 {
                     bool end = j == t.Count || d == 0 && (t[j].Is("FROM") || t[j].Is("WHERE") || t[j].Is("UNION") || t[j].Is("ORDER") || t[j].Is("GROUP") || t[j].IsOp(")") || t[j].IsOp(";"));
@@ -533,6 +540,9 @@ namespace SqlServerStandIn
                         if (alias != null && (!map.TryGetValue(alias, out var had) || had.Count > 0 && had[had.Count - 1].IsName
                             && string.Equals(had[had.Count - 1].Text, alias, StringComparison.OrdinalIgnoreCase) && (had.Count == 1 || had.Count == 3 && had[1].IsOp("."))))
                             map[alias] = expr;
+                        var tail = expr.Count > 0 ? expr[expr.Count - 1] : null;
+                        if (derived != null && (alias != null || tail != null && tail.IsName && (expr.Count == 1 || expr.Count == 3 && expr[1].IsOp("."))))
+                            map.TryAdd(derived + "." + (alias ?? tail.Text), expr);
                         if (items != null)
                         {
                             items.Add(expr);
@@ -548,6 +558,27 @@ namespace SqlServerStandIn
                 }
             }
             return map;
+        }
+
+        // SQL Server's data type precedence, highest first: a CASE is of its branches' highest type.
+        static readonly string[] Precedence = { "xml", "datetimeoffset", "datetime2", "datetime", "smalldatetime", "date", "time", "float", "real",
+            "decimal", "money", "smallmoney", "bigint", "int", "smallint", "tinyint", "bit", "ntext", "text", "image", "timestamp",
+            "uniqueidentifier", "nvarchar", "nchar", "varchar", "char", "varbinary", "binary" };
+
+        static string Highest(List<string> types)
+        {
+            int Rank(string x) { int r = Array.IndexOf(Precedence, BaseType(x) == "numeric" ? "decimal" : BaseType(x)); return r < 0 ? Precedence.Length : r; }
+            var top = types.OrderBy(Rank).FirstOrDefault();
+            if (top == null || BaseType(top) != "decimal" && BaseType(top) != "numeric") return top;
+            // decimals: the widest scale and the most integer digits of the branches
+            int scale = 0, digits = 0;
+            foreach (var x in types.Where(x => Rank(x) == Rank(top)))
+            {
+                var w = x.IndexOf('(') < 0 ? new[] { "18" } : x.Substring(x.IndexOf('(') + 1).TrimEnd(')').Split(',');
+                int p = int.Parse(w[0], CultureInfo.InvariantCulture), sc = w.Length > 1 ? int.Parse(w[1], CultureInfo.InvariantCulture) : 0;
+                scale = Math.Max(scale, sc); digits = Math.Max(digits, p - sc);
+            }
+            return BaseType(top) + "(" + Math.Min(38, scale + digits) + "," + scale + ")";
         }
 
         public static List<string> TablesOf(List<Tok> t)
@@ -598,8 +629,18 @@ namespace SqlServerStandIn
                     default: return "nvarchar(4000)";
                 }
             }
+            if (f.Is("SELECT") && e.Count > 1)
+            {
+                // a scalar subquery "(SELECT [TOP (1)] x AS [A1] FROM ..)": the type of its one item
+                int j = e[1].Is("TOP") ? (e[2].IsOp("(") ? Close(e, 2) + 1 : 3) : 1, st = j, dd = 0;
+                for (; j < e.Count && !(dd == 0 && (e[j].Is("FROM") || e[j].IsOp(","))); j++) { if (e[j].IsOp("(")) dd++; else if (e[j].IsOp(")")) dd--; }
+                var item = e.GetRange(st, j - st);
+                if (item.Count >= 3 && item[item.Count - 2].Is("AS")) item = item.GetRange(0, item.Count - 2);
+                return InferType(item, aliases, colType, depth + 1);
+            }
             if (f.Is("CASE"))
             {
+                var branches = new List<string>();
                 int d = 0, cases = 0;
                 for (int j = 1; j < e.Count; j++)
                 {
@@ -617,11 +658,10 @@ namespace SqlServerStandIn
                             else if (e[k].Is("END")) ck--;
                             part.Add(e[k]);
                         }
-                        var r = InferType(part, aliases, colType, depth + 1);
-                        if (r != null) return r;
+                        branches.Add(InferType(part, aliases, colType, depth + 1));
                     }
                 }
-                return null;
+                return Highest(branches.Where(x => x != null).ToList());
             }
             // arithmetic: the widest operand type
             int depth0 = 0;
@@ -648,6 +688,11 @@ namespace SqlServerStandIn
             var last = e[e.Count - 1];
             if (last.IsName && (e.Count == 1 || e.Count == 3 && e[1].IsOp(".")))
             {
+                if (e.Count == 3 && aliases.TryGetValue(e[0].Text + "." + last.Text, out var own) && own != e)
+                {
+                    var ot = InferType(own, aliases, colType, depth + 1);
+                    if (ot != null) return ot;
+                }
                 var ct = colType(last.Text);
                 if (ct != null) return ct;
                 if (aliases.TryGetValue(last.Text, out var inner) && inner != e)

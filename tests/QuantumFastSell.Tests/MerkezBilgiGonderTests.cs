@@ -10,7 +10,7 @@ namespace QuantumFastSell.Tests
 {
     // Sending the till's sales to head office (FormBilgiGonder.BelgeGonder, as the menu's automatic send runs it) through
     // SatisKaydetV3 of the services stand-in, which records what it takes in its data folder's received/ (.ci/run
-    // passes that folder as QFS_SERVICES_DATA).
+    // passes that folder as QFS_SERVICES_DATA), and the day-end notice's summary of the day.
     public class MerkezBilgiGonderTests
     {
         private static int Satis(Erp_EntitiyEntities db, string no, string malzemeKodu, DateTime eklemeZamani)
@@ -64,6 +64,29 @@ namespace QuantumFastSell.Tests
             Assert.Contains(no, xml);
             Assert.Contains("153.002", xml);
             Assert.Contains("SatisKaydetV3", xml);
+        }
+
+        // Gün Sonu Bildirim lists the day's documents by kind with their total (EF's SUM .. ?? 0) in cents.
+        [Fact]
+        public void DayEndNotice_ShowsTheDaysTotalWithItsCents()
+        {
+            Database.Clear("BelgeParcaliTahsilatlari", "BelgeDetaylari", "Belgeler", "Malzemeler");
+            Kullanici();
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var id = Satis(db, "HS-G1", "153.002", DateTime.Now);
+                db.Belgeler.Single(b => b.BelgeId == id).GenelToplam = 581.52m;
+                db.SaveChanges();
+                Satis(db, "HS-G2", "153.002", DateTime.Now);
+            }
+
+            using (var form = new FormPerakendeGunSonuBildirimi())
+            {
+                form.Show();
+                var satir = ((System.Collections.IEnumerable)Private.Get<DevExpress.XtraGrid.GridControl>(form, "gridControl").DataSource).Cast<object>().Single();
+                Assert.Equal(2, satir.GetType().GetProperty("Adet").GetValue(satir));
+                Assert.Equal(646.52m, satir.GetType().GetProperty("Toplam").GetValue(satir));
+            }
         }
 
         [Fact]

@@ -75,5 +75,31 @@ namespace QuantumFastSell.Tests
                 Assert.DoesNotContain("777", metin);
             }
         }
+
+        // The day detail (FormRestaurantGunSonuDetay): one row per product sold in today's closed bills, its unit price
+        // the total over the quantity (a CASE of 0 and a ROUND, decimal as SQL Server types it).
+        [Fact]
+        public void DayDetail_ShowsTheUnitPriceWithItsCents()
+        {
+            Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "Malzemeler");
+            FormMenu.SirketNo = "001";
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var cay = db.Malzemeler.Add(new Malzeme { Kodu = "CAY", Adi = "Çay", SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now });
+                var adisyon = db.RestaurantAdisyonlar.Add(new RestaurantAdisyonlar { AcilisZaman = DateTime.Today.AddHours(12), KapanisZaman = DateTime.Today.AddHours(13), Kapatildi = true });
+                db.SaveChanges();
+                db.RestaurantAdisyonDetay.Add(new RestaurantAdisyonDetay { AdisyonId = adisyon.Id, MalzemeId = cay.MalzemeId, Miktar = 3, Genel = 30.30m, EklemeZamani = DateTime.Today });
+                db.SaveChanges();
+            }
+
+            using (var form = new ObdaRia.Restaurant.FormRestaurantGunSonuDetay())
+            {
+                form.Show();
+                var satir = Private.Get<System.Data.DataTable>(form, "_tumVeri").Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("Çay", satir["UrunAdi"]);
+                Assert.Equal(10.10m, satir["BirimFiyat"]);
+                Assert.Equal(30.30m, satir["GenelTutar"]);
+            }
+        }
     }
 }

@@ -79,6 +79,69 @@ namespace QuantumFastSell.Tests
             }
         }
 
+        // "Seçili Ürünü Taşı": the focused line's whole quantity goes to the table picked in FormMasaSecimi, whose cards
+        // show each table's open total.
+        [Fact]
+        public void SelectedLine_MovesToTheTablePicked()
+        {
+            int hedefId;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var hedef = db.RestaurantMasalar.Add(new RestaurantMasalar { Adi = "Masa 6", No = 6, AmbarKodu = "01", GrupKodu = "Salon", SirketKodu = "001" });
+                db.RestaurantAdisyonDetay.Single(d => d.AdisyonId == adisyonId && d.Fiyat == 30).Net = 54.55m;  // a till's line has its net
+                db.SaveChanges();
+                hedefId = hedef.Id;
+            }
+            string tutar = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                // The quantity, the table card, "Evet" to its confirmation and the closing message.
+                var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible);
+                if (f is FormMiktarDegistir miktar)
+                {
+                    Private.Get<Control>(miktar, "textEditMiktar").Text = "2";
+                    Private.Call(miktar, "simpleButtonTamam_Click", miktar, EventArgs.Empty);
+                }
+                else if (f is FormMasaSecimi secim && tutar == null)
+                {
+                    var kartlar = Private.Get<Control>(secim, "flowLayoutPanelMasalar").Controls.OfType<UserControlTableItem>().ToList();
+                    tutar = kartlar.Single(k => k.MasaId == masaId).Tutar;
+                    var hedef = kartlar.Single(k => k.MasaId == hedefId);
+                    // after this tick: the card's own confirmation box waits for the next one
+                    secim.BeginInvoke(new Action(() => Private.Call(secim, "MasaItem_Click", hedef, EventArgs.Empty)));
+                }
+                else if (f != null && f.GetType().Name == "FormMesaj")
+                {
+                    Private.Set(f, "sonuc", "1");
+                    f.DialogResult = DialogResult.OK;
+                    f.Close();
+                }
+            };
+            using (var menu = new FormRestaurantAdisyonMenu())
+            {
+                Private.Call(menu, "MasaAc", masaId);
+                var adisyon = Application.OpenForms.OfType<FormRestaurantAdisyonYeni>().Single(f => f.GelenMasaId == masaId);
+                try
+                {
+                    var grid = Private.Get<GridView>(adisyon, "gridViewliste");
+                    Assert.True(Private.Pump(() => grid.RowCount == 3));
+                    grid.FocusedRowHandle = 1;  // Ayran, 2 x 30
+                    timer.Start();
+                    Private.Call(adisyon, "seçiliÜrünTaşıToolStripMenuItem_Click", adisyon, EventArgs.Empty);
+                }
+                finally { timer.Stop(); adisyon.Dispose(); }
+            }
+            Assert.Equal(575m.ToString("N2"), tutar);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var ayran = db.Malzemeler.Single(m => m.Kodu == "AYR").MalzemeId;
+                var satir = db.RestaurantAdisyonDetay.Single(d => d.MalzemeId == ayran);
+                Assert.Equal(hedefId, db.RestaurantAdisyonlar.Single(a => a.Id == satir.AdisyonId).MasaId);
+                Assert.Equal(2m, satir.Miktar);
+            }
+        }
+
         [Fact]
         public void KitchenOrder_PrintsTheUnsentLines_MarksThemSent_ThenHasNothingLeft()
         {
