@@ -152,6 +152,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CurrentCellChanged += (s, e) => { if (!syncing && grid.Quiet == 0 && grid.CurrentCell != null) { int h = HandleAt(grid.CurrentCell.RowIndex); if (h >= 0) SetFocused(h, false); } };
             grid.Restore = ShowFocused;
             grid.CellMouseClick += OnCellMouseClick;
+            // When a button ends the grid's edit (PostEditor), Mono leaves no control focused while the form still
+            // counts the grid as its active control, and a click on a cell does not focus it again: what was typed
+            // next was lost. The click takes the focus back.
+            grid.CellMouseDown += (s, e) => { if (!grid.Focused && !grid.IsCurrentCellInEditMode) grid.Focus(); };
             grid.ColumnHeaderMouseClick += OnHeaderClick;
             grid.ColumnWidthChanged += (s, e) => { if (!syncing) ColumnAt(e.Column.Index).WidthSilent = e.Column.Width; };
             grid.ColumnDisplayIndexChanged += (s, e) => { if (!syncing) BeginInvokeSafe(StoreDisplayOrder); };
