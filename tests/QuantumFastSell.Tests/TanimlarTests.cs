@@ -10,7 +10,8 @@ using Xunit;
 
 namespace QuantumFastSell.Tests
 {
-    // 004's definition screens, typed into as the user does: a POS defined in Pos Tanımları (the till pays through it).
+    // 004's definition screens, typed into as the user does: a POS defined in Pos Tanımları (the till pays through it)
+    // and a payment type added in the new-item row of Restaurant Ödeme Tipleri.
     public class TanimlarTests
     {
         [Fact]
@@ -34,6 +35,27 @@ namespace QuantumFastSell.Tests
             {
                 var pos = db.YazarKasaPoslar.Single();
                 Assert.Equal(new object[] { 1, "AB0000000001", "DEV001", "127.0.0.1", "7500", "001" }, new object[] { pos.KasaKodu, pos.OkcSeriNo, pos.CihazId, pos.Ip, pos.Port, pos.SirketNo });
+            }
+        }
+
+        [Fact]
+        public void PaymentType_TypedIntoTheNewItemRow_IsAdded()
+        {
+            Database.Clear("RestaurantOdemeTipleri");
+            using (var form = new FormRestaurantOdemeTipleriTanimlari())
+            {
+                form.Show();
+                Private.Get<SimpleButton>(form, "simpleButtonDuzenle").PerformClick();
+                var grid = Private.Get<GridControl>(form, "gridControl");
+                Yaz(grid, 0, "OdemeTipi", "2");
+                Yaz(grid, 0, "Aciklama", "Kredi Kartı");
+                Yaz(grid, 0, "OkcSeriNo", "AB0000000001");
+                Private.Get<SimpleButton>(form, "simpleButtonKaydet").PerformClick();
+            }
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var tip = db.RestaurantOdemeTipleri.Single();
+                Assert.Equal(new object[] { 2, "Kredi Kartı", "AB0000000001" }, new object[] { tip.OdemeTipi, tip.Aciklama, tip.OkcSeriNo });
             }
         }
 

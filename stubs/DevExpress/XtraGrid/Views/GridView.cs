@@ -1,8 +1,9 @@
 // Stand-in for DevExpress.XtraGrid.Views.Grid.GridView: the row/column view, shown by a virtual-mode
 // DataGridView inside the GridControl. Clicks, keys and edits on it become the view's events
 // (FocusedRowChanged, RowClick, RowCellClick, DoubleClick, MouseUp, KeyDown, PopupMenuShowing, ShowingEditor,
-// CellValueChanged); RowStyle/RowCellStyle colour the rows; a find box (OptionsFind.AlwaysVisible) and a
-// footer of column summaries (OptionsView.ShowFooter) are shown; the layout (column order, width,
+// CellValueChanged); RowStyle/RowCellStyle colour the rows; a find box (OptionsFind.AlwaysVisible), a
+// footer of column summaries (OptionsView.ShowFooter) and, while the view is editable, a new-item row
+// (OptionsView.NewItemRowPosition) are shown; the layout (column order, width,
 // visibility) is saved to and restored from XML files, streams and the registry.
 using System;
 using System.ComponentModel;
@@ -121,7 +122,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         readonly TextBox findBox = new TextBox { Dock = DockStyle.Top, Visible = false };
         readonly Panel filterRow = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
         bool composingFilter;
-        // Shown rows: a row handle, or -1 - i for the header of group i (rows grouped by the first group column).
+        // Shown rows: a row handle, -1 - i for the header of group i (rows grouped by the first group column), or
+        // NewItemRow for the empty row shown at NewItemRowPosition while the view can be edited.
+        const int NewItemRow = GridControl.InvalidRowHandle + 1;
         readonly System.Collections.Generic.List<int> display = new System.Collections.Generic.List<int>();
         readonly System.Collections.Generic.List<(object key, int first, int count)> groups = new System.Collections.Generic.List<(object, int, int)>();
         readonly Label footer = new Label { Dock = DockStyle.Bottom, Visible = false, AutoSize = false, Height = 22, TextAlign = ContentAlignment.MiddleRight, BorderStyle = BorderStyle.FixedSingle };
@@ -146,7 +149,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             host.Controls.Add(footer);
 
             grid.CellValueNeeded += (s, e) => { if (e.ColumnIndex >= 0 && e.RowIndex >= 0) e.Value = CellValue(e.RowIndex, e.ColumnIndex); };
-            grid.CellValuePushed += (s, e) => SetRowCellValue(HandleAt(e.RowIndex), ColumnAt(e.ColumnIndex), e.Value);
+            grid.CellValuePushed += (s, e) =>
+            {
+                int h = HandleAt(e.RowIndex);
+                // A value typed into the new-item row adds a row to the list and goes into it.
+                if (h == NewItemRow) { AddNewRow(); h = FocusedRowHandle; }
+                SetRowCellValue(h, ColumnAt(e.ColumnIndex), e.Value);
+            };
             grid.CellFormatting += OnCellFormatting;
             grid.CellBeginEdit += OnCellBeginEdit;
             grid.CurrentCellChanged += (s, e) => { if (!syncing && grid.Quiet == 0 && grid.CurrentCell != null) { int h = HandleAt(grid.CurrentCell.RowIndex); if (h >= 0) SetFocused(h, false); } };
@@ -215,6 +224,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             var column = ColumnAt(columnIndex);
             int rowHandle = HandleAt(displayIndex);
+            if (rowHandle == NewItemRow) return null;
             if (rowHandle < 0 && rowHandle != GridControl.InvalidRowHandle) return GroupCellText(groups[-1 - rowHandle], column, columnIndex);
             object v = GetRowCellValue(rowHandle, column);
             if (IsCheckColumn(column)) return v is bool ? v : false;
@@ -329,7 +339,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         void ShowFocusedCore()
         {
-            int h = groups.Count == 0 ? (FocusedRowHandle < display.Count ? FocusedRowHandle : -1) : display.IndexOf(FocusedRowHandle);
+            int h = groups.Count == 0 && display.FirstOrDefault() != NewItemRow ? (FocusedRowHandle < display.Count ? FocusedRowHandle : -1) : display.IndexOf(FocusedRowHandle);
             if (FocusedRowHandle < 0 || h < 0 || grid.Columns.Count == 0)
             {
                 if (grid.RowCount == 0) grid.CurrentCell = null;
@@ -363,6 +373,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 }
                 display.Add(h);
             }
+            if (OptionsView.NewItemRowPosition != NewItemRowPosition.None && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly)
+                display.Insert(OptionsView.NewItemRowPosition == NewItemRowPosition.Top ? 0 : display.Count, NewItemRow);
         }
 
         // A group row shows GroupFormat ({0} caption, {1} value) in its first cell and each group
@@ -420,6 +432,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
             int handle = HandleAt(e.RowIndex);
+            if (handle == NewItemRow) return;
             if (handle < 0)
             {
                 e.CellStyle.BackColor = SystemColors.Control;
@@ -440,7 +453,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            if (HandleAt(e.RowIndex) < 0 || !CanEdit(ColumnAt(e.ColumnIndex))) { e.Cancel = true; return; }
+            if (HandleAt(e.RowIndex) < 0 && HandleAt(e.RowIndex) != NewItemRow || !CanEdit(ColumnAt(e.ColumnIndex))) { e.Cancel = true; return; }
             var ce = new CancelEventArgs();
             ShowingEditor?.Invoke(this, ce);
             e.Cancel = ce.Cancel;
