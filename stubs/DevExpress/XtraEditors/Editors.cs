@@ -46,7 +46,7 @@ namespace DevExpress.XtraEditors
 
     public class ComboBoxEdit : ComboBox, ISupportInitialize
     {
-        object lastValue;
+        object lastValue, unmatched;
         bool reverting;
 
         public ComboBoxEdit() : this(new RepositoryItemComboBox()) { }
@@ -71,6 +71,9 @@ namespace DevExpress.XtraEditors
             {
                 int i = value == null ? -1 : Items.IndexOf(value);
                 if (i < 0 && value != null) i = FindStringExact(value.ToString());
+                // A value no item matches yet (a designer sets EditValue before it adds the Items) is selected
+                // once the items come.
+                unmatched = i < 0 ? value : null;
                 if (i >= 0 || value == null || DropDownStyle == ComboBoxStyle.DropDownList) SelectedIndex = i;
                 else Text = value.ToString();
             }
@@ -78,12 +81,12 @@ namespace DevExpress.XtraEditors
 
         void SyncItems()
         {
-            object sel = SelectedItem;
+            object sel = SelectedItem ?? unmatched;
             BeginUpdate();
             base.Items.Clear();
             base.Items.AddRange(Properties.Items.ToArray());
             EndUpdate();
-            if (sel != null && base.Items.Contains(sel)) SelectedItem = sel;
+            if (sel != null && base.Items.Contains(sel)) { unmatched = null; SelectedItem = sel; }
         }
 
         void ApplyProperties()
