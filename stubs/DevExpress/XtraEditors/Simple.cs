@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraEditors.SimpleButton, LabelControl, PanelControl, GroupControl and
-// PopupContainerControl: Button/Label/Panel/GroupBox with DevExpress appearance applied.
+// PopupContainerControl: Button/Label/Panel/GroupBox with DevExpress appearance applied. A LabelControl with
+// AllowHtmlString draws its text without the tags, each <color=...> run in its colour.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -77,6 +78,25 @@ namespace DevExpress.XtraEditors
             Appearance.ApplyTo(this);
             TextAlign = Appearance.TextOptions.ToContentAlignment(ContentAlignment.TopLeft);
             if (Appearance.TextOptions.WordWrap == WordWrap.Wrap && autoSizeMode == LabelAutoSizeMode.Default) AutoSize = false;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (!AllowHtmlString) { base.OnPaint(e); return; }
+            const TextFormatFlags flags = TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix;
+            Color color = ForeColor;
+            int x = Padding.Left;
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(Text, "<(/?)(\\w+)(?:=([^>]*))?>|[^<]+|<"))
+            {
+                if (m.Groups[2].Success)
+                {
+                    if (m.Groups[2].Value == "color")
+                        try { color = m.Groups[1].Length > 0 ? ForeColor : ColorTranslator.FromHtml(m.Groups[3].Value); } catch (Exception) { color = ForeColor; }
+                    continue;
+                }
+                TextRenderer.DrawText(e.Graphics, m.Value, Font, new Point(x, Padding.Top), color, flags);
+                x += TextRenderer.MeasureText(e.Graphics, m.Value, Font, Size.Empty, flags).Width;
+            }
         }
     }
 
