@@ -600,6 +600,8 @@ namespace SqlServerStandIn
             }
             if (f.Is("CASE"))
             {
+                // As SQL Server does, the widest type among the branches (THEN 0 ELSE 1.5 is decimal).
+                var branches = new List<string>();
                 int d = 0, cases = 0;
                 for (int j = 1; j < e.Count; j++)
                 {
@@ -618,10 +620,10 @@ namespace SqlServerStandIn
                             part.Add(e[k]);
                         }
                         var r = InferType(part, aliases, colType, depth + 1);
-                        if (r != null) return r;
+                        if (r != null) branches.Add(r);
                     }
                 }
-                return null;
+                return Widest(branches);
             }
             // arithmetic: the widest operand type
             int depth0 = 0;
@@ -635,9 +637,7 @@ namespace SqlServerStandIn
             }
             if (operands.Count > 1)
             {
-                var types = operands.Select(o => InferType(o, aliases, colType, depth + 1)).Where(x => x != null).ToList();
-                return types.FirstOrDefault(x => IsCharType(x)) ?? types.FirstOrDefault(x => BaseType(x) == "decimal" || BaseType(x) == "numeric" || BaseType(x) == "money")
-                    ?? types.FirstOrDefault(x => BaseType(x) == "float") ?? types.FirstOrDefault(x => BaseType(x) == "bigint") ?? types.FirstOrDefault();
+                return Widest(operands.Select(o => InferType(o, aliases, colType, depth + 1)).Where(x => x != null).ToList());
             }
             if (e.Count == 1 && f.Kind == K.Num)
                 return f.Text.Contains('.') ? "decimal(18," + (f.Text.Length - f.Text.IndexOf('.') - 1) + ")" : long.Parse(f.Text, CultureInfo.InvariantCulture) > int.MaxValue ? "bigint" : "int";
@@ -655,5 +655,9 @@ namespace SqlServerStandIn
             }
             return null;
         }
+
+        static string Widest(List<string> types)
+            => types.FirstOrDefault(x => IsCharType(x)) ?? types.FirstOrDefault(x => BaseType(x) == "decimal" || BaseType(x) == "numeric" || BaseType(x) == "money")
+               ?? types.FirstOrDefault(x => BaseType(x) == "float") ?? types.FirstOrDefault(x => BaseType(x) == "bigint") ?? types.FirstOrDefault();
     }
 }
