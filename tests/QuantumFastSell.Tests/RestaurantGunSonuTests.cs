@@ -6,12 +6,14 @@ using DevExpress.XtraPrinting;
 using ErpEntityLibrary;
 using ObdaRia;
 using ObdaRia.Report;
+using ObdaRia.Restaurant;
 using Xunit;
 
 namespace QuantumFastSell.Tests
 {
     // 004's restaurant day report (Report/FormRestaurantGunSonuRaporu): the bills closed in the business day of the
-    // chosen date (08:00 to 04:00 next day) become one row per payment kind, printed through the stored layout.
+    // chosen date (08:00 to 04:00 next day) become one row per payment kind, printed through the stored layout; the
+    // day's detail (Restaurant/FormRestaurantGunSonuDetay) lists the products sold and prints its grid.
     public class RestaurantGunSonuTests
     {
         private static string[] Yeni(string[] once) => (Directory.Exists(TextPrintOutput.Folder) ? Directory.GetFiles(TextPrintOutput.Folder) : new string[0]).Except(once).ToArray();
@@ -73,6 +75,32 @@ namespace QuantumFastSell.Tests
                 Assert.Contains("| Ziraat POS | Kart | ZİRAAT |", metin);
                 Assert.DoesNotContain("999", metin);
                 Assert.DoesNotContain("777", metin);
+            }
+        }
+
+        [Fact]
+        public void DayDetail_ListsTheProductsSold_AndItsPrintWritesThem()
+        {
+            Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "RestaurantMasalar", "MalzemeBarkodlari", "Malzemeler");
+            FormMenu.SirketNo = "001";
+            int ekmek = TouchSaleTests.Urun("M001", "Ekmek", null, 12.50m);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var masa = db.RestaurantMasalar.Add(new RestaurantMasalar { Adi = "Masa 1", No = 1 });
+                db.SaveChanges();
+                var adisyon = db.RestaurantAdisyonlar.Add(new RestaurantAdisyonlar { MasaId = masa.Id, AcilisZaman = DateTime.Today.AddHours(12), KapanisZaman = DateTime.Today.AddHours(13), Kapatildi = true });
+                db.SaveChanges();
+                db.RestaurantAdisyonDetay.Add(new RestaurantAdisyonDetay { AdisyonId = adisyon.Id, MalzemeId = ekmek, Miktar = 3, Genel = 37.50m, EklemeZamani = DateTime.Today });
+                db.SaveChanges();
+            }
+
+            using (var form = new FormRestaurantGunSonuDetay())
+            {
+                form.Show();
+                var once = Yeni(new string[0]);
+                Private.Call(form, "simpleButtonYazdir_Click", form, EventArgs.Empty);
+                var metin = File.ReadAllText(Yeni(once).Single(f => f.EndsWith("_Preview.txt")));
+                Assert.Contains("M001 | Ekmek | " + 3m.ToString("n2") + " | " + 12.50m.ToString("n2") + " | " + 37.50m.ToString("n2"), metin);
             }
         }
     }

@@ -1,12 +1,11 @@
 // Stand-in for DevExpress.XtraGrid.GridControl: a UserControl that shows its MainView (GridView or
 // WinExplorerView) and hands it the DataSource. Also the view collection, the repository items, the
 // embedded navigator (first/prev/next/last buttons that move the focused row) and the exports
-// (xlsx/xls/pdf files of the shown rows and columns, a print preview).
+// (xlsx/xls/pdf files of the shown rows and columns, a print preview written as text).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Security;
@@ -220,30 +219,13 @@ namespace DevExpress.XtraGrid
             return sb.ToString();
         }
 
+        // No printer or preview window exists here: the preview is written as the report stand-in prints, the shown
+        // columns and rows as text to <program folder>/Prints/<time>_<form>_<grid>_Preview.txt.
         public void ShowRibbonPrintPreview()
         {
-            var t = Table();
-            int next = 0;
-            using (var doc = new PrintDocument())
-            using (var dlg = new PrintPreviewDialog { Document = doc, Width = 900, Height = 700 })
-            using (var font = new Font(FontFamily.GenericSansSerif, 8f))
-            {
-                doc.BeginPrint += (s, e) => next = 0;
-                doc.PrintPage += (s, e) =>
-                {
-                    float y = e.MarginBounds.Top, h = font.GetHeight(e.Graphics) + 2;
-                    int n = Math.Max(1, t.Count == 0 ? 1 : t[0].Length);
-                    float w = e.MarginBounds.Width / (float)n;
-                    while (next < t.Count && y + h <= e.MarginBounds.Bottom)
-                    {
-                        for (int c = 0; c < t[next].Length; c++)
-                            e.Graphics.DrawString(t[next][c], font, Brushes.Black, new RectangleF(e.MarginBounds.Left + c * w, y, w - 4, h));
-                        y += h; next++;
-                    }
-                    e.HasMorePages = next < t.Count;
-                };
-                dlg.ShowDialog(FindForm());
-            }
+            var text = new StringBuilder();
+            foreach (var row in Table()) text.AppendLine(string.Join(" | ", row));
+            XtraPrinting.TextPrintOutput.Write((FindForm()?.Name + "_" + Name).Trim('_'), "Preview", text.ToString());
         }
     }
 
