@@ -600,7 +600,8 @@ namespace SqlServerStandIn
             }
             if (f.Is("CASE"))
             {
-                // As SQL Server does, the widest type among the branches (THEN 0 ELSE 1.5 is decimal).
+                // As SQL Server does, the type of highest precedence among the branches: a number over text, the
+                // widest number (THEN 0 ELSE 1.5 is decimal).
                 var branches = new List<string>();
                 int d = 0, cases = 0;
                 for (int j = 1; j < e.Count; j++)
@@ -623,7 +624,7 @@ namespace SqlServerStandIn
                         if (r != null) branches.Add(r);
                     }
                 }
-                return Widest(branches);
+                return Widest(branches.Where(x => !IsCharType(x)).ToList()) ?? branches.FirstOrDefault();
             }
             // arithmetic: the widest operand type
             int depth0 = 0;
