@@ -61,6 +61,7 @@ namespace ErpEntityLibrary
         public string Ozelkod5 { get; set; }
         public int PosPluNo { get; set; }
         public string RestaurantKategorisi { get; set; }
+        public bool RestaurantMutfakYazdirma { get; set; }
         public string RestaurantSecenek1 { get; set; }
         public string RestaurantSecenek2 { get; set; }
         public string RestaurantSecenek3 { get; set; }
@@ -68,6 +69,7 @@ namespace ErpEntityLibrary
         public string RestaurantSecenek5 { get; set; }
         public string RestaurantSecenek6 { get; set; }
         public bool RestaurantUrunu { get; set; }
+        public string RestaurantYazicisi { get; set; }
         public string SirketKodu { get; set; }
         public bool TaritiliUrun { get; set; }
         public bool TeknikServisTakipli { get; set; }

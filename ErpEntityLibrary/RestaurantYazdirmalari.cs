@@ -10,7 +10,7 @@ namespace ErpEntityLibrary
         [Key]
         public int Id { get; set; }
         public bool Basarili { get; set; }
-        public DateTime BasariliZamani { get; set; }
+        public DateTime? BasariliZamani { get; set; }
         public string Yazdiran { get; set; }
         public int YazdirilacakBelgeId { get; set; }
         public int YazdirilacakBelgeTuru { get; set; }
