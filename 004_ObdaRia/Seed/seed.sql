@@ -41,3 +41,11 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND
     INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
     VALUES (N'1', N'-1', 2, 7, 0, N'HS', 10)
 GO
+
+-- The company issues e-receipts (E-Adisyon): a bill closed with its "E-Adisyon" box ticked takes its number from the
+-- e-document template (module 5, operation type 15), 16 characters as the e-receipt asks: EAD2026000000001, ...
+UPDATE [dbo].[Sirketler] SET [EAdisyonKullanicisi] = 1 WHERE [SirketKodu] = N'1'
+IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND [ModulNo] = 5 AND [Islemtipi] = 15)
+    INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
+    VALUES (N'1', N'-1', 5, 15, 0, N'EAD2026', 16)
+GO

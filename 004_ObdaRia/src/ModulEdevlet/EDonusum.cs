@@ -349,8 +349,8 @@ namespace ObdaRia.ModulEdevlet
                     catch { }
                     eirsaliye.Aciklama = belge.Aciklama;
                     eirsaliye.Adres = cari.Adres;
-                    // Brut, GenelToplam, Tarih and SirketTuru are read with .Value without a
-                    // catch, so a null in any of them throws out of the method.
+                    // Brut, GenelToplam and Tarih are read with .Value without a catch, so a
+                    // null in any of them throws out of the method.
                     eirsaliye.ToplamBrut = belge.Brut.Value;
                     eirsaliye.CariAdi = cari.Adi;
                     eirsaliye.CariKodu = cari.Kodu;
@@ -433,7 +433,7 @@ namespace ObdaRia.ModulEdevlet
                     eirsaliye.TckNo = cari.TckNo;
                     eirsaliye.Tel1 = cari.Tel1;
                     eirsaliye.Tel2 = cari.Tel2;
-                    eirsaliye.SirketTuru = cari.SirketTuru.Value;
+                    eirsaliye.SirketTuru = cari.SirketTuru ?? 0;
                     eirsaliye.Ulke = cari.Ulke;
                     eirsaliye.Vade = belge.Tarih.Value;
                     eirsaliye.VergiDaire = cari.VergiDaire;
@@ -617,7 +617,8 @@ namespace ObdaRia.ModulEdevlet
                         .Join(erp.Malzemeler, har => har.MalzemeId, m => m.MalzemeId, (har, m) => new { har, m })
                         .Where(h => h.har.BelgeId == belge.BelgeId && h.har.Turu == belge.Turu && h.har.MalzemeId == h.m.MalzemeId)
                         .OrderBy(h => h.har.ID)
-                        .Select(h => h.har);
+                        .Select(h => h.har)
+                        .ToList();
 
                     // The list is built fully before it is attached, so the report sees every line
                     // at once.
