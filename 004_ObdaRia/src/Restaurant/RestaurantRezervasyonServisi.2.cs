@@ -721,14 +721,15 @@ namespace ObdaRia.Restaurant
             // between 17:00 and 23:00, on any table.
             if (!string.IsNullOrWhiteSpace(telefon))
             {
+                DateTime telefonBas = bas.AddHours(-2), telefonBit = bit.AddHours(2);
                 var ayniTelefon = erp.RestaurantRezervasyonlari.AsNoTracking()
                     .Where(r => r.Aktif != false
                         && r.Id != kaynakId
                         && r.MusteriTelefon == telefon
                         && !durumDisinda.Contains(r.Durum)
                         && r.BaslangicZamani != null
-                        && r.BaslangicZamani >= bas.AddHours(-2)
-                        && r.BaslangicZamani <= bit.AddHours(2))
+                        && r.BaslangicZamani >= telefonBas
+                        && r.BaslangicZamani <= telefonBit)
                     .OrderBy(r => r.BaslangicZamani)
                     .FirstOrDefault();
                 if (ayniTelefon != null)
