@@ -145,6 +145,10 @@ namespace DevExpress.XtraEditors
 
         public void SelectAll() => Select(0, Text.Length);
 
+        // Mono leaves ChangingText set when a property change rewrites the same text (no TextChanged clears it), so the
+        // next typed key counted as the program's own and the typed number was never read; as on .NET, the write ends it.
+        protected override void UpdateEditText() { base.UpdateEditText(); ChangingText = false; }
+
         protected override void OnValueChanged(EventArgs e)
         {
             if (reverting) return;
