@@ -2,16 +2,19 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using ErpEntityLibrary;
 using ObdaRia;
+using ObdaRia.ModulEdevlet;
 using ObdaRia.Restaurant;
 using Xunit;
 
 namespace QuantumFastSell.Tests
 {
     // 004's restaurant: a table opened from the overview shows its bill lines and totals, and the lines not yet sent
-    // to the kitchen are printed as one kitchen order and marked sent.
+    // to the kitchen are printed as one kitchen order and marked sent; a kitchen product added to the bill queues its
+    // kitchen print; a cash close with the e-receipt prints it; a booking is saved from the reservations screen.
     public class RestaurantTests
     {
         private int masaId, adisyonId;
@@ -20,7 +23,8 @@ namespace QuantumFastSell.Tests
         // (ikram, left out of the totals); and a closed bill of the same table whose line counts nowhere.
         public RestaurantTests()
         {
-            Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "RestaurantMasalar", "Malzemeler", "RestaurantYazdirmalari", "RestaurantYazicilar", "ReportsLayout", "RestaurantParametreleri", "Kullanicilar", "Sirketler");
+            Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "RestaurantMasalar", "Malzemeler", "RestaurantYazdirmalari", "RestaurantYazicilar", "ReportsLayout", "RestaurantParametreleri", "Kullanicilar", "Sirketler",
+                "RestaurantRezervasyonlari", "Cariler", "NumaraSablonu", "BelgeDetaylari", "Belgeler");
             FormMenu.SirketNo = "001";
             FormMenu.OndegerAmbarKodu = "01";
             FormMenu.AktifSirket = new Sirketler { SirketKodu = "001" };
@@ -104,6 +108,105 @@ namespace QuantumFastSell.Tests
             once = Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder);
             Assert.False(FormRestaurantYazidrmaGorevleri.UrunYazdir(0, masaId, false, false, "Ali"));
             Assert.Equal(once.Length, Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder).Length);
+        }
+
+        // A product the back office marks for the kitchen queues an unprinted kitchen job for the table on the
+        // product's printer as it is added to the bill; the print service prints it later.
+        [Fact]
+        public void KitchenProductAddedToTheBill_QueuesItsKitchenPrint()
+        {
+            int kola;
+            Database.Clear("Fiyatlar");
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var m = db.Malzemeler.Add(new Malzeme { Kodu = "KOL", Adi = "Kola", Aktif = true, RestaurantUrunu = true, Turu = 4, RestaurantMutfakYazdirma = true, RestaurantYazicisi = "Mutfak", SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now });
+                db.SaveChanges();
+                kola = m.MalzemeId;
+                db.Fiyatlar.Add(new Fiyatlar { SirketKodu = "001", MalzemeId = kola, VaryantTablosuId = 0, DovizTuru = 1, Fiyat = 40, Aktif = true, BaslangicTarihi = DateTime.Today.AddDays(-1), BitisTarihi = DateTime.Today.AddDays(1) });
+                db.SaveChanges();
+            }
+            using (var menu = new FormRestaurantAdisyonMenu())
+            {
+                Private.Call(menu, "MasaAc", masaId);
+                var adisyon = Application.OpenForms.OfType<FormRestaurantAdisyonYeni>().Single(f => f.GelenMasaId == masaId);
+                try
+                {
+                    Assert.True(Private.Pump(() => Private.Get<GridView>(adisyon, "gridViewliste").RowCount == 3));
+                    adisyon.UrunEkle(kola, 1, false, false, 0);
+                    using (var db = new Erp_EntitiyEntities())
+                    {
+                        var is_ = db.RestaurantYazdirmalari.Single();
+                        Assert.Equal((2, masaId, "Mutfak", false, (DateTime?)null), (is_.YazdirilacakBelgeTuru, is_.YazdirilacakBelgeId, is_.YaziciAdi, is_.Basarili, is_.BasariliZamani));
+                    }
+                }
+                finally { adisyon.Dispose(); }
+            }
+        }
+
+        // Closing the bill in cash with its "E-Adisyon" box ticked (the company issues e-receipts) numbers the document
+        // from the e-receipt template and prints the e-receipt with the bill's lines and total for the default
+        // customer, who has no company type; the bill is marked printed. The test host's folder has no Dizaynlar, so
+        // the receipt prints its bound data without the layout (the message saying so is answered).
+        [Fact]
+        public void CashCloseWithEAdisyon_PrintsTheEReceipt_AndMarksTheBillPrinted()
+        {
+            FormMenu.AktifSirket.EAdisyonKullanicisi = true;
+            FormMenu.OnTanimliCari = "PRK";
+            using (var db = new Erp_EntitiyEntities())
+            {
+                db.Cariler.Add(new Cari { Kodu = "PRK", Adi = "Perakende Müşteri", Aktif = true, SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now });
+                db.NumaraSablonu.Add(new NumaraSablonu { SirketKodu = "001", BolumKodu = "-1", ModulNo = 5, Islemtipi = 15, No = 0, Onek = "EAD2026", Uzunluk = 16 });
+                db.SaveChanges();
+            }
+            var once = Directory.Exists(DevExpress.XtraPrinting.TextPrintOutput.Folder) ? Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder) : new string[0];
+            using (var menu = new FormRestaurantAdisyonMenu())
+            {
+                Private.Call(menu, "MasaAc", masaId);
+                var adisyon = Application.OpenForms.OfType<FormRestaurantAdisyonYeni>().Single(f => f.GelenMasaId == masaId);
+                try
+                {
+                    Assert.True(Private.Pump(() => Private.Get<GridView>(adisyon, "gridViewliste").RowCount == 3));
+                    Private.AnswerMessages();
+                    Private.Call(adisyon, "Kaydet", 1, null);
+                }
+                finally { adisyon.Dispose(); FormMenu.OnTanimliCari = null; }
+            }
+            var metin = Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder).Except(once).Select(File.ReadAllText).Single(t => t.Contains("Data source: MatbuBelge"));
+            Assert.Contains("No: EAD2026000000001", metin);
+            Assert.Contains("CariAdi: Perakende Müşteri", metin);
+            Assert.Contains("GenelToplam: " + Convert.ToString(575.00000m), metin);
+            Assert.Contains("[BelgeDetaylari] 3 rows", metin);
+            Assert.Contains("| Adana Kebap |", metin);
+            Assert.Contains("| Ayran |", metin);
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var kapanan = db.RestaurantAdisyonlar.Single(a => a.Id == adisyonId);
+                Assert.Equal((true, "E-Adisyon", "EAD2026000000001"), (kapanan.AdisyonYazildi == true, kapanan.AdisyonYazdiran, kapanan.EAdsiyonNo));
+            }
+        }
+
+        // A booking with the guest's phone number is saved from the reservations screen with the guest count typed
+        // into its box.
+        [Fact]
+        public void BookingWithAPhoneNumber_IsSavedWithTheTypedGuestCount()
+        {
+            using (var form = new FormRestaurantRezervasyonlar())
+            {
+                form.Show();
+                Private.Get<TextEdit>(form, "textAdi").Text = "Ayşe";
+                Private.Get<TextEdit>(form, "textTelefon").Text = "05321234567";
+                Private.Get<LookUpEdit>(form, "comboMasa").EditValue = masaId;
+                Private.Get<DateEdit>(form, "dateRezervasyon").DateTime = DateTime.Today.AddDays(1);
+                Private.Get<SpinEdit>(form, "numYetiskin").Controls.OfType<TextBox>().Single().Text = "3";
+                var mesajlar = Private.AnswerMessages();
+                Private.Call(form, "Kaydet");
+                Assert.Equal("Rezervasyon kaydedildi.", mesajlar.Single());
+            }
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var r = db.RestaurantRezervasyonlari.Single();
+                Assert.Equal(("05321234567", 3, 3), (r.MusteriTelefon, r.YetiskinSayisi, r.KisiSayisi));
+            }
         }
     }
 }
