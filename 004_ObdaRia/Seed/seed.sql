@@ -52,3 +52,26 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND
     INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
     VALUES (N'1', N'-1', 1, 2, 0, N'KK', 10)
 GO
+
+-- The company issues e-receipts (E-Adisyon): a bill closed with its "E-Adisyon" box ticked takes its number from the
+-- e-document template (module 5, operation type 15), 16 characters as the e-receipt asks: EAD2026000000001, ...
+UPDATE [dbo].[Sirketler] SET [EAdisyonKullanicisi] = 1 WHERE [SirketKodu] = N'1'
+IF NOT EXISTS (SELECT 1 FROM [dbo].[NumaraSablonu] WHERE [SirketKodu] = N'1' AND [ModulNo] = 5 AND [Islemtipi] = 15)
+    INSERT INTO [dbo].[NumaraSablonu] ([SirketKodu], [BolumKodu], [ModulNo], [Islemtipi], [No], [Onek], [Uzunluk])
+    VALUES (N'1', N'-1', 5, 15, 0, N'EAD2026', 16)
+GO
+
+-- The cash boxes and card POS that head office's payment types name (Nakit 100.01, Nakit USD 100.02, Kredi Kartı
+-- 108.01, Yemek Kartı 108.02): the payment screen (FormOdemeAl) books its cash and card slips on them.
+IF NOT EXISTS (SELECT 1 FROM [dbo].[KasaKartlari] WHERE [SirketKodu] = N'1')
+BEGIN
+    INSERT INTO [dbo].[KasaKartlari] ([KasaKodu], [SirketKodu]) VALUES (N'100.01', N'1')
+    INSERT INTO [dbo].[KasaKartlari] ([KasaKodu], [SirketKodu]) VALUES (N'100.02', N'1')
+END
+GO
+IF NOT EXISTS (SELECT 1 FROM [dbo].[VisaPoslar] WHERE [SirketKodu] = N'1')
+BEGIN
+    INSERT INTO [dbo].[VisaPoslar] ([BankaHesapId], [Kodu], [KomisyonOrani], [SirketKodu]) VALUES (1, N'108.01', 0, N'1')
+    INSERT INTO [dbo].[VisaPoslar] ([BankaHesapId], [Kodu], [KomisyonOrani], [SirketKodu]) VALUES (1, N'108.02', 0, N'1')
+END
+GO
