@@ -16,7 +16,8 @@ namespace QuantumFastSell.Tests
     // day's detail (Restaurant/FormRestaurantGunSonuDetay) lists the products sold and prints its grid.
     public class RestaurantGunSonuTests
     {
-        private static string[] Yeni(string[] once) => (Directory.Exists(TextPrintOutput.Folder) ? Directory.GetFiles(TextPrintOutput.Folder) : new string[0]).Except(once).ToArray();
+        // New report files; a cash drawer's raw output (_Raw.bin) that another test's sale writes late is not one.
+        private static string[] Yeni(string[] once) => (Directory.Exists(TextPrintOutput.Folder) ? Directory.GetFiles(TextPrintOutput.Folder) : new string[0]).Except(once).Where(f => !f.EndsWith("_Raw.bin")).ToArray();
 
         [Fact]
         public void DayReport_PrintsTheDaysPaymentsThroughTheStoredLayout()
