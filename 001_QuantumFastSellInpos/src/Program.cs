@@ -525,7 +525,16 @@ ORDER BY Id";
             _m530Port = port;
             _m530ServerCts = new CancellationTokenSource();
             _m530Listener = new TcpListener(IPAddress.Any, _m530Port);
-            _m530Listener.Start();
+            try
+            {
+                _m530Listener.Start();
+            }
+            catch (SocketException ex)
+            {
+                Log("M530 server baslatilamadi: " + ex.Message);
+                StopM530Server();
+                return;
+            }
             _btnStartM530Server.Text = "M530 Server Durdur";
             Log(string.Format("M530 server basladi. AppName={0}, Port={1}", _m530ApplicationName, _m530Port));
 
