@@ -101,7 +101,7 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.InposGmp3
             var pos = _getActivePos();
             // A success from the startup check, a wake ping or a manual connect suppresses
             // auto-connect until a later check reports failure.
-            if (pos == null || _lastWakePingOk == true || DateTime.Now < _nextAutoConnectAt)
+            if (pos == null || _lastWakePingOk == true || DateTime.Now < _nextAutoConnectAt || _isTaskProcessing())
                 return;
 
             // Only one auto-connect run at a time; a tick that loses the exchange just returns and
