@@ -147,14 +147,16 @@ namespace Quantum_Fast_Sell_Updater
         {
             var zipPath = Path.Combine(Path.GetTempPath(), "QuantumFastSell_Update.zip");
             var extractPath = Path.Combine(Path.GetTempPath(), "QuantumFastSell_Extract_" + Guid.NewGuid().ToString("N"));
+            var lockAcquired = false;
 
             try
             {
                 Log("Updater basladi.");
+                AcquireLock();
+                lockAcquired = true;
+                Log("Update lock alindi.");
                 CleanupStaleTempArtifacts();
                 Log("Stale temp artefakt kontrolu tamamlandi.");
-                AcquireLock();
-                Log("Update lock alindi.");
                 await WaitForParentExitAsync();
                 Log("Parent process kapanis kontrolu tamamlandi.");
 
@@ -179,10 +181,13 @@ namespace Quantum_Fast_Sell_Updater
             }
             finally
             {
-                CleanupTemp(zipPath, extractPath);
-                Log("Temp dosya temizligi tamamlandi.");
-                ReleaseLock();
-                Log("Update lock birakildi.");
+                if (lockAcquired)
+                {
+                    CleanupTemp(zipPath, extractPath);
+                    Log("Temp dosya temizligi tamamlandi.");
+                    ReleaseLock();
+                    Log("Update lock birakildi.");
+                }
             }
         }
 
