@@ -783,6 +783,8 @@ namespace ObdaRia
             this.SizeChanged -= FormAdminYonetimi_SizeChanged;
             SystemEvents.DisplaySettingsChanged -= SystemEvents_DisplaySettingsChanged;
             SystemEvents.UserPreferenceChanged -= SystemEvents_UserPreferenceChanged;
+            _otoYenileTimer.Stop();
+            _otoYenileTimer.Tick -= OtoYenileTimer_Tick;
             DisposeEkranToparlaDebounceTimer();
             // Saved last, so the layout written to disk is the one the user leaves with.
             KullaniciGridLayoutKaydet();
@@ -1992,6 +1994,8 @@ namespace ObdaRia
             {
                 components.Dispose();
             }
+            if (disposing)
+                _otoYenileTimer.Dispose();
             base.Dispose(disposing);
         }
 
