@@ -922,12 +922,13 @@ namespace ObdaRia
                 catch (Exception ex)
                 {
                     FormMesaj.ShowBox("Config dosyası kaydedilemedi:\n" + ex.Message, "Uyarı", FormMesaj.MesajTuru.Hata);
+                    return;
                 }
 
                 #region Bağlantı Testi
                 try
                 {
-                    // The connection test runs whether or not the file save succeeded. The message
+                    // The connection test runs only after the file save succeeded. The message
                     // wording assumes the settings were saved.
                     if (TestConnection())
                         FormMesaj.ShowBox("Ayarlar App.config dosyasına kaydedildi ve bağlantı test edildi.\nUygulama yeniden başlatıldığında yeni ayarlar geçerli olacak.", "Bilgi", FormMesaj.MesajTuru.Ok);
@@ -940,8 +941,8 @@ namespace ObdaRia
                 }
                 #endregion
 
-                // The form closes with OK after any outcome of the test. Only an exception outside
-                // the inner blocks keeps it open.
+                // The form closes with OK after any outcome of the test. Only a failed file save
+                // or an exception outside the inner blocks keeps it open.
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
