@@ -65,6 +65,10 @@ namespace ObdaRia
         private bool TryAcquireBilgiAlLock(Erp_EntitiyEntities erp, out string lockName)
         {
             lockName = GetBilgiAlLockName();
+            if (erp.Database.Connection.State != ConnectionState.Open)
+            {
+                erp.Database.Connection.Open();
+            }
             var sql = "DECLARE @result int; EXEC @result = sp_getapplock @Resource=@res, @LockMode='Exclusive', @LockOwner='Session', @LockTimeout=0; SELECT @result;";
             var result = erp.Database.SqlQuery<int>(sql, new SqlParameter("@res", lockName)).FirstOrDefault();
             return result >= 0;
@@ -1652,6 +1656,7 @@ namespace ObdaRia
             catch (Exception ex)
             {
                 RaporEkle("Hata !", DateTime.Now.ToString() + "\n" + ex.ToString());
+                throw;
             }
         }
 
