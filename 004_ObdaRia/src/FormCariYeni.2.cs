@@ -85,9 +85,10 @@ namespace ObdaRia
                         textEditMerkezKonumLatitude.Text = Convert.ToString(cari.KonumLatitude);
                         textEditMerkezKonumLongitude.Text = Convert.ToString(cari.KonumLongitude);
                         // SirketTuru is nullable, so .Value throws when it is null and the catch
-                        // falls back to index 0. The e-mail field shares the try and is left empty
-                        // whenever SirketTuru is null.
-                        try { comboBoxEditSirketTuru.SelectedIndex = cari.SirketTuru.Value; textEditEmailBform.Text = cari.EmailBform; } catch { comboBoxEditSirketTuru.SelectedIndex = 0; }
+                        // falls back to index 0. The e-mail field is set outside the try, so it is
+                        // filled whatever SirketTuru holds.
+                        try { comboBoxEditSirketTuru.SelectedIndex = cari.SirketTuru.Value; } catch { comboBoxEditSirketTuru.SelectedIndex = 0; }
+                        textEditEmailBform.Text = cari.EmailBform;
                         textEditSahisAdi.Text = cari.SahisAdi;
                         textEditSahisSoyadi.Text = cari.SahisSoyadi;
 
@@ -196,16 +197,11 @@ namespace ObdaRia
                         }
                         catch { }
 
-                        // The three day combos share one try, so if RutGunu is null, SevkGunu and
-                        // BildirimGunu are not set either; the same happens to BildirimGunu when
-                        // SevkGunu is null.
-                        try
-                        {
-                            comboBoxEditRutGunu.SelectedIndex = cari.RutGunu.Value;
-                            comboBoxEditSevkGunu.SelectedIndex = cari.SevkGunu.Value;
-                            comboBoxEditBildirimGunu.SelectedIndex = cari.BildirimGunu.Value;
-                        }
-                        catch{}
+                        // Each day combo has its own try, so a null day leaves only that combo at
+                        // its default.
+                        try { comboBoxEditRutGunu.SelectedIndex = cari.RutGunu.Value; } catch { }
+                        try { comboBoxEditSevkGunu.SelectedIndex = cari.SevkGunu.Value; } catch { }
+                        try { comboBoxEditBildirimGunu.SelectedIndex = cari.BildirimGunu.Value; } catch { }
 
                         try
                         {
