@@ -23,8 +23,8 @@ namespace ObdaRia
             {
                 // Both dates parse with the current culture, so these strings only convert where
                 // day-first dates are read. A failing conversion leaves the defaults in place.
-                datetimeTarihbas = Convert.ToDateTime("01-01-" + this.comboBoxEditHesapToplamlariYil.SelectedText);
-                datetimeTarihbit = Convert.ToDateTime("31-12-" + this.comboBoxEditHesapToplamlariYil.SelectedText);
+                datetimeTarihbas = Convert.ToDateTime("01-01-" + this.comboBoxEditHesapToplamlariYil.Text);
+                datetimeTarihbit = Convert.ToDateTime("31-12-" + this.comboBoxEditHesapToplamlariYil.Text);
                 // Moves the end past the start of 31 December so entries timed later that day
                 // still pass the <= filter.
                 datetimeTarihbit = datetimeTarihbit.AddHours(23.0);
