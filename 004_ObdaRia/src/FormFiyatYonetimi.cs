@@ -6,6 +6,7 @@ namespace ObdaRia
     {
         private bool _yukleniyor;
         private bool _refAmbarYukleniyor;
+        private int _refIstekNo;
 
         private readonly DevExpress.XtraEditors.ComboBoxEdit _cmbAmbar = new DevExpress.XtraEditors.ComboBoxEdit();
         private readonly DevExpress.XtraEditors.TextEdit _txtAra = new DevExpress.XtraEditors.TextEdit();
@@ -969,6 +970,7 @@ ORDER BY CASE WHEN fiyat.ID IS NULL THEN 0 ELSE 1 END, u.BelgeTarih DESC, m.Adi;
 
         private async System.Threading.Tasks.Task ReferanslariYukle()
         {
+            var istekNo = ++_refIstekNo;
             var row = _viewUrun.GetFocusedDataRow();
             if (row == null)
             {
@@ -980,6 +982,9 @@ ORDER BY CASE WHEN fiyat.ID IS NULL THEN 0 ELSE 1 END, u.BelgeTarih DESC, m.Adi;
             try
             {
                 var dt = await System.Threading.Tasks.Task.Run(() => ReferansGetir(malzemeId));
+                // A newer request was started while this one ran, so its result is dropped.
+                if (istekNo != _refIstekNo)
+                    return;
                 _referanslar = dt;
                 // The combo box is rebuilt first so that the filter below uses the new selection.
                 // The _refAmbarYukleniyor flag inside stops the change event from filtering with a
