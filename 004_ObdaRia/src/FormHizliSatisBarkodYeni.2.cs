@@ -339,6 +339,8 @@ namespace ObdaRia
 
         #region Toplam Hesapla
 
+        private bool toplamlarYenidenDeneniyor;
+
         private void ToplamlariHesapla()
         {
             try
@@ -486,6 +488,12 @@ namespace ObdaRia
                 // here. The user is told to fetch data, may open the password-protected settings,
                 // and must run the data-fetch dialog. After that, rates are reloaded and the
                 // totals recalculated from the start.
+                if (toplamlarYenidenDeneniyor)
+                {
+                    LogSessizHata("Hızlı Satış - Toplam hesaplama tekrar", ex);
+                    return;
+                }
+
                 string hataMesaji = "Döviz Kuru Bulunamadı!\nLütfen Bilgi Alma İşlemi Yapınız!\n\n";
 
                 // Hata mesajını detaylı şekilde göster
@@ -512,10 +520,12 @@ namespace ObdaRia
                 FormBilgiAl fb = new FormBilgiAl();
                 fb.ShowDialog();
 
-                // This is a recursive call. If the failure continues, the message and dialogs
-                // appear again until the calculation succeeds.
+                // This is a recursive call, made once. If the failure continues, it is logged
+                // and the dialogs are not shown again.
                 KurlariGüncelle();
-                ToplamlariHesapla();
+                toplamlarYenidenDeneniyor = true;
+                try { ToplamlariHesapla(); }
+                finally { toplamlarYenidenDeneniyor = false; }
             }
         }
 
