@@ -57,9 +57,9 @@ namespace ObdaRia
                         return;
                     }
 
-                    // This is null only when no barcode row exists; a row with a null MalzemeId
-                    // makes the cast below throw.
-                    var malzemeBarkodu = barkodlar.FirstOrDefault();
+                    // This is null when no barcode row carries a material id; rows with a null
+                    // MalzemeId are skipped.
+                    var malzemeBarkodu = barkodlar.FirstOrDefault(x => x.MalzemeId != null);
 
 
 

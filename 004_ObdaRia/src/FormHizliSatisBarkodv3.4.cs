@@ -502,7 +502,7 @@ namespace ObdaRia
                                 return;
                             }
 
-                            ErpEntityLibrary.MalzemeBarkodlari barkod = barkodlar.FirstOrDefault();
+                            ErpEntityLibrary.MalzemeBarkodlari barkod = barkodlar.FirstOrDefault(x => x.MalzemeId != null) ?? barkodlar.First();
                             // Only active products whose Turu is not 5 can be sold. A barcode that
                             // points to any other product reports "not found".
                             var malzemelistesi = erpdb.Malzemeler.Where(malz => malz.SirketKodu == ObdaRia.FormMenu.SirketNo
