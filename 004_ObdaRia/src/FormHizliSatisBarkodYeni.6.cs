@@ -551,7 +551,8 @@ namespace ObdaRia
 				// VAT. Example: rate 1, price 150, quantity 2 gives a product line of 115 each
 				// (net 230) and a service line of 35 each (gross 70, net 58.33333333, VAT
 				// 11.66666667).
-				decimal lineTlPrice = Math.Round(src.DovBirimFiyat * aktifKur, 2, MidpointRounding.AwayFromZero);
+				decimal discountedUnitPrice = src.DovGenelTutar / src.Miktar;
+				decimal lineTlPrice = Math.Round(discountedUnitPrice * aktifKur, 2, MidpointRounding.AwayFromZero);
 				if (lineTlPrice <= 115m)
 				{
 					result.Add(CloneBelgeKalemi(src));
@@ -560,7 +561,7 @@ namespace ObdaRia
 
 				decimal serviceTlPrice = 115m;
 				decimal serviceUnitPrice = Math.Round(serviceTlPrice / aktifKur, 8, MidpointRounding.AwayFromZero);
-				decimal remainingUnitPrice = Math.Round(src.DovBirimFiyat - serviceUnitPrice, 8, MidpointRounding.AwayFromZero);
+				decimal remainingUnitPrice = Math.Round(discountedUnitPrice - serviceUnitPrice, 8, MidpointRounding.AwayFromZero);
 
 				// Rounding to 8 places can leave nothing for the service part when the price
 				// barely exceeds 115. In that case the line is kept whole rather than emitting a
