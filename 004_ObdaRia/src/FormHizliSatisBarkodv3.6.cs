@@ -89,6 +89,21 @@ namespace ObdaRia
                     return false;
                 }
 
+                var uygunDetayIdleri = iadeKalemleri.Where(k => k.Value > 0).Select(k => k.Key).ToList();
+
+                if (!b.BelgeDetaylari.Any(x =>
+                    x.BelgeId == _iadeServisiKaynakBelgeId &&
+                    uygunDetayIdleri.Contains(x.ID) &&
+                    (x.Miktar ?? 0) > 0))
+                {
+                    FormMesaj.ShowBox(
+                        "İade edilecek ürün bulunamadı.",
+                        "İade Servisi",
+                        FormMesaj.MesajTuru.Hata
+                    );
+                    return false;
+                }
+
                 // From here on the form is switched to return mode and the grid is cleared, so
                 // every failure check that must keep the current sale intact has to stay above
                 // this line.
@@ -219,8 +234,8 @@ namespace ObdaRia
                 siparislistele();
                 BarkodAlaninaDon(true);
 
-                // Checked after refresh: the keys may all have been skipped, and the form is then
-                // already in return mode with an empty grid.
+                // Checked again after refresh; lines that can be returned were already confirmed
+                // before the form switched to return mode.
                 if (TabloSiparis.Rows.Count == 0)
                 {
                     FormMesaj.ShowBox(
@@ -394,7 +409,7 @@ namespace ObdaRia
         private void simpleButtonBedelsiz_Click(object sender, EventArgs e)
         {
             //satir bedelsiz yapılıyor
-            int secilisatir = gridViewliste.FocusedRowHandle;
+            int secilisatir = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
             if (secilisatir >= 0)
             {
                 double miktar = 0;

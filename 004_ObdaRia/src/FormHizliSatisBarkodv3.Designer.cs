@@ -258,7 +258,7 @@ namespace ObdaRia {
             {
                 if (gridViewliste.FocusedRowHandle >= 0)
                 {
-                    int Rowhandle = gridViewliste.FocusedRowHandle;
+                    int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
 
                     double Miktar = 0;
                     try
@@ -284,7 +284,7 @@ namespace ObdaRia {
             {
                 if (gridViewliste.FocusedRowHandle >= 0)
                 {
-                    int Rowhandle = gridViewliste.FocusedRowHandle;
+                    int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
 
                     decimal Indirim;
                     Indirim = 0;
@@ -402,7 +402,7 @@ namespace ObdaRia {
             indirimgirisi = false;
             if (gridViewliste.FocusedRowHandle >= 0)
             {
-                int Rowhandle = gridViewliste.FocusedRowHandle;
+                int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
                 try
                 {
                     textBoxMiktar.Text = TabloSiparis.Rows[Rowhandle][2].ToString();
@@ -420,7 +420,7 @@ namespace ObdaRia {
         {
             if (gridViewliste.FocusedRowHandle >= 0)
             {
-                int Rowhandle = gridViewliste.FocusedRowHandle;
+                int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
 
                 double Miktar = 0;
                 try
@@ -446,7 +446,7 @@ namespace ObdaRia {
         {
             if (gridViewliste.FocusedRowHandle >= 0)
             {
-                int Rowhandle = gridViewliste.FocusedRowHandle;
+                int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
                 TabloSiparis.Rows.RemoveAt(Rowhandle);
                 siparislistele();
 
@@ -496,7 +496,7 @@ namespace ObdaRia {
         {
             if (gridViewliste.FocusedRowHandle >= 0)
             {
-                int Rowhandle = gridViewliste.FocusedRowHandle;
+                int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
 
                 double Miktar = 0;
                 try
@@ -521,7 +521,7 @@ namespace ObdaRia {
         {
             if (gridViewliste.FocusedRowHandle >= 0)
             {
-                int Rowhandle = gridViewliste.FocusedRowHandle;
+                int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
 
                 double Miktar = 0;
                 try
@@ -564,7 +564,7 @@ namespace ObdaRia {
             indirimgirisi = true;
             duzenle = false;
 
-            int Rowhandle = gridViewliste.FocusedRowHandle;
+            int Rowhandle = TabloSiparis.Rows.IndexOf(gridViewliste.GetDataRow(gridViewliste.FocusedRowHandle));
             decimal Indirim;
             Indirim = 0;
             try
