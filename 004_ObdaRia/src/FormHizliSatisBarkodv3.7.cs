@@ -60,6 +60,7 @@ private void simpleButtonFAturaKaydet_Click(object sender, EventArgs e)
                     aktifcari.Kodu = "Mağaza" + FormMenu.OndegerAmbarKodu + "_" + (Kutuphanem.stringislem.Sagdan(("0000000" + aktifcari.CariId.ToString()), 5));
 
                     erpcontex.SaveChanges();
+                    gelencariid = aktifcari.CariId;
                 }
             }
             popupContainerControl1.Hide();
