@@ -49,7 +49,7 @@ namespace ObdaRia
                     if (kaynakBelge == null)
                         throw new InvalidOperationException("İade için seçilen kaynak fiş bulunamadı.");
 
-                    if (!(kaynakBelge.Turu == 7 || kaynakBelge.Turu == 10||kaynakBelge.Turu == 3))
+                    if (!(kaynakBelge.Turu == 7 || kaynakBelge.Turu == 10))
                         throw new InvalidOperationException(
                             "Sadece perakende satış/e-SMM fişlerinden manuel iade oluşturulabilir.");
 
@@ -310,7 +310,8 @@ namespace ObdaRia
             // Rounding each piece can leave the sum a cent or more off the return total, and the
             // gap is put on one added row. Local is used because the new rows are not saved yet.
             // Math.Max keeps that row from going negative.
-            if (kaynakTahsilatlar.Count > 0 && Math.Abs(eklenen - iadeToplam) >= 0.01m)
+            if (kaynakTahsilatlar.Count > 0 && Math.Abs(eklenen - iadeToplam) >= 0.01m
+                && kaynakTahsilatlar.All(k => (k.DovizTuru ?? iadeBelgesi.DovizTuru ?? 1) <= 1))
             {
                 BelgeParcaliTahsilatlari sonTahsilat = erp.BelgeParcaliTahsilatlari.Local
                     .Where(t => t.BelgeId == iadeBelgesi.BelgeId)
