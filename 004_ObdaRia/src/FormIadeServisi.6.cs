@@ -234,6 +234,7 @@ namespace ObdaRia
                 return;
             }
 
+            bool iadeCihazdaTamamlandi = false;
             // Ödeme görevi oluştur
             try
             {
@@ -294,6 +295,7 @@ namespace ObdaRia
                     bool tamamlandi = ObdaRia.HuginEntegrasyon.FormOdemeBekleme.Showbox(odemeGorev.Id, this);
                     if (tamamlandi)
                     {
+                        iadeCihazdaTamamlandi = true;
                         SatislariYukle();
                         FormMenu.MerkezeIadeBelgesiGonderiminiTetikle();
                         FormMesaj.ShowBox(
@@ -327,10 +329,12 @@ namespace ObdaRia
             }
             catch (Exception ex)
             {
-                // Any exception after the document exists also removes it. The rollback result is
-                // not shown here, only the original error.
+                // Any exception after the document exists also removes it, unless the device has
+                // already completed the return. The rollback result is not shown here, only the
+                // original error.
                 string rollbackError;
-                RollbackIadeBelgesi(iadeBelgeId, out rollbackError);
+                if (!iadeCihazdaTamamlandi)
+                    RollbackIadeBelgesi(iadeBelgeId, out rollbackError);
 
                 FormMesaj.ShowBox("İade işlemi sırasında hata oluştu:\n" + ex.Message, "Hata", FormMesaj.MesajTuru.Hata);
                 SatislariYukle();
