@@ -244,7 +244,7 @@ namespace ObdaRia
             if (tip != "SELECT" && tip != "UPDATE")
                 return "Sadece SELECT ve UPDATE komutları izinli";
 
-            var normalized = " " + text.ToUpperInvariant() + " ";
+            var normalized = " " + System.Text.RegularExpressions.Regex.Replace(text.ToUpperInvariant(), @"[\s\(\)]", " ") + " ";
             foreach (var blocked in new[]
             {
                 ";", "--", "/*", "*/", " DELETE ", " DROP ", " TRUNCATE ", " ALTER ", " CREATE ", " INSERT ", " MERGE ", " EXEC ", " EXECUTE ",
