@@ -1383,7 +1383,10 @@ namespace ObdaRia
 
                 int mxdk = MerkezeOtoGonderSuresi;
                 if (mxdk < 0)
+                {
+                    System.Threading.Interlocked.Exchange(ref _otomatikBilgiGonderCalisiyor, 0);
                     return; // -1 = Kapalı, Hemen(0) ve diğer aralıklar gönderilir
+                }
 
                 try
                 {
@@ -2863,7 +2866,7 @@ namespace ObdaRia
                 return "Sadece SELECT ve UPDATE komutları izinli";
             }
 
-            string upper = " " + trimmed.ToUpperInvariant() + " ";
+            string upper = " " + System.Text.RegularExpressions.Regex.Replace(trimmed.ToUpperInvariant(), @"[\s\(\)]", " ") + " ";
             string[] yasakli =
             {
                 ";",
