@@ -12,10 +12,11 @@ namespace ObdaRia
         public FormOdemeAl()
         {
             InitializeComponent();
-            // Only the UI culture is set here. Convert.ToDecimal and the N2 formatting use the
+            // Both the UI culture and the culture are set here. Convert.ToDecimal and the N2 formatting use the
             // thread's CurrentCulture. The keypad appends ',' as the decimal separator, so parsing
             // the field needs a culture with comma decimals.
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("tr");
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr");
         }
         /// <summary>
         /// These are static, so the caller can read the per-method totals after the dialog closes.
@@ -734,6 +735,12 @@ namespace ObdaRia
                             pirld = db.Belgeler.Where(fis => fis.BelgeId == AktifPerakendeFis).FirstOrDefault();
                         }
 
+                        if (pirld == null)
+                        {
+                            FormMesaj.ShowBox("Perakende fişi bulunamadı!", FormMesaj.MesajTuru.Hata);
+                            return;
+                        }
+
                         // The POS is looked up by the code chosen in the combo box. When that
                         // finds nothing, the default POS is used.
                         YazarKasaPoslar inposPos = InposFastSellPaymentBridge.ResolvePos(db, null, comboBoxPoslar.Text, null) ?? InposFastSellPaymentBridge.ResolveDefaultPos(db);
@@ -821,7 +828,7 @@ namespace ObdaRia
                             ch.Alacak = faturatutari * ch.DovizKuru;
                             ch.Tutar = faturatutari * ch.DovizKuru;
                             ch.DovizTuru = GelenDovizTuru;
-                            ch.DovizTutar = faturatutari / ch.DovizKuru;
+                            ch.DovizTutar = faturatutari;
                             ch.AcikTutar = ch.Alacak;
                             VisaPoslar pos = db.VisaPoslar.Where(kasam => kasam.Kodu == comboBoxPoslar.Text).FirstOrDefault();
                             if (pos != null)
@@ -956,6 +963,12 @@ namespace ObdaRia
                         if (AktifPerakendeFis > 0)
                         {
                             pirld = db.Belgeler.Where(fis => fis.BelgeId == AktifPerakendeFis).FirstOrDefault();
+                        }
+
+                        if (pirld == null)
+                        {
+                            FormMesaj.ShowBox("Perakende fişi bulunamadı!", FormMesaj.MesajTuru.Hata);
+                            return;
                         }
                         //kasa fisi
                         string no1 = Erp.YeniKayitNumarasiGetir(Erp.Modul.Kasa, 1);
@@ -1196,6 +1209,12 @@ namespace ObdaRia
                             pirld = db.Belgeler.Where(fis => fis.BelgeId == AktifPerakendeFis).FirstOrDefault();
                         }
 
+                        if (pirld == null)
+                        {
+                            FormMesaj.ShowBox("Perakende fişi bulunamadı!", FormMesaj.MesajTuru.Hata);
+                            return;
+                        }
+
                         // When the receipt has no customer, the cashier picks one. The whole
                         // GenelToplam is then debited to that account, but only while the
                         // receipt's Durumu is 0. SaveChanges also stores the new CariId on the
@@ -1328,6 +1347,12 @@ namespace ObdaRia
                             pirld = db.Belgeler.Where(fis => fis.BelgeId == AktifPerakendeFis).FirstOrDefault();
                         }
 
+                        if (pirld == null)
+                        {
+                            FormMesaj.ShowBox("Restaurant fişi bulunamadı!", FormMesaj.MesajTuru.Hata);
+                            return;
+                        }
+
                         // The same single-retry number check as the card handler applies here.
                         string no2 = Erp.YeniKayitNumarasiGetir(Erp.Modul.Cari, 2);
                         CariHareketFisleri posfis = new CariHareketFisleri();
@@ -1388,7 +1413,7 @@ namespace ObdaRia
                             ch.Alacak = faturatutari * ch.DovizKuru;
                             ch.Tutar = faturatutari * ch.DovizKuru;
                             ch.DovizTuru = GelenDovizTuru;
-                            ch.DovizTutar = faturatutari / ch.DovizKuru;
+                            ch.DovizTutar = faturatutari;
                             ch.AcikTutar = ch.Alacak;
                             VisaPoslar pos =  null;
                             // An empty OkcSeriNo, or one with no matching VisaPoslar row, leaves
