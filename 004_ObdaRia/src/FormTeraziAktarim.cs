@@ -162,7 +162,7 @@ namespace ObdaRia
                                 // Turkish letters are folded to ASCII and punctuation becomes
                                 // spaces, so the name keeps its length before it is padded to 25
                                 // characters.
-                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("Ö", "O").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
+                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("ö", "o").Replace("ş", "s").Replace("ç", "c").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
                                 string Plu = Kutuphanem.stringislem.Soldan(PluAdi2 + Strings.Space(25), 25);
                                 string PluKodu = Kutuphanem.stringislem.Sagdan("00000000000000" + (objMalzeme.MalzemeId).ToString(), 6);
                                 Decimal fiyat = 0;
@@ -256,7 +256,7 @@ namespace ObdaRia
                                 // with spaces if the barcode is shorter.
                                 string Adet = Kutuphanem.stringislem.Soldan(barkod.Barkod + Strings.Space(4), 4);
                                 string PluAdi = objMalzeme.Adi;
-                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("Ö", "O").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
+                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("ö", "o").Replace("ş", "s").Replace("ç", "c").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
                                 string Plu = Kutuphanem.stringislem.Soldan(PluAdi2 + Strings.Space(25), 25);
                                 Convert.ToString(Adet.Substring(2, Adet.Length - 2)).ToString();
                                 string str = "27";
@@ -398,7 +398,7 @@ namespace ObdaRia
                             {
                                 string textEditDosyaYol = barkod.Barkod;
                                 string PluAdi = objMalzeme.Adi;
-                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("Ö", "O").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
+                                string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("ö", "o").Replace("ş", "s").Replace("ç", "c").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
                                 string Plu = Kutuphanem.stringislem.Soldan(PluAdi2 + Strings.Space(25), 25);
                                 // The barcode's first three characters are dropped, so "2701234"
                                 // gives "01234". A barcode shorter than 3 characters throws here,
