@@ -57,6 +57,7 @@ namespace ObdaRia.Restaurant
             frm.RetryAction = retryAction;
             frm.CancelAction = cancelAction;
             frm.ShowDialog();
+            frm.Dispose();
             return frm.Basarili;
         }
 
@@ -74,6 +75,7 @@ namespace ObdaRia.Restaurant
             frm.RetryActionAsync = retryAction;
             frm.CancelAction = cancelAction;
             frm.ShowDialog();
+            frm.Dispose();
             return Task.FromResult(frm.Basarili);
         }
 
