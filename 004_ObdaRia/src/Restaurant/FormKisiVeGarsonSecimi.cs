@@ -108,7 +108,7 @@ namespace ObdaRia.Restaurant
             var form = new FormKisiVeGarsonSecimi();
             form.sonuc = new KisiSecimSonuc();
             form.masaAdiText = masaAdi;
-            form.spinEditKisiSayisi.EditValue = mevcutKisiSayisi;
+            form.Load += (s, e) => form.spinEditKisiSayisi.EditValue = mevcutKisiSayisi;
             form.Text = "Kişi Sayısı Seçimi";
             
             // Eğer owner varsa ve Form ise, forma TopMost ver
