@@ -125,6 +125,7 @@ namespace ObdaRia.Restaurant
         // Her masa için ayrı ToList() yerine tek açık adisyon sorgusu.
         var acikAdisyonlar = db.RestaurantAdisyonlar.AsNoTracking()
             .Where(a => a.Kapatildi != true && a.IptalEdildi != true && a.KapanisZaman == null && a.MasaId.HasValue)
+            .AsEnumerable()
             .GroupBy(a => a.MasaId.Value)
             .Select(g => new { MasaId = g.Key, Adisyonlar = g.OrderByDescending(x => x.AcilisZaman).ToList() })
             .ToDictionary(x => x.MasaId, x => x.Adisyonlar);
