@@ -488,7 +488,8 @@ namespace ObdaRia.Restaurant
             }
             catch (Exception)
             {
-
+                // A failed load clears the stored marker so the next refresh reloads the tables.
+                this.sondetayid = 0;
             }
         }
 
