@@ -693,11 +693,14 @@ namespace ObdaRia.Restaurant
                             {
                                 // This check repeats the one before payment because the picker can
                                 // return a payment type without a transfer account code. In that
-                                // case the method returns after the device step, and the bill
-                                // stays in the "Ödeme Alınıyor.." state.
+                                // case the document is rolled back, the "Ödeme Alınıyor.." marker
+                                // is cleared, and the method returns.
                                 if (restaurantOdemeTipi == null || String.IsNullOrWhiteSpace(restaurantOdemeTipi.VirmanCariKodu))
                                 {
                                     FormMesaj.ShowBox("Paket virmani icin odeme tipinde Virman Cari Kodu tanimli olmali.", FormMesaj.MesajTuru.Hata);
+                                    RollbackBelgeOnIptal(BelgeId);
+                                    Adisyon.AdisyonKapatanKullaniciAdi = null;
+                                    db.SaveChanges();
                                     return;
                                 }
 
@@ -1203,6 +1206,11 @@ namespace ObdaRia.Restaurant
                         // payment was free-form, or an Inpos device payment was cancelled on the
                         // device. Any other failure falls through to the printer/POS error
                         // handling below.
+                        if (OdemeTuru == 3)
+                        {
+                            Adisyon.OdemeTutari = (Adisyon.OdemeTutari ?? 0) - odenenTutar;
+                            db.SaveChanges();
+                        }
                         bool deviceWasUsedAndCancelled = restaurantOdemeTipi != null && IsInposDevice(restaurantOdemeTipi.OkcSeriNo, restaurantOdemeTipi.PosKodu);
                         if (_kaydetIptalEdildi || OdemeTuru == 4 || (deviceWasUsedAndCancelled && _inposPaymentCancelledByUser))
                         {
