@@ -208,6 +208,7 @@ WHERE s.AdisyonId = @AdisyonId",
                 && restaurantOdemeTipi != null
                 && IsInposDevice(restaurantOdemeTipi.OkcSeriNo, restaurantOdemeTipi.PosKodu))
             {
+                bool odenmezYazarkasaAkisi = false;
                 try
                 {
                     using (var erp = new Erp_EntitiyEntities())
@@ -225,6 +226,7 @@ WHERE s.AdisyonId = @AdisyonId",
                                     aktifAdisyon,
                                     restaurantOdemeTipi,
                                     "Adisyonda odenmez satiri oldugu icin siparis webhook API yerine dogrudan yazarkasa akisi kullanildi.");
+                                odenmezYazarkasaAkisi = true;
 
                                 // Payment kind 1 is treated as cash; every other value goes to the
                                 // register as non-cash.
@@ -241,10 +243,16 @@ WHERE s.AdisyonId = @AdisyonId",
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
                     // Odenmez bastirma kontrolu yalnizca davranis secicisidir.
-                    // Yardimci akis hata verirse normal Inpos siparis akisi devam eder.
+                    // Kontrol hata verirse normal Inpos siparis akisi devam eder; dogrudan yazarkasa
+                    // akisi baslamissa hata gosterilir ve Inpos akisi yeniden baslatilmaz.
+                    if (odenmezYazarkasaAkisi)
+                    {
+                        FormMesaj.ShowBox("Yazarkasa ödeme akışı tamamlanamadı: " + ex.Message, FormMesaj.MesajTuru.Hata);
+                        return false;
+                    }
                 }
 
                 // Reached also when the non-payable check throws, so a failure in that check falls
