@@ -530,9 +530,15 @@ namespace ObdaRia.Restaurant
                     }
                 }
 
-                // The body is returned whatever the status code. Network errors and timeouts are
-                // not caught here and reach the caller.
-                return response.Content.ReadAsStringAsync().Result;
+                // A non-success status code is returned as a JSON error body. Network errors and
+                // timeouts are not caught here and reach the caller.
+                string responseBody = response.Content.ReadAsStringAsync().Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    return serializer.Serialize(new { error = "HTTP " + (int)response.StatusCode + ": " + responseBody });
+                }
+
+                return responseBody;
             }
         }
 
