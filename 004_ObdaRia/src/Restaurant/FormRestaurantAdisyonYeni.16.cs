@@ -143,6 +143,7 @@ namespace ObdaRia.Restaurant
                     aktifcari.Kodu = "Mağaza" + FormMenu.OndegerAmbarKodu + '_' + Kutuphanem.stringislem.Sagdan("0000000" + aktifcari.CariId, 5); 
 
                     erp.SaveChanges();
+                    gelencariid = aktifcari.CariId;
                     
                 }
             }
