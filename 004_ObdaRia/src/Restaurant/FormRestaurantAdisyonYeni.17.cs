@@ -464,6 +464,12 @@ namespace ObdaRia.Restaurant
                 }
             }
 
+            if (AktifAdisyon == null)
+            {
+                FormMesaj.ShowBox("Aktif adisyon bulunamadı!", FormMesaj.MesajTuru.Hata);
+                return;
+            }
+
             FormAdisyonBol bol = new FormAdisyonBol();
             bol.GelenAdisyon = AktifAdisyon.Id;
             bol.TopMost = true;
@@ -692,7 +698,8 @@ namespace ObdaRia.Restaurant
                 if (AktifAdisyon != null)
                 {
                     // Marks the ticket as no longer open on this PC.
-                    context.RestaurantAdisyonlar.Where(d => d.Id == AktifAdisyon.Id).FirstOrDefault().MasaAdisyonPcdeAcik = false;
+                    var aktifKayit = context.RestaurantAdisyonlar.Where(d => d.Id == AktifAdisyon.Id).FirstOrDefault();
+                    if (aktifKayit != null) aktifKayit.MasaAdisyonPcdeAcik = false;
                     context.SaveChanges();
                 }
             }
