@@ -12,6 +12,7 @@ namespace ObdaRia.Restaurant
     {
         private void simpleButtonIkramKaydet_Click(object sender, EventArgs e)
         {
+            List<int> etkilenenAdisyonIdleri = new List<int>();
             try
             {
                 using (ErpEntityLibrary.Erp_EntitiyEntities erp = new ErpEntityLibrary.Erp_EntitiyEntities())
@@ -34,8 +35,6 @@ namespace ObdaRia.Restaurant
                     bool topluIslem = detayIdleri.Count > 1;
                     decimal islemMiktari = spinEditIkramMiktar.Value;
                     string aciklama = memoEditIkramNotu.Text;
-
-                    List<int> etkilenenAdisyonIdleri = new List<int>();
 
                     int basariSayisi = 0;
 
@@ -109,8 +108,14 @@ namespace ObdaRia.Restaurant
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                FormMesaj.ShowBox(ex.Message, FormMesaj.MesajTuru.Hata);
+                if (etkilenenAdisyonIdleri.Count > 0)
+                    NotifyOrderHookForAdisyonChanges(etkilenenAdisyonIdleri.ToArray());
+                siparislistele();
+                MevcutAdisyonlariListele();
+                return;
             }
 
             popupContainerControlIkram.Hide();
@@ -377,7 +382,14 @@ namespace ObdaRia.Restaurant
                 // Runs after SaveChanges so the exit slip can embed the saved row id in its
                 // description.
                 if (isZayi)
+                {
+                    if (zatenKapali)
+                    {
+                        ZayiMalzemeFisiniSil(erp, islemDetay.Id);
+                        erp.SaveChanges();
+                    }
                     ZayiMalzemeFisiOlustur(erp, islemDetay, kaynakDetay, yeniMiktar, aciklama);
+                }
 
                 // A cancel slip is only printed when the source was already sent to the kitchen
                 // and a table is known; print errors are swallowed so the return stays recorded.
