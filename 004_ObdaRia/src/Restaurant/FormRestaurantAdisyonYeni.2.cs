@@ -176,6 +176,12 @@ namespace ObdaRia.Restaurant
                 ErpEntityLibrary.RestaurantAdisyonlar yeniadisyon = erp.RestaurantAdisyonlar.Where(m =>
                  m.Id == itemyeni.AdisyonId).FirstOrDefault();
 
+                if (eskiadisyon == null || yeniadisyon == null)
+                {
+                    FormMesaj.ShowBox((eskiadisyon == null ? AdisyonID : itemyeni.AdisyonId).ToString() + " Adisyon Bulunamadı!  ", FormMesaj.MesajTuru.Hata);
+                    return;
+                }
+
                 var detay = erp.RestaurantAdisyonDetay.Where(a => a.AdisyonId == eskiadisyon.Id);
                 if (detay.Count() > 0)
                 {
