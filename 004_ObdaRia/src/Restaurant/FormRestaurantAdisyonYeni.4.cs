@@ -360,8 +360,8 @@ namespace ObdaRia.Restaurant
             simpleButtonDigerGarson.Enabled = true;
 
             // admin yetki VEYA FastSellRestaurantIkramIade kullanim izni varsa ikram butonu gorunsun
-            if ((bool)((FormMenu.AktifKullanici.AdminYetki == true) ||
-                      (FormMenu.AktifKullanici.FastSellRestaurantIkramIade == true)))
+            if ((bool)((FormMenu.AktifKullanici?.AdminYetki == true) ||
+                      (FormMenu.AktifKullanici?.FastSellRestaurantIkramIade == true)))
             {
                 simpleButtonIndirim.Visible = true;
             }
@@ -370,7 +370,7 @@ namespace ObdaRia.Restaurant
                 simpleButtonIndirim.Visible = false;
             }
 
-            if ((bool)(FormMenu.AktifKullanici.AdminYetki == true))
+            if ((bool)(FormMenu.AktifKullanici?.AdminYetki == true))
             {
                 simpleButtonAciklar.Visible = true;
             }
