@@ -137,10 +137,9 @@ namespace ObdaRia.Restaurant
 
             using (var context = new Erp_EntitiyEntities())
             {
-                // The group cards filter only by AmbarKodu, while MasalariListele also filters by
-                // SirketKodu, so the two may count different sets of tables.
+                // The group cards filter by AmbarKodu and SirketKodu, as MasalariListele does.
                 var masalar = context.RestaurantMasalar
-                    .Where(masa => masa.AmbarKodu == FormMenu.OndegerAmbarKodu)
+                    .Where(masa => masa.AmbarKodu == FormMenu.OndegerAmbarKodu && masa.SirketKodu == FormMenu.SirketNo)
                     .Select(masa => new { masa.Id, masa.GrupKodu })
                     .ToList();
 

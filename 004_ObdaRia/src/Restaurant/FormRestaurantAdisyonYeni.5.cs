@@ -122,8 +122,8 @@ namespace ObdaRia.Restaurant
 
             using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
             {
-                // Groups are limited by warehouse and company, but the per-group table query below
-                // filters only by warehouse and group code.
+                // Groups are limited by warehouse and company, and the per-group table query below
+                // filters by warehouse, company and group code.
                 var liste = from v in db.RestaurantMasalar
                             where v.AmbarKodu == FormMenu.OndegerAmbarKodu
                             && v.SirketKodu == FormMenu.SirketNo
@@ -138,6 +138,7 @@ namespace ObdaRia.Restaurant
                     var liste2 = from v in db.RestaurantMasalar
                                  where v.GrupKodu == grup.name
                                  && v.AmbarKodu == FormMenu.OndegerAmbarKodu
+                                 && v.SirketKodu == FormMenu.SirketNo
                                  select v;
 
                     // Each table runs its own count and lookup queries, so the number of queries
