@@ -531,12 +531,11 @@ namespace ObdaRia.Restaurant
 
         private void simpleButtonAciklar_Click(object sender, EventArgs e)
         {
-            if (FormMenu.AktifKullanici.AdminYetki != true)
-                if (FormMenu.AktifKullanici.FastSellRestaurantAdisyonKapat != true)
-                {
-                    FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
-                    return;
-                }
+            if (!HasRestaurantClosePermission())
+            {
+                FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
+                return;
+            }
 
             using (var db = new Erp_EntitiyEntities())
             {
@@ -610,12 +609,11 @@ namespace ObdaRia.Restaurant
                 return;
             }
 
-            if (FormMenu.AktifKullanici.AdminYetki != true)
-                if (FormMenu.AktifKullanici.FastSellRestaurantAdisyonKapat != true)
-                {
-                    FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
-                    return;
-                }
+            if (!HasRestaurantClosePermission())
+            {
+                FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
+                return;
+            }
 
             int clm = FormRestaurantOdemeSecimi.ShowBox();
             // Option 6 is the fiscal device path and is refused here in favour of its own button.

@@ -26,15 +26,12 @@ namespace ObdaRia.Restaurant
                 return;
             }
 
-            // Admins pass; other users need the bill-close right. AktifKullanici must be set, or
-            // this throws.
-            if (FormMenu.AktifKullanici.AdminYetki != true)
+            // Admins pass; other users need the bill-close right. Without a logged-in user, no one
+            // may close the bill.
+            if (!HasRestaurantClosePermission())
             {
-                if (FormMenu.AktifKullanici.FastSellRestaurantAdisyonKapat != true)
-                {
-                    FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
-                    return;
-                }
+                FormMesaj.ShowBox("Yetkileriniz Yetersiz!", FormMesaj.MesajTuru.Hata);
+                return;
             }
             HandleInposPaymentFlow();
         }
