@@ -52,6 +52,7 @@ namespace ObdaRia.Restaurant
                         RestaurantAdisyonDetay Detay = db.RestaurantAdisyonDetay.Where(d => d.Id == id).FirstOrDefault();
 
 
+                        Action iptalFisiYazdir = null;
                         #region Yazdırılmış Ürün Check
                         if (Detay.MutfakYazildi == true)
                         {
@@ -75,7 +76,7 @@ namespace ObdaRia.Restaurant
                                 return;
                             }
 
-                            // İptal fişini önce yazdır, sonra miktarı azalt
+                            // İptal kaydını ekle; fiş, miktar kaydedildikten sonra yazdırılır
                             HizliLogEkle("Restaurant Yazdırılmış Ürünün Miktarını Azalttı.", Detay.Id, (int)Detay.MalzemeId);
 
                             // The amount being removed, not the remaining quantity, is what goes
@@ -88,8 +89,8 @@ namespace ObdaRia.Restaurant
                             // slip print is started from it.
                             var silmeid = Erp.KalemSilmeLogEkle(NewKalanMiktar, (decimal)Detay.Fiyat.Value, true, (int)Detay.AdisyonId, Detay.AdisyonYazildi ?? false, (int)Detay.MalzemeId, Detay.Secenek, GenCinsi: GenCinsi);
 
-                            // İptal fişini arka planda başlat; miktar aşağıda hemen azaltılır
-                            YazdirmaIsiniArkaPlandaBaslat(
+                            // İptal fişi, miktar kaydedildikten sonra arka planda başlatılır
+                            iptalFisiYazdir = () => YazdirmaIsiniArkaPlandaBaslat(
                                 () => FormRestaurantYazidrmaGorevleri.UrunYazdirIptalEdilen(silmeid, GelenMasaId, false, false, true),
                                 "İptal fişi");
                         }
@@ -153,6 +154,7 @@ namespace ObdaRia.Restaurant
                             // handled by the revision-queue step it sets up.
                             MobilRevizeKuyruguTriggeriniAtla(db);
                             db.SaveChanges();
+                            if (iptalFisiYazdir != null) iptalFisiYazdir();
                             NotifyOrderHookForAdisyonChanges(Detay.AdisyonId.GetValueOrDefault());
                             #endregion
 
@@ -165,6 +167,7 @@ namespace ObdaRia.Restaurant
                             int adisyonIdForRemove = (int)(Detay.AdisyonId ?? 0);
                             db.RestaurantAdisyonDetay.Remove(Detay);
                             db.SaveChanges();
+                            if (iptalFisiYazdir != null) iptalFisiYazdir();
                             NotifyOrderHookForAdisyonChanges(adisyonIdForRemove);
 
                         }
@@ -181,7 +184,10 @@ namespace ObdaRia.Restaurant
 
 
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        FormMesaj.ShowBox("Miktar azaltılamadı: " + ex.Message, FormMesaj.MesajTuru.Hata);
+                    }
                 }
             }
         }
@@ -228,6 +234,7 @@ namespace ObdaRia.Restaurant
 
                         // No permission check here, unlike decreasing; confirmation alone is
                         // enough to increase a kitchen-printed item.
+                        Action revizeFisiYazdir = null;
                         if (Detay.MutfakYazildi == true)
                         {
                             #region Yazdırılmış Ürün Check
@@ -253,8 +260,8 @@ namespace ObdaRia.Restaurant
                             }
                             Detay.OzellikAciklama = notSonu;
 
-                            // Revize fişini arka planda başlat
-                            YazdirmaIsiniArkaPlandaBaslat(
+                            // Revize fişi, kayıttan sonra arka planda başlatılır
+                            revizeFisiYazdir = () => YazdirmaIsiniArkaPlandaBaslat(
                                 () => FormRestaurantYazidrmaGorevleri.UrunYazdirRevize(Detay.Id, GelenMasaId, artirilanMiktar, false, false, true),
                                 "Revize fişi");
                             #endregion
@@ -310,6 +317,7 @@ namespace ObdaRia.Restaurant
                             Detay.Miktar = NewKalanMiktar;
                             MobilRevizeKuyruguTriggeriniAtla(db);
                             db.SaveChanges();
+                            if (revizeFisiYazdir != null) revizeFisiYazdir();
                             // The order hook is notified only after the change is saved.
                             NotifyOrderHookForAdisyonChanges(Detay.AdisyonId.GetValueOrDefault());
                             #endregion
@@ -323,7 +331,10 @@ namespace ObdaRia.Restaurant
 
 
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        FormMesaj.ShowBox("Miktar artırılamadı: " + ex.Message, FormMesaj.MesajTuru.Hata);
+                    }
                 }
             }
         }
