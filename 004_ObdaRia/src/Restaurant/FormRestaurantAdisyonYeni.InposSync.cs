@@ -302,6 +302,10 @@ END",
                     return false;
 
                 var hookState = GetInposOrderHookStateSnapshot(erp, adisyon.Id);
+                // An open bill whose hook record is already closed needs no further status call or
+                // event.
+                if (hookState != null && hookState.IsClosed && adisyon.Kapatildi != true)
+                    return true;
                 // A remote order counts as tracked if the hook table has an order number or device
                 // serial for it, or if the in-memory sync state knows the bill.
                 bool hasTrackedOrder =
