@@ -114,7 +114,7 @@ namespace ObdaRia.Restaurant
                 if (FormRestaurantIndirimGir.indirimTutari > 0M)
                 {
                     FormRestaurantIndirimGir.newIndirimGir.textEditTutar.Text =
-                        FormRestaurantIndirimGir.indirimTutari.ToString("N2");
+                        FormRestaurantIndirimGir.indirimTutari.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(".", ",");
 
                     // Trailing zeros and then a trailing comma are trimmed, so "15,0000" becomes
                     // "15" and "12,5000" becomes "12,5".
@@ -317,9 +317,9 @@ namespace ObdaRia.Restaurant
                 if (!tutarGirildi)
                 {
                     isUpdating = true;
-                    // This text is formatted with N2 in the current culture, so it can carry group
-                    // separators.
-                    textEditTutar.Text = tutar.ToString("N2");
+                    // This text has two decimals with a comma and no group separators, so the
+                    // amount handler can parse it after further keypad edits.
+                    textEditTutar.Text = tutar.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Replace(".", ",");
                     isUpdating = false;
                 }
             }
@@ -349,8 +349,13 @@ namespace ObdaRia.Restaurant
                 System.Globalization.CultureInfo.InvariantCulture,
                 out tutar))
             {
+                // The rate field is emptied first and refilled only for an amount within range.
+                isUpdating = true;
+                textEditOran.Text = "";
+                isUpdating = false;
+
                 // Each out-of-range case shows its message under the amount field and leaves the
-                // rate field unchanged.
+                // rate field empty.
                 if (tutar > genelTutar)
                 {
                     labelTutarKarşılığı.Text = string.Format("Maksimum {0:N2} TL olabilir!", genelTutar);
