@@ -97,9 +97,9 @@ namespace ObdaRia.Restaurant
         public static Color BadgeText => Color.FromArgb(51, 65, 85);
 
         // Shadow renkleri (yarı saydam)
-        public static Color ShadowLight => Color.FromArgb(0, 0, 0, 10);
-        public static Color ShadowMedium => Color.FromArgb(0, 0, 0, 20);
-        public static Color ShadowDark => Color.FromArgb(0, 0, 0, 30);
+        public static Color ShadowLight => Color.FromArgb(10, 0, 0, 0);
+        public static Color ShadowMedium => Color.FromArgb(20, 0, 0, 0);
+        public static Color ShadowDark => Color.FromArgb(30, 0, 0, 0);
 
         #region Helper Methods
 
