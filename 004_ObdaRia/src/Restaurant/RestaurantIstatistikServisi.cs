@@ -24,10 +24,9 @@ namespace ObdaRia.Restaurant
             {
                 using (var wrapper = new Erp_EntitiyEntities())
                 {
-                    // Both day limits come from local time, so bills are grouped by the server
+                    // The day limit comes from local time, so bills are grouped by the server
                     // clock's day.
                     DateTime bugun = DateTime.Now.Date;
-                    DateTime dun = bugun.AddDays(-1);
 
                     // Task factory'lere yeni wrapper aç (thread-safety ayrı tutar)
                     var toplamMasaTask = Task.Run(() =>
@@ -41,19 +40,18 @@ namespace ObdaRia.Restaurant
                                 .Count();
                     });
 
-                    // Open-bill count ignores branch and company, so it counts open bills across
-                    // every branch.
+                    // Open-bill count is limited to this branch and company.
                     var acikMasaTask = Task.Run(() =>
                     {
                         using (var wrapper2 = new Erp_EntitiyEntities())
                             return wrapper2.RestaurantAdisyonlar
                                 .AsNoTracking()
-                                .Where(k => k.Kapatildi != true && k.KapanisZaman == null)
+                                .Where(k => k.Kapatildi != true && k.KapanisZaman == null && wrapper2.RestaurantMasalar.Any(m => m.Id == k.MasaId && m.AmbarKodu == ambarKodu && m.SirketKodu == sirketNo))
                                 .Count();
                     });
 
-                    // Open value only includes bills opened after midnight yesterday; older bills
-                    // still open are left out of the sum.
+                    // Open value includes every still-open bill of this branch and company,
+                    // whenever it was opened.
                     var acikTutarTask = Task.Run(() =>
                     {
                         using (var wrapper2 = new Erp_EntitiyEntities())
@@ -65,14 +63,14 @@ namespace ObdaRia.Restaurant
                                 .Join(wrapper2.RestaurantAdisyonDetay.AsNoTracking(),
                                     adis => adis.Id, detay => detay.AdisyonId,
                                     (adis, detay) => new { adis, detay })
-                                .Where(x => x.adis.Kapatildi != true && x.adis.KapanisZaman == null && x.adis.AcilisZaman > dun)
+                                .Where(x => x.adis.Kapatildi != true && x.adis.KapanisZaman == null && wrapper2.RestaurantMasalar.Any(m => m.Id == x.adis.MasaId && m.AmbarKodu == ambarKodu && m.SirketKodu == sirketNo))
                                 .Select(x => (decimal?)x.detay.Genel)
                                 .Sum() ?? 0m;
                         }
                     });
 
                     // Daily takings sum every bill opened after midnight today, open or closed,
-                    // across all branches.
+                    // for this branch and company.
                     var gunlukTask = Task.Run(() =>
                     {
                         using (var wrapper2 = new Erp_EntitiyEntities())
@@ -82,7 +80,7 @@ namespace ObdaRia.Restaurant
                                 .Join(wrapper2.RestaurantAdisyonDetay.AsNoTracking(),
                                     adis => adis.Id, detay => detay.AdisyonId,
                                     (adis, detay) => new { adis, detay })
-                                .Where(x => x.adis.AcilisZaman > bugun)
+                                .Where(x => x.adis.AcilisZaman > bugun && wrapper2.RestaurantMasalar.Any(m => m.Id == x.adis.MasaId && m.AmbarKodu == ambarKodu && m.SirketKodu == sirketNo))
                                 .Select(x => (decimal?)x.detay.Genel)
                                 .Sum() ?? 0m;
                         }
@@ -91,8 +89,8 @@ namespace ObdaRia.Restaurant
                     // Tüm sorguları paralel beklet
                     Task.WaitAll(toplamMasaTask, acikMasaTask, acikTutarTask, gunlukTask);
 
-                    // Closed count is derived, not queried: with 20 tables and 23 open bills it
-                    // becomes -3, since the two counts use different filters.
+                    // Closed count is derived, not queried: tables minus open bills, both counted
+                    // with the same branch and company filter.
                     return new DashboardIstatistikleri
                     {
                         ToplamMasaSayisi = toplamMasaTask.Result,
