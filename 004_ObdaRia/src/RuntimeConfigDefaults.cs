@@ -360,10 +360,10 @@ namespace ObdaRia
             // Turkish culture is tried first because the stored values use a comma decimal
             // separator. For example, "0,01" gives 0.01, while an invariant parse with
             // NumberStyles.Any would read the comma as a group separator and give 1.
-            if (decimal.TryParse(value, NumberStyles.Any, new CultureInfo("tr-TR"), out result))
+            if (decimal.TryParse(value, NumberStyles.Any & ~NumberStyles.AllowThousands, new CultureInfo("tr-TR"), out result))
                 return result;
             // The invariant parse catches values such as "0.5", which the Turkish parse rejects
-            // because the dot is its group separator. It also parses the invariant-formatted
+            // because it does not allow group separators. It also parses the invariant-formatted
             // fallback string.
             if (decimal.TryParse(value, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
                 return result;
