@@ -10,7 +10,7 @@ using Xunit;
 namespace QuantumFastSell.Tests
 {
     // 004's customers: the picker the sale and payment screens open returns the chosen customer, and the customer
-    // card saves a new customer, updates an existing one and refuses a code already taken.
+    // card saves a new customer, updates an existing one, keeps what it loaded and refuses a code already taken.
     public class CustomerTests
     {
         private readonly int ahmetId, mehmetId;
@@ -81,6 +81,28 @@ namespace QuantumFastSell.Tests
             Assert.Equal(new[] { "120-002 Kodlu Cari Zaten Var!" }, seen);
             using (var db = new Erp_EntitiyEntities())
                 Assert.Equal(3, db.Cariler.Count());
+        }
+
+        [Fact]
+        public void Card_KeepsTheStoredEmailAndDays_WhenTypeAndRouteDayAreEmpty()
+        {
+            // The card loads and saves back every field: an e-mail stored without a company type, and shipment and
+            // notice days stored without a route day, are still there after a save.
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var ahmet = db.Cariler.Single(c => c.CariId == ahmetId);
+                ahmet.EmailBform = "ahmet@ornek.com";
+                ahmet.SevkGunu = 2;
+                ahmet.BildirimGunu = 3;
+                db.SaveChanges();
+            }
+            Kaydet(ahmetId, "120-001", "Ahmet Yılmaz");
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var ahmet = db.Cariler.Single(c => c.CariId == ahmetId);
+                Assert.Equal("ahmet@ornek.com", ahmet.EmailBform);
+                Assert.Equal(new int?[] { null, 2, 3 }, new[] { ahmet.RutGunu, ahmet.SevkGunu, ahmet.BildirimGunu });
+            }
         }
 
         // Opens the card for the customer (0: a new one), types the code and name, and saves it; Kaydet gives the saved

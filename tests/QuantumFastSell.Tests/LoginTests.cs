@@ -28,6 +28,16 @@ namespace QuantumFastSell.Tests
         }
 
         [Fact]
+        public void Settings_DecimalsAreReadWithACommaOrADot()
+        {
+            // The sign-in reads the payment tolerance and the discount limit: stored with a comma ("0,01"), or with a dot
+            // as head office or the invariant fallback writes them.
+            var ayarlar = typeof(FormMenu).Assembly.GetType("ObdaRia.RuntimeConfigDefaults");
+            Assert.Equal(0.01m, Private.Call(ayarlar, "GetDecimal", "OdemeEksikDuyarliligi", 0.01m));
+            Assert.Equal(12.5m, Private.Call(ayarlar, "GetDecimal", "TanimsizAyar", 12.5m));
+        }
+
+        [Fact]
         public void Login_TheRightPasswordSignsIn_AWrongOneIsRefused()
         {
             Database.Clear("Kullanicilar");

@@ -35,6 +35,15 @@ namespace QuantumFastSell.Tests
         }
 
         [Fact]
+        public void SqlCommand_WithItsWhereOnANewLine_IsAcceptedByTheScreenAndTheTill()
+        {
+            // The admin screen checks a command before it sends it to the markets, and the till again before it runs it.
+            const string komut = "UPDATE Malzemeler SET Aktif = 1\r\nWHERE Kodu = '153.001'";
+            Assert.Equal("", Private.Call(typeof(FormMarketSqlKomut), "SqlGuvenlikHatasi", komut));
+            Assert.Equal("", Private.Call(typeof(FormMenu), "MarketSqlGuvenlikHatasi", komut));
+        }
+
+        [Fact]
         public void DiscountApprovals_HeaderCountsTheWaitingRequests()
         {
             // A till asks for a discount above its limit (FormHizliSatisBarkodYeni's request).

@@ -59,5 +59,53 @@ namespace QuantumFastSell.Tests
                 Assert.Equal(4, odemeler.Count);
             }
         }
+
+        [Fact]
+        public void FreshTill_WhoseCashierClosesBilgiAl_IsToldOnceAndOpens()
+        {
+            Database.Clear("DovizKurlari", "PerakendeOdemeTipleri", "OdemeTipleri");
+            FormMenu.SirketNo = "001";
+            FormMenu.BolumNo = "0";
+            FormMenu.OndegerAmbarKodu = "01";
+            FormMenu.SatisModu = 1;
+            FormMenu.AktifKullanici = new Kullanicilar { ID = 1, KullaniciAdi = "admin", AdiSoyadi = "Kasiyer" };
+            var mesajlar = new List<string>();
+            bool cekildi = false;
+            // The cashier answers the message, cancels the settings password and closes Bilgi Al without pulling. The
+            // opening screen runs its totals twice and tells once each time; should a third message come (the same
+            // totals asking again), the pull is made then, so that the screen can open.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (f is FormMesaj)
+                    {
+                        mesajlar.Add(Private.Get<TextBox>(f, "textBoxMesaj").Text);
+                        Private.Set(f, "sonuc", "1");
+                        f.DialogResult = DialogResult.OK;
+                    }
+                    else if (f.Text == "Admin Parolası")
+                        f.DialogResult = DialogResult.Cancel;
+                    else if (f is FormBilgiAl && (mesajlar.Count(m => m.StartsWith("Döviz Kuru")) < 3 || mesajlar.Any(m => m.Contains("Başarıyla"))))
+                        f.Close();
+                    else if (f is FormBilgiAl && !cekildi)
+                    {
+                        cekildi = true;
+                        Private.Call(f, "simpleButtonBilgiAl_Click", f, EventArgs.Empty);
+                    }
+                }
+            };
+            timer.Start();
+
+            using (var form = new FormHizliSatisBarkodYeni())
+            {
+                form.Show();
+                timer.Stop();
+                Assert.Equal(2, mesajlar.Count(m => m.StartsWith("Döviz Kuru Bulunamadı")));
+                Assert.DoesNotContain(mesajlar, m => m.Contains("Başarıyla"));
+                Assert.True(form.Visible);
+            }
+        }
     }
 }

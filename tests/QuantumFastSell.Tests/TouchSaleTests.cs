@@ -167,6 +167,20 @@ namespace QuantumFastSell.Tests
         }
 
         [Fact]
+        public void FreeOfCharge_TakesTheLineShownInAFilteredList()
+        {
+            var form = Ac();
+            Okut(form, "8690000000011");
+            Okut(form, "8690000000028");
+            var liste = Private.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridViewliste");
+            // The newest line stands first in the basket; the list filtered to the bread shows the bread first.
+            liste.ActiveFilterString = "[MalzemeAdi] = 'Ekmek'";
+            liste.FocusedRowHandle = 0;
+            Private.Call(form, "simpleButtonBedelsiz_Click_1", form, EventArgs.Empty);
+            Assert.Equal(29.90m, decimal.Parse(Private.Get<Control>(form, "labelTotalTl").Text));  // the bread is free, the milk is charged
+        }
+
+        [Fact]
         public void ParkedSale_ComesBackWithItsTotal()
         {
             var form = Ac();
