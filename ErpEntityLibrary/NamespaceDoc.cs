@@ -1,4 +1,4 @@
-// The till's files import these namespaces of the library (FormMalzemeler.5.cs,
+// The till's files import these namespaces of the library (FormMalzemeler.Layout.cs,
 // FormHizliSatisBarkodv3.Designer.cs, FormRestaurantAdisyonMenu.cs) but take no type from
 // them; each holds its namespace description so the imports resolve.
 

@@ -26,7 +26,7 @@ IF NOT EXISTS (SELECT 1 FROM [dbo].[Plasiyer] WHERE [Kodu] = N'admin' AND [Sirke
 GO
 
 -- The company's payment codes (the quick sale's "Ödeme Kodu" list, read in Id order). The screen ties each
--- position to a currency: 1st USD, 2nd TRY, 3rd TRY, 4th EUR (FormHizliSatisBarkodYeni.9.cs).
+-- position to a currency: 1st USD, 2nd TRY, 3rd TRY, 4th EUR (FormHizliSatisBarkodYeni.GenelIndirim.cs).
 IF NOT EXISTS (SELECT 1 FROM [dbo].[OdemeTipleri] WHERE [SirketKodu] = N'1')
 BEGIN
     INSERT INTO [dbo].[OdemeTipleri] ([OdemeKodu], [SirketKodu]) VALUES (N'USD', N'1')

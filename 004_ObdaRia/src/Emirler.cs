@@ -50,7 +50,7 @@ namespace ObdaRia
 	{
 	}
 
-	/// <summary>Named by "using static" only (FormMalzemeler.3.cs).</summary>
+	/// <summary>Named by "using static" only (FormMalzemeler.EtiketYaz.cs).</summary>
 	public static class GenelIslemler
 	{
 	}

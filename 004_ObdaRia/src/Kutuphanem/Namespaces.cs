@@ -1,7 +1,7 @@
 // Namespaces of the helper library that the forms import but take no type from.
 namespace Kutuphanem
 {
-	/// <summary>Named by an import alias only (FormRestaurantAdisyonYeni.18.cs).</summary>
+	/// <summary>Named by an import alias only (FormRestaurantAdisyonYeni.AltKategoriler.cs).</summary>
 	public static class JsonConverter
 	{
 	}

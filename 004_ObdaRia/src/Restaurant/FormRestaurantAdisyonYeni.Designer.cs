@@ -3,7 +3,7 @@ namespace ObdaRia.Restaurant
     partial class FormRestaurantAdisyonYeni
     {
         // The control fields are declared in FormRestaurantAdisyonYeni.cs and Dispose lives in
-        // FormRestaurantAdisyonYeni.24.cs; this piece only builds and places the controls.
+        // FormRestaurantAdisyonYeni.IkramSecenekleri.cs; this piece only builds and places the controls.
         // The background worker's DoWork/RunWorkerCompleted and simpleButtonAciklamaTemizle.Click
         // are attached in the constructor, so they are not attached here.
         private void InitializeComponent()
