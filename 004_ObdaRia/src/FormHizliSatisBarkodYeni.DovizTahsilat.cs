@@ -536,7 +536,7 @@ namespace ObdaRia
             decimal gerekenHamAktif = TahsilatYuvarla(satisToplamHamAktifDoviz * aktifKur / odemeKuru);
             decimal odemeAktifDovizdeHam = dolu.Sum(o => o.DovTutar.Value);
 
-            return odemeAktifDovizdeHam + 0.01m >= gerekenHamAktif;
+            return odemeAktifDovizdeHam + TahsilatKarsilastirmaEpsilon >= gerekenHamAktif;
         }
 
         private static string BuildEksikTahsilatMesaji(decimal satisToplam, decimal odemeToplam, decimal eksikTutar, int aktifDovizTuru)
@@ -570,7 +570,7 @@ namespace ObdaRia
 
             // A shortfall of up to 0.01 is accepted as rounding. It can also be negative, which
             // means overpayment; that case is not handled here.
-            if (eksikTutar <= 0.01m)
+            if (eksikTutar <= TahsilatKarsilastirmaEpsilon)
             {
                 return false;
             }
@@ -605,7 +605,7 @@ namespace ObdaRia
             decimal odemeToplam = IkiHaneTahsilat(HesaplaOdemeToplamiAktifDoviz(request.Odemeler, request.AktifKur));
             decimal eksikTutar = satisToplam - odemeToplam;
 
-            if (eksikTutar <= 0.01m)
+            if (eksikTutar <= TahsilatKarsilastirmaEpsilon)
             {
                 return string.Empty;
             }

@@ -553,15 +553,15 @@ namespace ObdaRia
 				// 11.66666667).
 				decimal discountedUnitPrice = src.DovGenelTutar / src.Miktar;
 				decimal lineTlPrice = Math.Round(discountedUnitPrice * aktifKur, 2, MidpointRounding.AwayFromZero);
-				if (lineTlPrice <= 115m)
+				if (lineTlPrice <= CigaretteBasePriceTl)
 				{
 					result.Add(CloneBelgeKalemi(src));
 					continue;
 				}
 
-				decimal serviceTlPrice = 115m;
-				decimal serviceUnitPrice = Math.Round(serviceTlPrice / aktifKur, 8, MidpointRounding.AwayFromZero);
-				decimal remainingUnitPrice = Math.Round(discountedUnitPrice - serviceUnitPrice, 8, MidpointRounding.AwayFromZero);
+				decimal productTlPrice = CigaretteBasePriceTl;
+				decimal productUnitPrice = Math.Round(productTlPrice / aktifKur, 8, MidpointRounding.AwayFromZero);
+				decimal remainingUnitPrice = Math.Round(discountedUnitPrice - productUnitPrice, 8, MidpointRounding.AwayFromZero);
 
 				// Rounding to 8 places can leave nothing for the service part when the price
 				// barely exceeds 115. In that case the line is kept whole rather than emitting a
@@ -573,10 +573,10 @@ namespace ObdaRia
 				}
 
 				var productLine = CloneBelgeKalemi(src);
-				productLine.DovBirimFiyat = serviceUnitPrice;
+				productLine.DovBirimFiyat = productUnitPrice;
 				productLine.DovIskTutari = 0m;
 				productLine.KdvOran = 0m;
-				productLine.DovNetTutar = Math.Round(serviceUnitPrice * src.Miktar, 8, MidpointRounding.AwayFromZero);
+				productLine.DovNetTutar = Math.Round(productUnitPrice * src.Miktar, 8, MidpointRounding.AwayFromZero);
 				productLine.DovKdvTutar = 0m;
 				productLine.DovGenelTutar = productLine.DovNetTutar;
 

@@ -284,9 +284,9 @@ public partial class FormHizliSatisBarkodYeni : XtraForm
                 // A cigarette line with no VAT whose converted unit price rounds to within 0.05 of
                 // 115 is posted at exactly 115 a unit. This stops exchange-rate rounding from
                 // moving a fixed price. For example, 3 units give a total of 345.00.
-                bool cigaraTlDirektKdv = !hizmetDetay && IsCigaretteProduct(inFo) && s.KdvOran == 0 && Math.Abs(Math.Round(s.DovBirimFiyat * request.AktifKur, 2, MidpointRounding.AwayFromZero) - 115m) <= 0.05m;
-                decimal tlBirimFiyat = cigaraTlDirektKdv ? 115m : Math.Round(s.DovBirimFiyat * request.AktifKur, 2, MidpointRounding.AwayFromZero);
-                decimal genelTutar = cigaraTlDirektKdv ? Math.Round(115m * s.Miktar, 2, MidpointRounding.AwayFromZero) : Math.Round(s.DovGenelTutar * request.AktifKur, 2, MidpointRounding.AwayFromZero);
+                bool cigaraTlDirektKdv = !hizmetDetay && IsCigaretteProduct(inFo) && s.KdvOran == 0 && Math.Abs(Math.Round(s.DovBirimFiyat * request.AktifKur, 2, MidpointRounding.AwayFromZero) - CigaretteBasePriceTl) <= 0.05m;
+                decimal tlBirimFiyat = cigaraTlDirektKdv ? CigaretteBasePriceTl : Math.Round(s.DovBirimFiyat * request.AktifKur, 2, MidpointRounding.AwayFromZero);
+                decimal genelTutar = cigaraTlDirektKdv ? Math.Round(CigaretteBasePriceTl * s.Miktar, 2, MidpointRounding.AwayFromZero) : Math.Round(s.DovGenelTutar * request.AktifKur, 2, MidpointRounding.AwayFromZero);
                 decimal iskontoTutar = Math.Round(s.DovIskTutari * request.AktifKur, 2, MidpointRounding.AwayFromZero);
                 // Service lines always use 20% VAT. Other lines use the rate on the line.
                 decimal kdvOrani = hizmetDetay ? 20 : s.KdvOran;

@@ -17,15 +17,15 @@ namespace ObdaRia
 {
     public partial class FormHizliSatisBarkodv3 : DevExpress.XtraEditors.XtraForm
     {
-        private sealed partial class aac
+        private sealed partial class ArkaPlanFisYazdirma
         {
-            internal void ebq()
+            internal void Yazdir()
             {
                 // Any failure ends the print without a message.
                 try
                 {
-                    FormHizliSatisBarkodv3.aad kapsam = new FormHizliSatisBarkodv3.aad();
-                    kapsam.ebr = this;
+                    FormHizliSatisBarkodv3.FisYazdirmaKapsami kapsam = new FormHizliSatisBarkodv3.FisYazdirmaKapsami();
+                    kapsam.yazdirma = this;
                     kapsam.erp = new Erp_EntitiyEntities();
                     try
                     {

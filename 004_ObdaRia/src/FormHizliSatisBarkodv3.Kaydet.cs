@@ -121,7 +121,7 @@ namespace ObdaRia
             // Fixed rate of 1 because every posting here uses currency type 1. The 100 turns the
             // POS commission rate into a percentage.
             int fmKur = 1;
-            int fmGramToplam = 100;
+            int yuzdeBolen = 100;
 
             // An empty list ends here. In hidden return mode the invisible form is closed, because
             // nobody can dismiss it.
@@ -402,7 +402,7 @@ namespace ObdaRia
                                             bh.KayitTarihi = DateTime.Now;
                                             // Commission is a percentage of the amount. For
                                             // example, 250 / 100 * 2.5 gives 6.25.
-                                            bh.Komisyon = (c.Tutar / fmGramToplam) * vp.KomisyonOrani;
+                                            bh.Komisyon = (c.Tutar / yuzdeBolen) * vp.KomisyonOrani;
                                             bh.No = f.No;
                                             bh.PlasiyerId = f.PlasiyerId;
                                             bh.SirketKodu = f.SirketKodu;

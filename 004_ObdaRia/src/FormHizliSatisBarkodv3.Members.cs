@@ -14,19 +14,19 @@ namespace ObdaRia
     public partial class FormHizliSatisBarkodv3 : DevExpress.XtraEditors.XtraForm
     {
         /// <summary>
-        /// Captured values of one background receipt print (see aac.ebq): the document type and id
+        /// Captured values of one background receipt print (see ArkaPlanFisYazdirma.Yazdir): the document type and id
         /// as they were when the print was asked for.
         /// </summary>
-        private sealed partial class aac
+        private sealed partial class ArkaPlanFisYazdirma
         {
             internal int gelenTurSnapshot;
             internal int belgeId;
         }
 
-        /// <summary>State shared by the queries of one aac.ebq print.</summary>
-        private sealed class aad
+        /// <summary>State shared by the queries of one ArkaPlanFisYazdirma.Yazdir print.</summary>
+        private sealed class FisYazdirmaKapsami
         {
-            internal aac ebr;
+            internal ArkaPlanFisYazdirma yazdirma;
             internal Erp_EntitiyEntities erp;
             internal int belgeTuru;
             internal Belgeler belge;

@@ -363,7 +363,7 @@ namespace ObdaRia
                             query = query.Where(malz => malz.Aktif == false);
                         }
 
-                        var selected = query.Select(malz => new cc<int, string, bool?, int?, short?>
+                        var selected = query.Select(malz => new SinifAgaciSatiri<int, string, bool?, int?, short?>
                         {
                             ID = malz.MalzemeId,
                             Adi = malz.Adi,

@@ -283,7 +283,7 @@ namespace ObdaRia
         /// Row shape of the class tree query (SinifAgaciListele): a typed, settable record so the
         /// query can project into it.
         /// </summary>
-        private class cc<TId, TAdi, TAktif, TParent, TTuru>
+        private class SinifAgaciSatiri<TId, TAdi, TAktif, TParent, TTuru>
         {
             public TId ID { get; set; }
             public TAdi Adi { get; set; }

@@ -660,7 +660,7 @@ namespace ObdaRia
         }
         private void simpleButtonKredikarti_Click(object sender, EventArgs e)
         {
-            int bel = 100;
+            int yuzdeBolen = 100;
             if (RestaurantModul)
             {
                 // Restaurant mode asks for a payment type and books through KrediKartiKaydet; the
@@ -836,7 +836,7 @@ namespace ObdaRia
                                 ch.PosId = pos.PosId;
                                 // A bank row is written only when the chosen code matches a
                                 // VisaPoslar row. Komisyon treats KomisyonOrani as a percentage of
-                                // the TRY amount, with bel as 100. Example: 340 at 1,8 gives 6,12.
+                                // the TRY amount, with yuzdeBolen as 100. Example: 340 at 1,8 gives 6,12.
                                 BankaHareketleri devir = new BankaHareketleri()
                                 {
                                     Aciklama = pos.Kodu + " Pos Tahsilatı ",
@@ -855,7 +855,7 @@ namespace ObdaRia
                                     HareketModul = 2,
                                     KasaId = 0,
                                     KayitTarihi = DateTime.Now,
-                                    Komisyon = (ch.Tutar / bel) * pos.KomisyonOrani,
+                                    Komisyon = (ch.Tutar / yuzdeBolen) * pos.KomisyonOrani,
                                     No = posfis.No,
                                     PlasiyerId = posfis.PlasiyerId,
                                     SirketKodu = posfis.SirketKodu,
@@ -1301,7 +1301,7 @@ namespace ObdaRia
         /// </summary>
         private void KrediKartiKaydet(RestaurantOdemeTipleri restaurantOdemeTipi )
         {
-            int bel = 100;
+            int yuzdeBolen = 100;
 
             decimal BekleyenTutarDirekGiris = 0;
 
@@ -1443,7 +1443,7 @@ namespace ObdaRia
                                     HareketModul = 2,
                                     KasaId = 0,
                                     KayitTarihi = DateTime.Now,
-                                    Komisyon = (ch.Tutar / bel) * pos.KomisyonOrani,
+                                    Komisyon = (ch.Tutar / yuzdeBolen) * pos.KomisyonOrani,
                                     No = posfis.No,
                                     PlasiyerId = posfis.PlasiyerId,
                                     SirketKodu = posfis.SirketKodu,

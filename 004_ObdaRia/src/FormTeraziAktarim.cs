@@ -396,7 +396,7 @@ namespace ObdaRia
                         {
                             try
                             {
-                                string textEditDosyaYol = barkod.Barkod;
+                                string barkodNo = barkod.Barkod;
                                 string PluAdi = objMalzeme.Adi;
                                 string PluAdi2 = PluAdi.Replace("ü", "u").Replace("Ü", "U").Replace("İ", "I").Replace("ı", "i").Replace("Ö", "O").Replace("Ş", "S").Replace("Ğ", "G").Replace("ö", "o").Replace("ş", "s").Replace("ç", "c").Replace("ğ", "g").Replace("Ç", "C").Replace(",", " ").Replace("!", " ").Replace("?", " ").Replace(":", " ").Replace(";", " ");
                                 string Plu = Kutuphanem.stringislem.Soldan(PluAdi2 + Strings.Space(25), 25);
@@ -404,7 +404,7 @@ namespace ObdaRia
                                 // gives "01234". A barcode shorter than 3 characters throws here,
                                 // and that barcode is skipped after the message. A barcode of
                                 // exactly 3 characters gives an empty code.
-                                string PluKodu = textEditDosyaYol.Substring(3, textEditDosyaYol.Length - 3);
+                                string PluKodu = barkodNo.Substring(3, barkodNo.Length - 3);
                                 Decimal fiyat = 0;
                                 fiyat = Erp.SatisFiyatGetir(objMalzeme.MalzemeId, System.DateTime.Now, 1, "*", "*", "*", "", "", "", "", "");
                                 Decimal num = fiyat / new Decimal(100) * objMalzeme.Kdv.Value;

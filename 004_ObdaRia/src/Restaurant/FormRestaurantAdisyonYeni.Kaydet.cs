@@ -146,11 +146,11 @@ namespace ObdaRia.Restaurant
                     {
                         // This flag is true when no payment type is selected yet or the selected
                         // one has a transfer account code.
-                        bool hasComplimentaryOrVoidedDetails = preSelectedOkc == null || !string.IsNullOrWhiteSpace(preSelectedOkc.VirmanCariKodu);
-                        bool hasComplimentaryOrVoidedLines = false;
+                        bool virmanHesabiUygun = preSelectedOkc == null || !string.IsNullOrWhiteSpace(preSelectedOkc.VirmanCariKodu);
+                        bool ikramSatiriVar = false;
                         try
                         {
-                            hasComplimentaryOrVoidedLines = db.RestaurantAdisyonDetay.Where(d =>
+                            ikramSatiriVar = db.RestaurantAdisyonDetay.Where(d =>
                                 d.AdisyonId == AktifAdisyon.Id &&
                                 d.IkramEdildi == true &&
                                 (d.IadeEdildi != true || d.IadeEdildi == null)
@@ -164,7 +164,7 @@ namespace ObdaRia.Restaurant
                         // When nothing is payable but complimentary lines exist, the transfer
                         // amount is the sum of those lines' discount amounts. The shared field
                         // geneltutar is set before BelgeKaydet.
-                        if (hasComplimentaryOrVoidedLines && hasComplimentaryOrVoidedDetails)
+                        if (ikramSatiriVar && virmanHesabiUygun)
                         {
                             decimal paketTutar = 0;
                             try
@@ -196,7 +196,7 @@ namespace ObdaRia.Restaurant
                         }
                         else
                         {
-                            if (hasComplimentaryOrVoidedLines)
+                            if (ikramSatiriVar)
                             {
                                 FormMesaj.ShowBox("Bu adisyonda ikram/odenmez satir var ancak secili odeme tipinde VirmanCariKodu tanimli degil.", FormMesaj.MesajTuru.Hata);
                             }
