@@ -506,8 +506,8 @@ namespace ObdaRia
                     // Anything else, including a missing key, falls back to deriving the mode from
                     // the older per-device flags.
                     if (int.TryParse(ConfigurationManager.AppSettings["OdemeServisiTuru"] ?? string.Empty, out int paymentModeFromConfig)
-                        && paymentModeFromConfig >= 0
-                        && paymentModeFromConfig <= 2)
+                        && paymentModeFromConfig >= OdemeServisiKapali
+                        && paymentModeFromConfig <= OdemeServisiInposGmp3)
                     {
                         paymentModeIndex = paymentModeFromConfig;
                     }

@@ -381,14 +381,14 @@ namespace ObdaRia
                 // both at "0". These four keys are always written, even when the combo or check
                 // box is missing.
                 int odemeServisiSecim = comboBoxEditOdemeServisiTuru != null ? comboBoxEditOdemeServisiTuru.SelectedIndex : 0;
-                bool fokSecili = odemeServisiSecim == 1;
-                bool inpos4060Secili = odemeServisiSecim == 2;
+                bool huginSecili = odemeServisiSecim == OdemeServisiHuginGmp3;
+                bool inposGmp3Secili = odemeServisiSecim == OdemeServisiInposGmp3;
                 
                 bool inposAktif = checkEditInposOdemeAlAktif != null && checkEditInposOdemeAlAktif.Checked;
                 SaveConfigSetting(config, "OdemeServisiTuru", odemeServisiSecim.ToString());
                 SaveConfigSetting(config, "InposOdemeAlAktif", inposAktif ? "1" : "0");
-                SaveConfigSetting(config, "HuginOdemeAlAktif", fokSecili ? "1" : "0");
-                SaveConfigSetting(config, "InposM530OdemeAlAktif", inpos4060Secili ? "1" : "0");
+                SaveConfigSetting(config, "HuginOdemeAlAktif", huginSecili ? "1" : "0");
+                SaveConfigSetting(config, "InposM530OdemeAlAktif", inposGmp3Secili ? "1" : "0");
 
                 if (textEditInposGmp3UygulamaNo != null)
                 {

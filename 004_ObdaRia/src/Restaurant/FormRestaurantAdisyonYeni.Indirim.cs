@@ -297,7 +297,7 @@ namespace ObdaRia.Restaurant
                             if (!string.IsNullOrEmpty(masaAdi)) aciklama += $" (Masa: {masaAdi})";
 
                             // Log category 45 is shared with the removal branch below.
-                            Erp.LogEkle(islemAdi, aciklama, 45, 1, adisyon.Id, false, false, true);
+                            Erp.LogEkle(islemAdi, aciklama, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, adisyon.Id, false, false, true);
                         }
                         catch { }
 
@@ -349,7 +349,7 @@ namespace ObdaRia.Restaurant
                             string aciklama = $"Adisyon No: {adisyon.Id}, {indirimUygunDetaylar.Count} kalemden indirim kaldırıldı";
                             if (!string.IsNullOrEmpty(masaAdi)) aciklama += $" (Masa: {masaAdi})";
 
-                            Erp.LogEkle(islemAdi, aciklama, 45, 1, adisyon.Id, false, false, true);
+                            Erp.LogEkle(islemAdi, aciklama, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, adisyon.Id, false, false, true);
                         }
                         catch { }
 

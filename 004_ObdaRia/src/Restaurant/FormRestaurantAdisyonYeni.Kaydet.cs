@@ -835,7 +835,7 @@ namespace ObdaRia.Restaurant
                                         logMesaj = logMesaj + $", Kişi Sayısı: {Adisyon.KisiSayisi.Value}";
                                     }
 
-                                    Erp.LogEkle(logTitle, logMesaj, 45, 1, Adisyon.Id, false, true, false);
+                                    Erp.LogEkle(logTitle, logMesaj, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, Adisyon.Id, false, true, false);
                                 }
                                 catch
                                 {
@@ -1378,7 +1378,7 @@ namespace ObdaRia.Restaurant
 
                                 string LogBaslik = "Restaurant Ödeme İşlemi İptal Edildi (Yazdırma Hatası)";
                                 string LogDetay = $"Masa: {masaAdi2}, Adisyon No: {fah.adisyon.Id}, Ödeme Tipi: {(OdemeTuru == 5 ? "Paket" : OdemeTuru == 2 ? "Kart" : OdemeTuru == 1 ? "Nakit" : "Diğer")}, Belge ID: {fah.BelgeId}";
-                                Erp.LogEkle(LogBaslik, LogDetay, 45, 1, fah.adisyon.Id, false, true, false);
+                                Erp.LogEkle(LogBaslik, LogDetay, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, fah.adisyon.Id, false, true, false);
                             }
                             catch
                             {

@@ -174,7 +174,7 @@ namespace ObdaRia.Restaurant
                 {
                     acik = acik + ",Ürün : " + urun.Adi;
                 }
-                Erp.LogEkle(Log + " "+ acik, "", 45, 1, RestDetid, false, true, false);
+                Erp.LogEkle(Log + " "+ acik, "", (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, RestDetid, false, true, false);
 
             }
         }

@@ -131,10 +131,10 @@ namespace ObdaRia.Restaurant
                             kaynakMasaAdi, kaynakAdisyonId, hedefMasaAdi, hedefAdisyon.Id);
                         // ÜRÜN TAŞIMA LOG KAYITLARI
                         // Sadece Kaynak ve Hedef Adisyonlarına log kaydı geçiyor
-                        Erp.LogEkle(lb, le, 45, 1, kaynakAdisyonId, false, true, false);
+                        Erp.LogEkle(lb, le, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, kaynakAdisyonId, false, true, false);
                         // Moving within the same bill writes only one log entry.
                         if (hedefAdisyon.Id != kaynakAdisyonId)
-                            Erp.LogEkle(lb, le, 45, 1, hedefAdisyon.Id, false, true, false);
+                            Erp.LogEkle(lb, le, (int)Erp.LogEkeyen.RestaurantAdisyon, (int)Erp.LogKayitTipi.Ekle, hedefAdisyon.Id, false, true, false);
                     } catch { /* Log kritik değil - taşıma zaten başarılı oldu */ }
                     // Both the source and target bills are refreshed, because each one's totals
                     // changed.
