@@ -3,7 +3,7 @@ namespace ObdaRia
     partial class FormHizliSatisBarkodv3
     {
         // The control fields are declared in FormHizliSatisBarkodv3.cs and Dispose lives in
-        // FormHizliSatisBarkodv3.Types.cs; this piece only builds and places the controls for a
+        // FormHizliSatisBarkodv3.Dispose.cs; this piece only builds and places the controls for a
         // 1024x768 touch screen. textEditBarkod's Enter/Leave and the 300 ms focus timer are
         // attached by BarkodOdakTakibiniBaslat in the constructor, so they are not attached here.
         private void InitializeComponent()
