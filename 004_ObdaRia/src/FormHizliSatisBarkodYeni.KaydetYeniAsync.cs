@@ -559,8 +559,7 @@ namespace ObdaRia
 					continue;
 				}
 
-				decimal productTlPrice = CigaretteBasePriceTl;
-				decimal productUnitPrice = Math.Round(productTlPrice / aktifKur, 8, MidpointRounding.AwayFromZero);
+				decimal productUnitPrice = Math.Round(CigaretteBasePriceTl / aktifKur, 8, MidpointRounding.AwayFromZero);
 				decimal remainingUnitPrice = Math.Round(discountedUnitPrice - productUnitPrice, 8, MidpointRounding.AwayFromZero);
 
 				// Rounding to 8 places can leave nothing for the service part when the price

@@ -105,10 +105,9 @@ namespace ObdaRia
 
                 // Payments are fetched only for the receipts that will be shown, so each displayed
                 // row gets every one of its partial payments in one query.
-                List<int?> listelenecekFisIdleri = listelenecekBelgeIdleri.Select(i => (int?)i).ToList();
                 var tahsGenel = db.BelgeParcaliTahsilatlari.AsNoTracking()
                                 .Where(t => (t.BelgeId.HasValue && listelenecekBelgeIdleri.Contains(t.BelgeId.Value))
-                                         || listelenecekFisIdleri.Contains(t.FisId))
+                                         || listelenecekBelgeIdleri.Contains(t.FisId))
                                 .ToList();
 
                 var hareketler = db.CariHareketleri.AsNoTracking()
