@@ -331,12 +331,12 @@ namespace ObdaRia
 
         private void simpleButton1_Click(object sender, EventArgs e)
         {
-            // The dialog's image is assigned whatever the user chose, so closing it without a
-            // capture leaves the box as the dialog returns it.
+            // The dialog's image is taken only when a picture was taken, so closing it without a
+            // capture keeps the picture already in the box.
             DevExpress.XtraEditors.Camera.TakePictureDialog dialog = new TakePictureDialog();
             dialog.ResolutionMode = ResolutionMode.HighResolution;
-            dialog.ShowDialog();
-            pictureBox1.Image = dialog.Image;
+            if (dialog.ShowDialog() == DialogResult.OK)
+                pictureBox1.Image = dialog.Image;
         }
 
         private void simpleButton2_Click_1(object sender, EventArgs e)
@@ -419,15 +419,15 @@ namespace ObdaRia
         {
             if (gridViewBankaHesaplari.FocusedRowHandle >= 0)
             {
-                // The Id cell is checked as text first. A new grid row without a saved Id is
-                // skipped.
+                // The Id cell is checked as text first. A new grid row without a saved Id, or
+                // one whose Id has no stored account, is skipped.
                 if (gridViewBankaHesaplari.GetRowCellValue(gridViewBankaHesaplari.FocusedRowHandle, "Id").ToString() != "")
                 {
                     int id = (int)gridViewBankaHesaplari.GetRowCellValue(gridViewBankaHesaplari.FocusedRowHandle, "Id");
                     using (var db = new ErpEntityLibrary.Erp_EntitiyEntities())
                     {
                         ErpEntityLibrary.CariBankaHesaplari cari = db.CariBankaHesaplari.Where(p => p.Id == id).FirstOrDefault();
-                        if (FormMesaj.ShowBox(cari.BankaAdi + "  İsimli  " + cari.BankaHesapNo + "  Numaralı Banka Hesap Kaydı Silinsinmi?", "Dikkat ?", 100, System.Drawing.Color.Red, "Sil", "İptal", FormMesaj.MesajTuru.Soru) == "1")
+                        if (cari != null && FormMesaj.ShowBox(cari.BankaAdi + "  İsimli  " + cari.BankaHesapNo + "  Numaralı Banka Hesap Kaydı Silinsinmi?", "Dikkat ?", 100, System.Drawing.Color.Red, "Sil", "İptal", FormMesaj.MesajTuru.Soru) == "1")
                         {
                             db.CariBankaHesaplari.Remove(cari);
                             db.SaveChanges();
@@ -504,11 +504,12 @@ namespace ObdaRia
                     {
                         string secilen = winExplorerView1.GetRowCellValue(winExplorerView1.FocusedRowHandle, "ID").ToString();
                         id = Convert.ToInt32(secilen);
-                        // The main-image flag of this account is cleared in memory. It reaches the
-                        // database only if the delete below is confirmed and saved, so a deleted
-                        // picture never stays marked as main.
+                        // The main-image flag is cleared in memory only when the picture being
+                        // deleted is the account's main one. It reaches the database only if the
+                        // delete below is confirmed and saved, so a deleted picture never stays
+                        // marked as main.
                         var galeri = db.CariHesapGaleriResimleri.Where(b => b.AnaResim == true && b.CariId == gelenid).FirstOrDefault();
-                        if (galeri != null)
+                        if (galeri != null && galeri.ID == id)
                             galeri.AnaResim = false;
                         var galeri2 = db.CariHesapGaleriResimleri.Where(b => b.ID == id).FirstOrDefault();
                         if (galeri2 != null)

@@ -327,6 +327,12 @@ namespace ObdaRia
                     simpleButtonOdemeAl.PerformClick();
                     return;
                 }
+                // A letter or Delete typed into a text box (the note, the quantity, the customer
+                // fields) is text, not a shortcut. The focused control is looked up through the
+                // split containers that hold it.
+                Control odak = ActiveControl;
+                while (odak is ContainerControl icKap && icKap.ActiveControl != null) odak = icKap.ActiveControl;
+                bool yaziAlani = odak is TextBoxBase;
                 if (e.KeyCode == Keys.Escape)
                 {
                     simpleButtonKapat.PerformClick();
@@ -368,12 +374,12 @@ namespace ObdaRia
                 {
                     return;
                 }
-                if (e.KeyCode == Keys.Delete)
+                if (e.KeyCode == Keys.Delete && !yaziAlani)
                 {
                     simpleButtonSilme.PerformClick();
                     return;
                 }
-                if (e.KeyCode == Keys.Y)
+                if (e.KeyCode == Keys.Y && !yaziAlani)
                 {
                     simpleButtonYazdir.PerformClick();
                     return;

@@ -191,8 +191,13 @@ namespace ObdaRia
                                     list.Add(Satir);
                                     try
                                     {
-                                        this.listBoxControl1.Items.Add((object)Satir);
-                                        this.listBoxControl1.SelectedIndex = this.listBoxControl1.Items.Count - 1;
+                                        // The list box belongs to the form's thread, so the worker
+                                        // hands the line to it.
+                                        this.Invoke((MethodInvoker)(() =>
+                                        {
+                                            this.listBoxControl1.Items.Add((object)Satir);
+                                            this.listBoxControl1.SelectedIndex = this.listBoxControl1.Items.Count - 1;
+                                        }));
                                     }
                                     catch
                                     {
@@ -229,7 +234,7 @@ namespace ObdaRia
             TimeSpan timeSpan = System.DateTime.Now - baslangiczamani;
             // Only the Hours, Minutes, Seconds and Milliseconds parts are shown, so whole days are
             // not shown.
-            this.labelControlZaman.Text = "Tamamlanma Süresi : " + ((IEnumerable<string>)list).Count().ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı.";
+            this.Invoke((MethodInvoker)(() => this.labelControlZaman.Text = "Tamamlanma Süresi : " + ((IEnumerable<string>)list).Count().ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı."));
         }
 
         /// <summary>
@@ -293,8 +298,13 @@ namespace ObdaRia
                                     list.Add(Satir);
                                     try
                                     {
-                                        this.listBoxControl1.Items.Add((object)Satir);
-                                        this.listBoxControl1.SelectedIndex = this.listBoxControl1.Items.Count - 1;
+                                        // The list box belongs to the form's thread, so the worker
+                                        // hands the line to it.
+                                        this.Invoke((MethodInvoker)(() =>
+                                        {
+                                            this.listBoxControl1.Items.Add((object)Satir);
+                                            this.listBoxControl1.SelectedIndex = this.listBoxControl1.Items.Count - 1;
+                                        }));
                                     }
                                     catch
                                     {
@@ -324,7 +334,7 @@ namespace ObdaRia
                     streamWriter.WriteLine(str);
             }
             TimeSpan timeSpan = System.DateTime.Now - baslangiczamani;
-            this.labelControlZaman.Text = "Tamamlanma Süresi : " + ((IEnumerable<string>)list).Count().ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı.";
+            this.Invoke((MethodInvoker)(() => this.labelControlZaman.Text = "Tamamlanma Süresi : " + ((IEnumerable<string>)list).Count().ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı."));
         }
 
         /// <summary>
@@ -459,24 +469,28 @@ namespace ObdaRia
                     }
                 }
                 // ExportToXls writes what the grid shows, so the table has to be bound and
-                // refreshed first. The grid is hidden and is used only for the export.
-                this.gridControlCasYeni.DataSource = (object)table;
-                this.gridControlCasYeni.RefreshDataSource();
-                this.gridView1.RefreshData();
+                // refreshed first. The grid is hidden and is used only for the export, on the
+                // form's thread that owns it.
+                this.Invoke((MethodInvoker)(() =>
+                {
+                    this.gridControlCasYeni.DataSource = (object)table;
+                    this.gridControlCasYeni.RefreshDataSource();
+                    this.gridView1.RefreshData();
+                }));
             }
             // Export errors are shown here and do not reach e.Error, so the success message still
             // follows.
             string path = Path.Combine(this.textEditDosyaYol.Text, "PLUData1.xls");
             try
             {
-                this.gridControlCasYeni.ExportToXls(path);
+                this.Invoke((MethodInvoker)(() => this.gridControlCasYeni.ExportToXls(path)));
             }
             catch (Exception ex)
             {
                 FormMesaj.ShowBox(ex.ToString(), "Hata Oluştu", 90, FormMesaj.MesajTuru.Hata);
             }
             TimeSpan timeSpan = DateTime.Now - baslangiczamani;
-            this.labelControlZaman.Text = "Tamamlanma Süresi : " + table.Rows.Count.ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı.";
+            this.Invoke((MethodInvoker)(() => this.labelControlZaman.Text = "Tamamlanma Süresi : " + table.Rows.Count.ToString() + " Adet Kart " + timeSpan.Hours.ToString() + " Saat ," + timeSpan.Minutes.ToString() + " Dakika," + timeSpan.Seconds.ToString() + " Saniye," + timeSpan.Milliseconds.ToString() + " Mili Saniyede Tamamlandı."));
         }
 
         private void backgroundWorkerPlu_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -539,8 +553,8 @@ namespace ObdaRia
         private void FormYazarkasaHuginAktarim_Load(object sender, EventArgs e)
         {
             this._formYukleniyor = true;
-            // With this turned off, the worker thread writes to the list box, label and grid
-            // directly.
+            // With this turned off, the worker thread reads the path box and the type combo
+            // directly; its writes to the list box, label and grid go through Invoke.
             Form.CheckForIllegalCrossThreadCalls = false;
             using (Erp_EntitiyEntities objErpEntity = new Erp_EntitiyEntities())
             {

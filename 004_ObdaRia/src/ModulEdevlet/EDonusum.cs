@@ -239,9 +239,11 @@ namespace ObdaRia.ModulEdevlet
                 // With no closing document nothing is built or printed, and no message is shown.
                 if (belge != null)
                 {
+                    // A document with no stored customer (a retail sale) prints with empty
+                    // customer fields.
                     var cari = erp.Cariler
                    .Where(c => c.CariId == belge.CariId)
-                   .FirstOrDefault();
+                   .FirstOrDefault() ?? new Cari();
 
                     #region E-Adisyon Yazıyorum
 
@@ -263,6 +265,7 @@ namespace ObdaRia.ModulEdevlet
                     {
                         eilir = new EAdisyon();
                         eilir.UUID = myuuidAsString;
+                        erp.EAdisyon.Add(eilir);
 
                     }
                     eilir.AliciUnvani = cari.Adi;
@@ -493,10 +496,11 @@ namespace ObdaRia.ModulEdevlet
                     catch
                     {
                     }
-                    // Currency types above 1 are treated as foreign, and the words come from
-                    // GenelToplam / DovizKuru. Example: 500 / 20 gives 25. USD uses " Cent" as the
-                    // fractional unit name and other currencies use a blank.
-                    if (eirsaliye.DovizTuru > 1)
+                    // Currency types above 1 with a rate are treated as foreign, and the words come
+                    // from GenelToplam / DovizKuru. Example: 500 / 20 gives 25. USD uses " Cent" as
+                    // the fractional unit name and other currencies use a blank. Without a rate the
+                    // amount is written as above.
+                    if (eirsaliye.DovizTuru > 1 && eirsaliye.DovizKuru > 0)
                     {
                         string myval = "";
                         if (eirsaliye.DovizTuruYazi == "USD")

@@ -60,6 +60,8 @@ namespace ObdaRia.Restaurant
                     }
 
                     //işlem numaraları
+                    // The e-receipt counter is advanced only once the document is known to be saved.
+                    bool eAdisyonNumarasiAlindi = false;
                     if (gizlial == false)
                     {
                         var noStr = AktifAdisyon.Id.ToString();
@@ -71,7 +73,7 @@ namespace ObdaRia.Restaurant
                             !suppressEAdisyon)
                         {
                             noStr = Erp.YeniKayitNumarasiGetir(Erp.Modul.Efatura, 15);
-                            Erp.YeniKayitNumaraArtir(Erp.Modul.Efatura, 15);
+                            eAdisyonNumarasiAlindi = true;
                         }
                         belge.No = noStr;
                     }
@@ -153,7 +155,13 @@ namespace ObdaRia.Restaurant
                                     db.SaveChanges();
                                     garsonPlasiyerId = yeniPlasiyer.PlasiyerId;
                                 }
-                                catch { /* FK hatasını belgeyi bozmamak için yut; fallback devreye girer */ }
+                                catch
+                                {
+                                    // FK hatasını belgeyi bozmamak için yut; fallback devreye girer. The failed
+                                    // row is detached so the document's own saves do not retry it.
+                                    foreach (var eklenen in db.ChangeTracker.Entries<Plasiyer>().Where(p => p.State == EntityState.Added).ToList())
+                                        eklenen.State = EntityState.Detached;
+                                }
                             }
                         }
                     }
@@ -238,6 +246,10 @@ namespace ObdaRia.Restaurant
                     {
                         Kutuphanem.messageboxlarım.hata_mesaj("Ödeme Şekli Seçilmemiş!", "Dikkat");
                         return 0;
+                    }
+                    if (eAdisyonNumarasiAlindi)
+                    {
+                        Erp.YeniKayitNumaraArtir(Erp.Modul.Efatura, 15);
                     }
                     var _serdet2 = db.RestaurantAdisyonDetay.Where(s => s.AdisyonId == AktifAdisyon.Id && (s.IadeEdildi != true || s.IadeEdildi == null)).ToList();
 
@@ -458,6 +470,10 @@ namespace ObdaRia.Restaurant
                     belge.DovizGenelToplam = _toplam;
                     belge.SirketAktarildi = false;
 
+                    // From here on the old lines' removal and the new document, movement and lines
+                    // are saved in one transaction, so a failing step leaves the stored document
+                    // as it was.
+                    using var kayitIslemi = db.Database.BeginTransaction();
                     //eski hesaplar siliniyor
                     if (gelenfisid > 0)
                     {
@@ -539,7 +555,8 @@ namespace ObdaRia.Restaurant
                     #endregion Cari Hareket
                     #region Belge Detay
 
-                    foreach (var det in _serdet.ToList())
+                    // Returned lines are left out, as they are from the header totals above.
+                    foreach (var det in _serdet2)
                     {
                         bdt = new BelgeDetaylari();
                         var urunn = db.Malzemeler.Where(p => p.MalzemeId == det.MalzemeId).FirstOrDefault();
@@ -717,6 +734,7 @@ namespace ObdaRia.Restaurant
                     belge.GenelIskTutar1 = iskicvergih;
 
                     db.SaveChanges();
+                    kayitIslemi.Commit();
                     gelenfisid = belge.BelgeId;
                     return belge.BelgeId;
                 }

@@ -1308,11 +1308,11 @@ namespace ObdaRia.Restaurant
                                 }
                                 else if (OdemeTuru == 2) // Kart - Banka fişlerini ve cari fişlerini sil
                                 {
-                                    // Card and delivery vouchers are found by the document number
-                                    // appearing in their description text. A short number can
-                                    // therefore also match vouchers of other documents whose
-                                    // description contains it.
-                                    var cariFisleri = db.CariHareketFisleri.Where(cf => cf.Aciklama.Contains(belge.No) && cf.Turu == 2).ToList();
+                                    // Card and delivery vouchers are found by the description
+                                    // text they were written with, which starts with the document
+                                    // number in full, so a short number matches no other
+                                    // document's vouchers.
+                                    var cariFisleri = db.CariHareketFisleri.Where(cf => cf.Aciklama.StartsWith("Restaurant Kredi Kartı Pos " + belge.No + " Nolu ") && cf.Turu == 2).ToList();
                                     foreach (var cariFis in cariFisleri)
                                     {
                                         // Cari hareketlerini sil
@@ -1332,7 +1332,7 @@ namespace ObdaRia.Restaurant
                                 }
                                 else if (OdemeTuru == 5) // Paket - Cari fişlerini sil
                                 {
-                                    var cariFisleri = db.CariHareketFisleri.Where(cf => cf.Aciklama.Contains(belge.No) && cf.Turu == 91).ToList();
+                                    var cariFisleri = db.CariHareketFisleri.Where(cf => cf.Aciklama.StartsWith("Restaurant Paket Virman " + belge.No + " Nolu ") && cf.Turu == 91).ToList();
                                     foreach (var cariFis in cariFisleri)
                                     {
                                         // Cari hareketlerini sil

@@ -162,8 +162,8 @@ namespace ObdaRia.Restaurant
             this.root.FixedPanel = DevExpress.XtraEditors.SplitFixedPanel.Panel2;
             this.root.Location = new System.Drawing.Point(0, 0);
             this.root.Name = "root";
-            this.root.Panel1.Controls.Add(this.tabTakip);
             this.root.Panel1.Controls.Add(this.grid);
+            this.root.Panel1.Controls.Add(this.tabTakip);
             this.root.Panel1.Controls.Add(this.panelUst);
             this.root.Panel1.Text = "Panel1";
             this.root.Panel2.Controls.Add(this.groupDetay);

@@ -40,13 +40,16 @@ namespace ObdaRia.Restaurant
                                 .Count();
                     });
 
-                    // Open-bill count is limited to this branch and company.
+                    // Open tables are the tables of this branch and company with an open bill; a
+                    // table with several open bills counts once.
                     var acikMasaTask = Task.Run(() =>
                     {
                         using (var wrapper2 = new Erp_EntitiyEntities())
                             return wrapper2.RestaurantAdisyonlar
                                 .AsNoTracking()
                                 .Where(k => k.Kapatildi != true && k.KapanisZaman == null && wrapper2.RestaurantMasalar.Any(m => m.Id == k.MasaId && m.AmbarKodu == ambarKodu && m.SirketKodu == sirketNo))
+                                .Select(k => k.MasaId)
+                                .Distinct()
                                 .Count();
                     });
 
@@ -89,7 +92,7 @@ namespace ObdaRia.Restaurant
                     // Tüm sorguları paralel beklet
                     Task.WaitAll(toplamMasaTask, acikMasaTask, acikTutarTask, gunlukTask);
 
-                    // Closed count is derived, not queried: tables minus open bills, both counted
+                    // Closed count is derived, not queried: tables minus open tables, both counted
                     // with the same branch and company filter.
                     return new DashboardIstatistikleri
                     {

@@ -1222,6 +1222,13 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.InposGmp3
                 if (saleStateError == InposExtError.ok && (saleState == InposEcrSaleState.finished || saleState == InposEcrSaleState.idle))
                 {
                     completedTotals = ReadFinalReceiptTotals(saleReceipt, saleTotals, out cardPayments);
+                    // A device back at idle with nothing paid had its sale cancelled there: nothing
+                    // was collected.
+                    if (saleState == InposEcrSaleState.idle && TotalPaidTl(completedTotals) <= 0m)
+                    {
+                        Log("Odeme cihazda iptal edildi. GorevId=" + taskId);
+                        return false;
+                    }
                     LogPaymentTotals("Odeme tamamlandi", completedTotals);
                     return true;
                 }
@@ -1229,13 +1236,18 @@ namespace Quantum_Fast_Sell_Odeme.OdemeServisi.InposGmp3
                 InposEcrState ecrState;
                 InposExtError ecrStateError = InposExt.EcrState(CommandTimeoutMs, out ecrState);
                 // Reaching the main menu also counts as completion. Without a valid receipt the
-                // last SaleState totals are used, and these may be empty if no SaleState call ever
-                // succeeded.
+                // last SaleState totals are used. When the totals show nothing paid, the sale was
+                // cancelled on the device and the wait fails.
                 if (ecrStateError == InposExtError.ok && ecrState == InposEcrState.mainMenu)
                 {
                     completedTotals = lastVisibleReceiptValid
                         ? ReadFinalReceiptTotals(lastVisibleReceipt, lastVisibleTotals, out cardPayments)
                         : lastVisibleTotals;
+                    if (TotalPaidTl(completedTotals) <= 0m)
+                    {
+                        Log("Odeme cihazda iptal edildi. GorevId=" + taskId);
+                        return false;
+                    }
                     LogPaymentTotals("Odeme tamamlandi ana menu", completedTotals);
                     return true;
                 }
