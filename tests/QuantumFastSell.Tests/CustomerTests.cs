@@ -17,7 +17,7 @@ namespace QuantumFastSell.Tests
 
         public CustomerTests()
         {
-            Database.Clear("CariBankaHesaplari", "CariResimleri", "CariDokumanBelge", "CariHareketleri", "Cariler", "OzelRehber");
+            Database.Clear("CariBankaHesaplari", "CariHesapGaleriResimleri", "CariResimleri", "CariDokumanBelge", "CariHareketleri", "Cariler", "OzelRehber");
             FormMenu.SirketNo = "001";
             FormMenu.AktifSirket = new Sirketler { SirketKodu = "001", Yıl = 2026 };
             FormMenu.AktifKullanici = new Kullanicilar { ID = 1, KullaniciAdi = "admin", AdiSoyadi = "Yönetici", AdminYetki = true };
@@ -102,6 +102,78 @@ namespace QuantumFastSell.Tests
                 var ahmet = db.Cariler.Single(c => c.CariId == ahmetId);
                 Assert.Equal("ahmet@ornek.com", ahmet.EmailBform);
                 Assert.Equal(new int?[] { null, 2, 3 }, new[] { ahmet.RutGunu, ahmet.SevkGunu, ahmet.BildirimGunu });
+            }
+        }
+
+        // The gallery's "Sil" on a picture that is not the account's main one deletes that picture and leaves the main
+        // one marked.
+        [Fact]
+        public void Gallery_DeletingAnotherPicture_KeepsTheMainOne()
+        {
+            int ana, diger;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var a = db.CariHesapGaleriResimleri.Add(new CariHesapGaleriResimleri { CariId = ahmetId, AnaResim = true, GrupAdi = "Dükkan", SirketKodu = "001" });
+                var d = db.CariHesapGaleriResimleri.Add(new CariHesapGaleriResimleri { CariId = ahmetId, AnaResim = false, GrupAdi = "Vitrin", SirketKodu = "001" });
+                db.SaveChanges();
+                ana = a.ID;
+                diger = d.ID;
+            }
+            using (var form = Ac(ahmetId))
+            {
+                var galeri = Private.Get<DevExpress.XtraGrid.Views.Base.ColumnView>(form, "winExplorerView1");
+                galeri.FocusedRowHandle = Enumerable.Range(0, galeri.RowCount).Single(i => (int)galeri.GetRowCellValue(i, "ID") == diger);
+                Private.AnswerMessages();
+                Private.Call(form, "simpleButtonResimSil_Click", form, EventArgs.Empty);
+            }
+            using (var db = new Erp_EntitiyEntities())
+                Assert.Equal(new[] { (ana, true) }, db.CariHesapGaleriResimleri.ToList().Select(r => (r.ID, r.AnaResim)));
+        }
+
+        // On the card, the camera closed without a picture keeps the picture shown, and "Banka Hesabını Sil" on a bank
+        // row that another till has deleted meanwhile does nothing.
+        [Fact]
+        public void Card_CameraClosedWithoutAPicture_AndABankRowDeletedMeanwhile_ChangeNothing()
+        {
+            using (var db = new Erp_EntitiyEntities())
+            {
+                db.CariBankaHesaplari.Add(new CariBankaHesaplari { CariId = ahmetId, BankaAdi = "Ziraat", BankaHesapNo = 123 });
+                db.SaveChanges();
+            }
+            using (var form = Ac(ahmetId))
+            {
+                var resim = Private.Get<PictureBox>(form, "pictureBox1");
+                resim.Image = new System.Drawing.Bitmap(4, 4);
+                // the camera stand-in's own "no camera" box is closed as a user would
+                var kapat = new Timer { Interval = 100 };
+                kapat.Tick += (s, e) => { foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList()) f.Close(); };
+                kapat.Start();
+                try { Private.Call(form, "simpleButton1_Click", form, EventArgs.Empty); }
+                finally { kapat.Stop(); }
+                Assert.NotNull(resim.Image);
+
+                Database.Clear("CariBankaHesaplari");
+                var bankalar = Private.Get<GridView>(form, "gridViewBankaHesaplari");
+                bankalar.FocusedRowHandle = 0;
+                Private.Call(form, "bankaSilToolStripMenuItem_Click", form, EventArgs.Empty);
+                Assert.Equal("Ziraat", bankalar.GetRowCellValue(0, "BankaAdi"));
+            }
+        }
+
+        // Opens the card of the customer as the till does, with Turkish dates (README: LANG=tr_TR.UTF-8).
+        private static FormCariYeni Ac(int cariId)
+        {
+            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
+            try
+            {
+                var form = new FormCariYeni { gelenid = cariId };
+                Private.Call(form, "FormCariYeni_Load", form, EventArgs.Empty);
+                return form;
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
             }
         }
 

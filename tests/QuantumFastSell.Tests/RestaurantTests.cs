@@ -14,7 +14,8 @@ namespace QuantumFastSell.Tests
 {
     // 004's restaurant: a table opened from the overview shows its bill lines and totals, and the lines not yet sent
     // to the kitchen are printed as one kitchen order and marked sent; a kitchen product added to the bill queues its
-    // kitchen print; a cash close with the e-receipt prints it; a booking is saved from the reservations screen.
+    // kitchen print; a cash close with the e-receipt prints it; a booking is saved from the reservations screen; a line
+    // moved to another table keeps its treat; the dashboard counts open tables.
     public class RestaurantTests
     {
         private int masaId, adisyonId;
@@ -24,7 +25,7 @@ namespace QuantumFastSell.Tests
         public RestaurantTests()
         {
             Database.Clear("RestaurantAdisyonDetay", "RestaurantAdisyonlar", "RestaurantMasalar", "Malzemeler", "RestaurantYazdirmalari", "RestaurantYazicilar", "ReportsLayout", "RestaurantParametreleri", "Kullanicilar", "Sirketler",
-                "RestaurantRezervasyonlari", "Cariler", "NumaraSablonu", "BelgeDetaylari", "Belgeler");
+                "RestaurantRezervasyonlari", "Cariler", "NumaraSablonu", "BelgeDetaylari", "Belgeler", "EAdisyon");
             FormMenu.SirketNo = "001";
             FormMenu.OndegerAmbarKodu = "01";
             FormMenu.AktifSirket = new Sirketler { SirketKodu = "001" };
@@ -209,7 +210,8 @@ namespace QuantumFastSell.Tests
         // Closing the bill in cash with its "E-Adisyon" box ticked (the company issues e-receipts) numbers the document
         // from the e-receipt template and prints the e-receipt with the bill's lines and total for the default
         // customer, who has no company type; the bill is marked printed. The test host's folder has no Dizaynlar, so
-        // the receipt prints its bound data without the layout (the message saying so is answered).
+        // the receipt prints its bound data without the layout (the message saying so is answered). A returned Ayran is
+        // neither in the total nor among the document's lines, and the e-receipt's record is kept.
         [Fact]
         public void CashCloseWithEAdisyon_PrintsTheEReceipt_AndMarksTheBillPrinted()
         {
@@ -217,6 +219,8 @@ namespace QuantumFastSell.Tests
             FormMenu.OnTanimliCari = "PRK";
             using (var db = new Erp_EntitiyEntities())
             {
+                var ayran = db.Malzemeler.Single(m => m.Kodu == "AYR").MalzemeId;
+                db.RestaurantAdisyonDetay.Add(new RestaurantAdisyonDetay { AdisyonId = adisyonId, MalzemeId = ayran, Miktar = 0, IadeMiktari = 1, Fiyat = 30, KdvOran = 10, Genel = 0, IndirimTutar = 30, IadeEdildi = true, EklemeZamani = DateTime.Now });
                 db.Cariler.Add(new Cari { Kodu = "PRK", Adi = "Perakende Müşteri", Aktif = true, SirketKodu = "001", DuzeltmeZamani = DateTime.Now, EklemeZamani = DateTime.Now });
                 db.NumaraSablonu.Add(new NumaraSablonu { SirketKodu = "001", BolumKodu = "-1", ModulNo = 5, Islemtipi = 15, No = 0, Onek = "EAD2026", Uzunluk = 16 });
                 db.SaveChanges();
@@ -228,7 +232,7 @@ namespace QuantumFastSell.Tests
                 var adisyon = Application.OpenForms.OfType<FormRestaurantAdisyonYeni>().Single(f => f.GelenMasaId == masaId);
                 try
                 {
-                    Assert.True(Private.Pump(() => Private.Get<GridView>(adisyon, "gridViewliste").RowCount == 3));
+                    Assert.True(Private.Pump(() => Private.Get<GridView>(adisyon, "gridViewliste").RowCount == 4));
                     Private.AnswerMessages();
                     Private.Call(adisyon, "Kaydet", 1, null);
                 }
@@ -245,7 +249,100 @@ namespace QuantumFastSell.Tests
             {
                 var kapanan = db.RestaurantAdisyonlar.Single(a => a.Id == adisyonId);
                 Assert.Equal((true, "E-Adisyon", "EAD2026000000001"), (kapanan.AdisyonYazildi == true, kapanan.AdisyonYazdiran, kapanan.EAdsiyonNo));
+                var e = db.EAdisyon.Single();
+                Assert.Equal(("EAD2026000000001", "Perakende Müşteri", true), (e.No, e.AliciUnvani, e.Yazdirildi));
             }
+        }
+
+        // A bill closed to a document with no stored customer and a foreign currency without a rate prints its
+        // e-receipt with the amount in words; printed again, it keeps the one e-receipt record and its UUID.
+        [Fact]
+        public void EReceiptWithoutCustomerOrRate_IsPrinted_AndKeepsItsRecordWhenPrintedAgain()
+        {
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var belge = db.Belgeler.Add(new Belgeler { No = "EAD2026000000042", Turu = 7, Tarih = DateTime.Now, CariId = 0, Brut = 575, GenelToplam = 575, DovizTuru = 2, SirketKodu = "001" });
+                db.SaveChanges();
+                var adisyon = db.RestaurantAdisyonlar.Single(a => a.Id == adisyonId);
+                adisyon.KapanisZaman = DateTime.Now;
+                adisyon.KapanisBelgeId = belge.BelgeId;
+                db.SaveChanges();
+            }
+            var once = Directory.Exists(DevExpress.XtraPrinting.TextPrintOutput.Folder) ? Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder) : new string[0];
+            Private.AnswerMessages();
+            new EDonusum().MakbuzBasMatbu(adisyonId, false, false);
+            string uuid;
+            using (var db = new Erp_EntitiyEntities())
+                uuid = db.EAdisyon.Single(e => e.No == "EAD2026000000042" && e.Yazdirildi).UUID;
+            Private.AnswerMessages();
+            new EDonusum().MakbuzBasMatbu(adisyonId, false, false);
+            using (var db = new Erp_EntitiyEntities())
+                Assert.Equal(uuid, db.EAdisyon.Single().UUID);
+            var metin = Directory.GetFiles(DevExpress.XtraPrinting.TextPrintOutput.Folder).Except(once).Select(File.ReadAllText).First(t => t.Contains("Data source: MatbuBelge"));
+            Assert.Contains("EfaturaYazdirmaAlaniEttn: " + uuid, metin);
+            Assert.Contains("TutarYaziIle: " + Kutuphanem.stringislem.YaziyaCevirYeni(575m), metin);
+        }
+
+        // "Seçili Ürünü Taşı" of the treat tea (no net or tax stored) to a table whose bill has a charged tea: the tea
+        // arrives as a treat line of its own, and the charged tea stays as it was.
+        [Fact]
+        public void TreatLineMoved_StaysATreat_BesideTheChargedLineOfTheSameProduct()
+        {
+            int hedefMasaId, hedefAdisyonId, cay, ikramId;
+            using (var db = new Erp_EntitiyEntities())
+            {
+                cay = db.Malzemeler.Single(m => m.Kodu == "CAY").MalzemeId;
+                ikramId = db.RestaurantAdisyonDetay.Single(d => d.AdisyonId == adisyonId && d.IkramEdildi == true).Id;
+                var hedef = db.RestaurantMasalar.Add(new RestaurantMasalar { Adi = "Masa 6", No = 6, AmbarKodu = "01", GrupKodu = "Salon", SirketKodu = "001" });
+                db.SaveChanges();
+                var hedefAdisyon = db.RestaurantAdisyonlar.Add(new RestaurantAdisyonlar { MasaId = hedef.Id, AcilisZaman = DateTime.Now, KisiSayisi = 1, Kapatildi = false });
+                db.SaveChanges();
+                db.RestaurantAdisyonDetay.Add(new RestaurantAdisyonDetay { AdisyonId = hedefAdisyon.Id, MalzemeId = cay, Miktar = 1, Fiyat = 15, Net = 15, KdvTutar = 0, Genel = 15, EklemeZamani = DateTime.Now });
+                db.SaveChanges();
+                hedefMasaId = hedef.Id;
+                hedefAdisyonId = hedefAdisyon.Id;
+            }
+            var alan = typeof(FormRestaurantAdisyonYeni);
+            alan.GetField("UrunTasiMalzemeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (int?)cay);
+            alan.GetField("UrunTasiMiktar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (decimal?)1);
+            alan.GetField("UrunTasiDetayId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (int?)ikramId);
+            var mesajlar = Private.AnswerMessages();
+            FormRestaurantAdisyonYeni.UrunTasiMasayaAktar(hedefMasaId);
+            Assert.StartsWith("Başarıyla tamamlandı!", mesajlar.Single());
+            using (var db = new Erp_EntitiyEntities())
+            {
+                var satirlar = db.RestaurantAdisyonDetay.Where(d => d.AdisyonId == hedefAdisyonId).OrderBy(d => d.Id).ToList();
+                Assert.Equal(2, satirlar.Count);
+                Assert.Equal((1m, 15m, false), (satirlar[0].Miktar.Value, satirlar[0].Genel.Value, satirlar[0].IkramEdildi == true));
+                Assert.Equal((1m, true), (satirlar[1].Miktar.Value, satirlar[1].IkramEdildi == true));
+                Assert.False(db.RestaurantAdisyonDetay.Any(d => d.Id == ikramId));
+            }
+        }
+
+        // The reservations screen shows its whole list above the tracking tabs docked at its bottom.
+        [Fact]
+        public void ReservationsScreen_ShowsItsListAboveTheTrackingTabs()
+        {
+            using (var form = new FormRestaurantRezervasyonlar())
+            {
+                form.Show();
+                var liste = Private.Get<Control>(form, "grid");
+                var sekmeler = Private.Get<Control>(form, "tabTakip");
+                Assert.True(liste.Bottom <= sekmeler.Top, liste.Bounds + " / " + sekmeler.Bounds);
+            }
+        }
+
+        // The dashboard counts a table with two open bills as one open table, and the closed tables as the rest.
+        [Fact]
+        public void Dashboard_CountsATableWithTwoOpenBillsOnce()
+        {
+            using (var db = new Erp_EntitiyEntities())
+            {
+                db.RestaurantAdisyonlar.Add(new RestaurantAdisyonlar { MasaId = masaId, AcilisZaman = DateTime.Now, KisiSayisi = 1, Kapatildi = false });
+                db.SaveChanges();
+            }
+            var sonuc = new RestaurantIstatistikServisi().HesaplaAsync("01", "001").Result;
+            Assert.Equal((1, 1, 0), (sonuc.ToplamMasaSayisi, sonuc.AcikMasaSayisi, sonuc.KapaliMasaSayisi));
         }
 
         // A booking with the guest's phone number is saved from the reservations screen with the guest count typed
