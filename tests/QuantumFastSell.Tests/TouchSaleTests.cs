@@ -276,6 +276,20 @@ namespace QuantumFastSell.Tests
             Pencere().Close();
         }
 
+        // Delete pressed while the cashier types the sale's note is text, not the "delete line" key: the basket keeps
+        // its line.
+        [Fact]
+        public void DeleteTypedIntoTheNote_KeepsTheBasketLine()
+        {
+            var form = TekUrunluSepet();
+            var not = Private.Get<Control>(form, "memoEditAciklama");
+            form.Activate();
+            not.Focus();
+            Assert.True(Private.Pump(() => not.Focused));
+            Private.Call(form, "FormHizliSatis2_KeyDown", form, new KeyEventArgs(Keys.Delete));
+            Assert.Equal(1, Private.Get<DevExpress.XtraGrid.Views.Grid.GridView>(form, "gridViewliste").RowCount);
+        }
+
         private static FormHizliSatisBarkodv3 TekUrunluSepet()
         {
             var form = Ac();
