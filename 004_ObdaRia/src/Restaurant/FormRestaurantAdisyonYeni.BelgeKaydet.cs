@@ -60,7 +60,8 @@ namespace ObdaRia.Restaurant
                     }
 
                     //işlem numaraları
-                    // The e-receipt counter is advanced only once the document is known to be saved.
+                    // The e-receipt counter is advanced only after the checks below that return
+                    // without saving a document, so those leave no gap in the numbering.
                     bool eAdisyonNumarasiAlindi = false;
                     if (gizlial == false)
                     {
