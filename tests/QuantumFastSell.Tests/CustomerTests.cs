@@ -161,31 +161,25 @@ namespace QuantumFastSell.Tests
         }
 
         // Opens the card of the customer as the till does, with Turkish dates (README: LANG=tr_TR.UTF-8).
-        private static FormCariYeni Ac(int cariId)
+        private static FormCariYeni Ac(int cariId) => Turkce(() =>
         {
-            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
-            try
-            {
-                var form = new FormCariYeni { gelenid = cariId };
-                Private.Call(form, "FormCariYeni_Load", form, EventArgs.Empty);
-                return form;
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
-            }
-        }
+            var form = new FormCariYeni { gelenid = cariId };
+            Private.Call(form, "FormCariYeni_Load", form, EventArgs.Empty);
+            return form;
+        });
 
         // Opens the card for the customer (0: a new one), types the code and name, and saves it; Kaydet gives the saved
         // CariId, 0 when it refused. The till runs with Turkish dates (README: LANG=tr_TR.UTF-8), which the card reads.
-        private static int Kaydet(int cariId, string kodu, string adi, Action<FormCariYeni> doldur = null)
+        private static int Kaydet(int cariId, string kodu, string adi, Action<FormCariYeni> doldur = null) => Turkce(() => KartiKaydet(cariId, kodu, adi, doldur));
+
+        // Runs the card's code with the till's Turkish culture and puts the test thread's culture back.
+        private static T Turkce<T>(Func<T> calistir)
         {
             var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("tr-TR");
             try
             {
-                return KartiKaydet(cariId, kodu, adi, doldur);
+                return calistir();
             }
             finally
             {

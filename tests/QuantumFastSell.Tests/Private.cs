@@ -57,6 +57,6 @@ namespace QuantumFastSell.Tests
             return seen;
         }
 
-        public static void Set(object target, string field, object value) => target.GetType().GetField(field, All).SetValue(target, value);
+        public static void Set(object target, string field, object value) => (target as Type ?? target.GetType()).GetField(field, All).SetValue(target is Type ? null : target, value);
     }
 }

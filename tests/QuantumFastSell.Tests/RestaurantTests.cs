@@ -302,10 +302,9 @@ namespace QuantumFastSell.Tests
                 hedefMasaId = hedef.Id;
                 hedefAdisyonId = hedefAdisyon.Id;
             }
-            var alan = typeof(FormRestaurantAdisyonYeni);
-            alan.GetField("UrunTasiMalzemeId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (int?)cay);
-            alan.GetField("UrunTasiMiktar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (decimal?)1);
-            alan.GetField("UrunTasiDetayId", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, (int?)ikramId);
+            Private.Set(typeof(FormRestaurantAdisyonYeni), "UrunTasiMalzemeId", (int?)cay);
+            Private.Set(typeof(FormRestaurantAdisyonYeni), "UrunTasiMiktar", (decimal?)1);
+            Private.Set(typeof(FormRestaurantAdisyonYeni), "UrunTasiDetayId", (int?)ikramId);
             var mesajlar = Private.AnswerMessages();
             FormRestaurantAdisyonYeni.UrunTasiMasayaAktar(hedefMasaId);
             Assert.StartsWith("Başarıyla tamamlandı!", mesajlar.Single());
