@@ -37,7 +37,6 @@ namespace ObdaRia.Restaurant
                     }
                     catch { }
 
-                    var _serdet = db.RestaurantAdisyonDetay.Where(s => s.AdisyonId == AktifAdisyon.Id);
                     bool gizlial = false;
                     Belgeler belge;
 
